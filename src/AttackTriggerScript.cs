@@ -1,0 +1,94 @@
+using UnityEngine;
+using GS;
+
+
+public class AttackTriggerScript : MonoBehaviour {
+
+	public AudioClip m_attackAudio;
+
+	private GameObject _player;
+
+	private PlayerAnimatorHashIDs _playerAnimIds;
+	// Use this for initialization
+	void Start () 
+	{
+		// Takes the first player found, checking tags One to Six in order. One must exist by
+		// Start, because the parent lookup below dereferences _player.
+		_player = GameObject.FindGameObjectWithTag("Player_One");
+		if (_player == null) {
+			_player = GameObject.FindGameObjectWithTag ("Player_Two");
+				}
+		if (_player == null) {
+			_player = GameObject.FindGameObjectWithTag ("Player_Three");
+		}
+		if (_player == null) {
+			_player = GameObject.FindGameObjectWithTag ("Player_Four");
+		}
+		if (_player == null) {
+						_player = GameObject.FindGameObjectWithTag ("Player_Five");
+				}
+		if (_player == null) {
+						_player = GameObject.FindGameObjectWithTag ("Player_Six");
+				}
+		// The hash IDs sit on the tagged object's parent.
+		_playerAnimIds = _player.transform.parent.gameObject.GetComponent<PlayerAnimatorHashIDs> ();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// The zone only lives during an attack and switches itself off once the player leaves the
+		// attacking state.
+		if (_player.GetComponent<Player> ().GetPlayerStateMachine ().StateID!=StateID.StateId_Attacking) {
+						this.gameObject.SetActive (false);
+				}
+	}
+
+	void PlayPunchAudio() 
+	{
+		GlobalHelper.PlayAudioClipIfNotPlaying (this.transform, m_attackAudio);
+	}
+
+	public AttackPart GetAttackPart()
+	{
+		// Any state other than attacks 1 to 6 falls through to FACE_CENTER.
+		AttackPart atPart = AttackPart.FACE_CENTER;
+		
+		if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack1) {
+			// Attacks 1 and 4 mirror each other. A y angle of exactly 90 picks one side, and any
+			// other angle picks the opposite side.
+			if(_player.transform.rotation.eulerAngles.y == 90f)
+			{
+				atPart = AttackPart.FACE_LEFT;
+			}
+			else
+			{
+				atPart = AttackPart.FACE_RIGHT;
+			}
+		}
+		else if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack2) {
+			atPart = AttackPart.FACE_CENTER;
+		}
+		else if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack3) {
+			atPart = AttackPart.STOMACH;
+		}
+		else if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack4) {
+			if(_player.transform.rotation.eulerAngles.y == 90f)
+			{
+				atPart = AttackPart.FACE_RIGHT;
+			}
+			else
+			{
+				atPart = AttackPart.FACE_LEFT;
+			}
+		}
+		else if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack5) {
+			atPart = AttackPart.FACE_CENTER;
+		}
+		else if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack6) {
+			atPart = AttackPart.STOMACH;
+		}
+		
+		return atPart;
+	}
+}

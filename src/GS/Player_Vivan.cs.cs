@@ -1,0 +1,71 @@
+using UnityEngine;
+
+namespace GS
+{
+    public class Player_Vivan : Player
+    {
+        public GameObject m_HackMiniGame;
+
+        protected override void Start()
+        {
+            m_thisPlayerID = PlayerID.VIVAN;
+            _currLockPickTime = transform.parent.gameObject.GetComponent<PlayerGroup>().m_LockPickTimes.m_Vivan;
+            _currHackTime = transform.parent.gameObject.GetComponent<PlayerGroup>().m_HackingTimes.m_Vivan;
+            _currBombTime = transform.parent.gameObject.GetComponent<PlayerGroup>().m_BombingTimes.m_Vivan;
+			_maxMoveSpeed = transform.parent.gameObject.GetComponent<PlayerGroup> ().m_MoveSpeeds.m_Vivan;
+			base.Start ();
+			string CharCode = SingleTon<SaveManager>.Instance.GetString ("RowdyRohan");
+			// Only the exact saved string unlocks the upgrade; otherwise the default skin and
+			// times stay.
+			if (CharCode == "RRBought") 
+			{
+				_NormalMat.mainTexture = m_PlayerTex[1]; 
+				// Lockpick and bomb drop 25%, hack 15%: a 10 s hack becomes 8.5 s.
+				_currLockPickTime -= (_currLockPickTime * ((float)25) / 100);
+				_currHackTime -= (_currHackTime * ((float)15) / 100);
+				_currBombTime -= (_currBombTime * ((float)25) / 100);
+				m_PlayerUpgraded = true;
+			}
+			else 
+			{
+				_NormalMat.mainTexture = m_PlayerTex[0]; 
+			}
+        }
+
+        protected override void Update()
+        {
+            base.Update();
+            if (_playerSM != null)
+                _playerSM.Update();
+        }
+
+        //Input Process
+        private void ProcessInput(InputData data)
+        {
+			if (_playerSM != null) 
+			{
+				// For the first 2 seconds after spawning on a new floor input is ignored and the
+				// player is held still.
+				if (_tsSpawnedInNextFloor > 2f)
+					_playerSM.ProcessInput (data);
+				else
+					m_MoveSpeed = 0;
+			}
+        }
+
+        protected override void OnTriggerStay(Collider other)
+        {
+            base.OnTriggerStay(other);
+        }
+
+        protected override void OnTriggerExit(Collider other)
+        {
+            base.OnTriggerExit(other);
+        }
+
+		public void PlaySFX(PlayerSFXIDs id)
+		{
+			transform.parent.gameObject.SendMessage ("PlaySFX", id);
+		}
+    }
+}
