@@ -190,8 +190,8 @@ public class Player : MonoBehaviour
 		void InitializePowerUpCounts()
 		{
 			// Retrieve counts
-			m_PowerUpStats.m_HealthPackCount = GS.SingleTon<GS.SaveManager>.Instance.GetInt("HealthPack");
-			m_PowerUpStats.m_InvensibilityCount = GS.SingleTon<GS.SaveManager>.Instance.GetInt("Shield");
+			m_PowerUpStats.m_HealthPackCount = SingleTon<SaveManager>.Instance.GetInt("HealthPack");
+			m_PowerUpStats.m_InvensibilityCount = SingleTon<SaveManager>.Instance.GetInt("Shield");
 		}
 		void LoadShieldMaterials()
 		{
