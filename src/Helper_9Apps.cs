@@ -54,10 +54,17 @@ public class Helper_9Apps
     #region CallBack Listener
 
     /// <summary>
-    /// This is empty, yet it runs at creation and after every scene load.
+    /// Makes sure the object the SDK answers to (by SendMessage) exists; runs at creation and after
+    /// every scene load.
     /// </summary>
     void CheckCallbackListner()
     {        
+        if (GameObject.Find("SDKUnityCallbackListener") == null)
+        {
+            GameObject listener = new GameObject("SDKUnityCallbackListener");
+            listener.AddComponent<SDKUnityCallbackListener>();
+            Object.DontDestroyOnLoad(listener);
+        }
     }
     #endregion
 
