@@ -37,9 +37,10 @@ namespace UnityEngine
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_PendingDestroy.Clear();
 			s_PendingLevel = null;
 			BuildOrder.Clear(); SceneBuilders.Clear(); Assets.Clear(); HostNames.Clear(); Log.Clear(); Errors.Clear();
-			Time.Reset(); Input.Reset(); Application.Reset(); UnityEngine.SceneManagement.SceneManager.Reset(); Screen.width = 800; Screen.height = 480;
+			Time.Reset(); Input.Reset(); Application.Reset(); UnityEngine.SceneManagement.SceneManager.Reset(); GUI.Reset(); Screen.width = 800; Screen.height = 480;
 			Application.persistentDataPath = dataPath ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin");
 			PlayerPrefs.Load();
+			Physics.Reset();
 			ResetHooks?.Invoke();
 		}
 		/// <summary>Stand-in services add their own reset here.</summary>
@@ -78,6 +79,7 @@ namespace UnityEngine
 		static void Frame()
 		{
 			Time.Advance(FrameTime);
+			GUI.BeginFrame();
 			RunStarts();
 			ForEachBehaviour(b => Call(b, "FixedUpdate", null));
 			Physics.Simulate(FrameTime);
