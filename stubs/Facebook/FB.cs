@@ -79,6 +79,7 @@ namespace Facebook.Unity
 		public static readonly List<string> RequestRecipients = new List<string>();
 		/// <summary>What the game asked of the SDK, in order: "Init", "LogInWithReadPermissions ...", "AppRequest message | filters".</summary>
 		public static readonly List<string> Calls = new List<string>();
+		[System.Runtime.CompilerServices.ModuleInitializer] internal static void Hook() { UnityEngine.Host.ResetHooks += Reset; }
 		public static void Reset() { AcceptLogin = false; UserId = "10001"; RequestRecipients.Clear(); Calls.Clear(); FB.Reset(); }
 	}
 }

@@ -34,6 +34,7 @@ namespace GooglePlayGames
 			p.m_InvitationDelegate(inv.Key, inv.Value);
 		}
 
+		[System.Runtime.CompilerServices.ModuleInitializer] internal static void Hook() { UnityEngine.Host.ResetHooks += Reset; }
 		public static void Reset()
 		{
 			SignInAccount = null; Calls.Clear(); Room = null; s_Invitations = 0; s_Pending = null;
