@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Facebook.Unity;
 using SimpleJSON;
 
 namespace Privador
@@ -14,6 +16,11 @@ namespace Privador
 
         public string fbFriendsId = String.Empty;
         public string[,] fbFriendsData;
+
+        private const string InviteMessage = "Join me and experience the biggest diamond heist ever!";
+        private bool _loginOnInit;
+        private bool _loggingIn;
+        private bool _inviteAfterLogin;
 
         #region Singleton
         public static FaceBook Instance
@@ -31,15 +38,49 @@ namespace Privador
 
         public void Initialize()
         {
+            if (!FB.IsInitialized)
+            {
+                FB.Init(OnInitComplete, OnHideUnity);
+            }
         }
 
+        /// <summary>
+        /// Asks the player to log in, first starting the SDK if needed.
+        /// </summary>
         public void FBLogin()
         {
+            _loggingIn = true;
+            if (!FB.IsInitialized)
+            {
+                _loginOnInit = true;
+                Initialize();
+                return;
+            }
+            FB.LogInWithReadPermissions(new List<string>() { "public_profile", "user_friends" }, OnLoginResult);
         }
 
         #region Login
         private void OnInitComplete()
         {
+            if (_loginOnInit)
+            {
+                _loginOnInit = false;
+                FBLogin();
+            }
+        }
+
+        /// <summary>
+        /// An invite asked for while the login was under way goes out once the player is logged in.
+        /// </summary>
+        private void OnLoginResult(ILoginResult result)
+        {
+            _loggingIn = false;
+            UnityEngine.Debug.Log("FB login: " + (IsLoggedIn ? "logged in" : (result.Error ?? "cancelled")));
+            if (_inviteAfterLogin && IsLoggedIn)
+            {
+                AppInvite();
+            }
+            _inviteAfterLogin = false;
         }
 
         private void OnHideUnity(bool isGameShown)
@@ -49,13 +90,13 @@ namespace Privador
         }
 
         /// <summary>
-        /// Always false.
+        /// True once the player has logged in to Facebook.
         /// </summary>
         public static bool IsLoggedIn
         {
             get
             {
-                return false;
+                return FB.IsLoggedIn;
             }
         }
 
@@ -89,11 +130,36 @@ namespace Privador
         #region Request/Invites
         public void SendAppRequest(string message, FBAppRequest filter)
         {
+            List<object> filters = null;
+            if (filter == FBAppRequest.AppUsers)
+            {
+                filters = new List<object>() { "app_users" };
+            }
+            else if (filter == FBAppRequest.NonAppUsers)
+            {
+                filters = new List<object>() { "app_non_users" };
+            }
+            FB.AppRequest(message, null, filters, null, null, String.Empty, String.Empty, OnAppRequestResult);
         }
 
+        private void OnAppRequestResult(IAppRequestResult result)
+        {
+            UnityEngine.Debug.Log("FB app request: " + (result.Cancelled ? "cancelled" : "sent") + " " + result.RawResult);
+        }
+
+        /// <summary>
+        /// Invites the player's friends to the game. Needs a login: while one is under way the
+        /// invite waits for it, otherwise nothing is sent.
+        /// </summary>
         public void AppInvite()
         {
-
+            if (!IsLoggedIn)
+            {
+                _inviteAfterLogin = _loggingIn;
+                UnityEngine.Debug.Log("FB invite needs a login");
+                return;
+            }
+            SendAppRequest(InviteMessage, FBAppRequest.AllUsers);
         }
         #endregion
 
