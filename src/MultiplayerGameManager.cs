@@ -12,7 +12,7 @@ using NetworkPlayerControl;
 /// character ID when NetworkPlayerSender asks; what the opponent sends is handed to
 /// NetworkPlayerReciever. The first game end sent or received decides the winner.
 /// </summary>
-public class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
+public partial class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
 {
 	public enum MultiplayerGameState {SettingUp, SetupFailed, Aborted, Playing, Finished}
 
@@ -105,13 +105,6 @@ public class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
 		return m_LevelEndZone;
 	}
 
-	public void SendCharacterID()
-	{
-		BinaryWriter msg = NewMessage(MsgCharacter);
-		msg.Write(NetworkPlayerSender.currInstance.GetCurrentPlayerID());
-		Send(msg, true);
-	}
-
 	/// <summary>
 	/// Tells the opponent the game is over: won is true when the local player won (a mini-game
 	/// finished) and false when they lost (all characters dead). Ignored once the game has ended.
@@ -136,22 +129,7 @@ public class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
 		{
 			return;
 		}
-		NetworkPlayerSender sender = NetworkPlayerSender.currInstance;
-		if(sender != null)
-		{
-			BinaryWriter msg = NewMessage(MsgUpdate);
-			Vector3 pos = sender.GetCurrentPlayerPos();
-			msg.Write(pos.x);
-			msg.Write(pos.y);
-			msg.Write(pos.z);
-			List<int> anim = sender.GetAnimatorValues();
-			msg.Write(anim.Count);
-			foreach(int value in anim)
-			{
-				msg.Write(value);
-			}
-			Send(msg, false);
-		}
+		SendPlayerUpdate();
 
 		NetworkPlayerReciever reciever = NetworkPlayerReciever.currInstance;
 		if(reciever != null)
@@ -168,6 +146,10 @@ public class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
 			}
 		}
 	}
+
+	// Sends the local player's position and animator values (MultiplayerGameManager.Race.cs, built
+	// with NetworkPlayerSender).
+	partial void SendPlayerUpdate();
 
 	static BinaryWriter NewMessage(byte kind)
 	{
