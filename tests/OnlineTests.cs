@@ -1,0 +1,68 @@
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+using State = MultiplayerGameManager.MultiplayerGameState;
+
+public class OnlineTests
+{
+	[Fact]
+	public void FriendsListShowsARowPerEntryAndScrollsWhenDragged()
+	{
+		Scene.Reset();
+		Scene.Camera(new Vector3(0, 0, -10));
+		var list = Scene.FriendList("Ravi,1,300", "Asha,2,250", "Meena,3,200");
+		list.gameObject.SetActive(true);
+		Host.Step();
+
+		var rows = list.GetComponentsInChildren<BoxCollider>().Select(c => c.transform).ToList();
+		Assert.Equal(3, rows.Count);
+		Assert.Equal(new[] { "Asha", "2", "250" }, new[] { "Name", "No", "Score" }.Select(c => rows[1].Find(c).GetComponent<TextMesh>().text));
+		Assert.Equal(-2f, rows[2].position.y, 3);
+
+		// a drag upward by one row's height on screen brings the third row where the second was
+		Vector2 from = Scene.ScreenPoint(rows[2].gameObject);
+		Vector2 to = Camera.main.WorldToScreenPoint(rows[1].position);
+		Host.MouseDown(from); Host.Step();
+		Host.MouseMove(Vector2.Lerp(from, to, 0.5f)); Host.Step();
+		Host.MouseMove(to); Host.Step();
+		Host.MouseUp(to); Host.Step();
+		Assert.Equal(-1f, rows[2].position.y, 2);
+	}
+
+	[Fact]
+	public void RaceStateFollowsTheRoomAndTheFirstGameEndDecidesTheWinner()
+	{
+		Scene.Reset();
+		PlayGamesStandIn.SignInAccount = "Me";
+		PlayGamesPlatform.Instance.Authenticate(null, false);
+
+		MultiplayerGameManager.CreateQuickGame();
+		PlayGamesStandIn.Room.Fail();
+		Assert.Equal(State.SetupFailed, MultiplayerGameManager.Instance.State);
+
+		MultiplayerGameManager.CreateQuickGame();
+		var game = MultiplayerGameManager.Instance;
+		var room = PlayGamesStandIn.Room;
+		Assert.Equal(State.SettingUp, game.State);
+		room.Connect("Rival");
+		Assert.Equal(State.Playing, game.State);
+		Host.LoadLevel("Race");
+		Assert.Same(game, MultiplayerGameManager.Instance);
+		Assert.Equal("Me", game.GetSelf().DisplayName);
+
+		// the opponent wins first; the local end that follows changes nothing and is not sent
+		room.Deliver(Scene.RaceMessage('E', 1f, true));
+		game.SendGameEnd(1f, true);
+		Assert.True(game.GetGameEnd);
+		Assert.False(game.HasPlayerWon);
+		Assert.Empty(room.Sent);
+		room.Abort();
+		Assert.Equal(State.Finished, game.State);
+
+		game.CleanUp();
+		Host.Step();
+		Assert.Null(MultiplayerGameManager.Instance);
+		Assert.True(room.Left);
+	}
+}
