@@ -55,9 +55,9 @@ public class DownloadAllBundels : MonoBehaviour
 				// Index i addresses both ABList and bundlesData, so both must list bundles in the
 				// same order and length.
 				for(int i =0; i < GameConsts.ABList.Length; ++i) {
-					// Only READY bundles get a download started, and each is started once because
+					// Only NONE bundles get a download started, and each is started once because
 					// the state moves to 1 here.
-					if(GameConsts.ABList[i].GetStatus() == AssetBundleManager.Status.READY) {
+					if(GameConsts.ABList[i].GetStatus() == AssetBundleManager.Status.NONE) {
                         string abDownloadLink = AssetBundleDataManager.Instance.bundlesData[i].link;
 						StartCoroutine(GameConsts.ABList[i].downloadAssetBundle(abDownloadLink, AssetBundleDataManager.Instance.bundlesData[i].version));
 					}

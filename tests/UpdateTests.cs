@@ -1,0 +1,124 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class UpdateTests
+{
+	const string ConfigPath = "/HNY/Unity5.4/config.json";
+	static bool Loaded(string level) { return Application.LoadedLevels.Contains(level); }
+
+	[Fact]
+	public void UpdateScreenFetchesConfigDownloadsTheThreeBundlesAndGoesOnToLoading()
+	{
+		Scene.Reset();
+		using (var server = new Scene.Server())
+		{
+			server.File(ConfigPath, Scene.Config(1));
+			foreach (var n in new[] { "dockyard", "dubai", "hotel" }) server.Bundle(n, held: true);
+			Scene.MapHosts(server.Port, server.Port);
+			var update = Scene.UpdateScreen();
+			Host.Step();
+
+			// each bundle has half its bytes: the bar and the message stand at 50%
+			Assert.True(Scene.StepUntil(() => update.progressBar.fillAmount >= 0.5f));
+			Assert.Equal("Downloading Assets : 50", update.messageObj.text);
+			string link = GameConsts.Consts.ASSETBUNDLE_LINK;
+			Assert.Equal(link + "dockyard_1," + link + "dubai_1," + link + "hotel_1", PlayerPrefs.GetString(AssetBundleDataManager.CONFIG_KEY));
+			Assert.False(Loaded("Loading01"));
+
+			server.Release();
+			Assert.True(Scene.StepUntil(() => Loaded("Loading01")));
+			Assert.Equal(new[] { 1, 1, 1 }, new[] { "DOCKYARD", "DUBAI", "HOTEL" }.Select(k => PlayerPrefs.GetInt(k)));
+			Assert.Equal(10, PlayerPrefs.GetInt("LevelToLoad"));
+		}
+	}
+
+	[Fact]
+	public void OfflineTheCachedConfigIsUsedAndAFailedBundleOffersRetryAndSkip()
+	{
+		Scene.Reset();
+		string link = GameConsts.Consts.ASSETBUNDLE_LINK;
+		PlayerPrefs.SetString(AssetBundleDataManager.CONFIG_KEY, link + "dockyard_2," + link + "dubai_2," + link + "hotel_2");
+		using (var server = new Scene.Server())
+		{
+			server.Bundle("dockyard");
+			server.Bundle("dubai");
+			Scene.MapHosts(Scene.ClosedPort(), server.Port);
+			var update = Scene.UpdateScreen();
+			Host.Step();
+
+			Assert.True(Scene.StepUntil(() => update.retryBtn.activeSelf));
+			Assert.True(update.skipBtn.activeSelf);
+			Assert.Equal("Check your connection and Press 'RETRY'", update.messageObj.text);
+			Assert.Equal(1, server.HitsOf(Scene.BundlePath + "dockyard"));
+
+			update.OnRetry(); // the Retry button
+			Assert.False(update.retryBtn.activeSelf);
+			Assert.False(update.skipBtn.activeSelf);
+			Assert.True(Scene.StepUntil(() => update.retryBtn.activeSelf));
+			Assert.Equal(2, server.HitsOf(Scene.BundlePath + "hotel"));
+			Assert.False(Loaded("Loading01"));
+
+			update.OnSkip(); // the Skip button
+			Host.Step();
+			Assert.True(Loaded("Loading01"));
+			Assert.Equal(10, PlayerPrefs.GetInt("LevelToLoad"));
+		}
+	}
+
+	[Fact]
+	public void DownloadAllPanelShowsTheCircularProgressThenLogin()
+	{
+		Scene.Reset();
+		using (var server = new Scene.Server())
+		{
+			server.File(ConfigPath, Scene.Config(3));
+			foreach (var n in new[] { "dockyard", "dubai", "hotel" }) server.Bundle(n, held: true);
+			Scene.MapHosts(server.Port, server.Port);
+			var panel = Scene.DownloadAllPanel();
+			var ring = GameObject.Find("Ring").GetComponent<Renderer>().material;
+			var text = panel.transform.Find("ConnectionText").GetComponent<TextMesh>();
+			var circle = panel.transform.Find("Circle").gameObject;
+			var login = panel.transform.Find("LoginBtn").gameObject;
+
+			Host.Step();
+			Assert.False(circle.activeSelf);
+			Assert.Equal(1f, ring.GetFloat("_Cutoff"));
+
+			Assert.True(Scene.StepUntil(() => ring.GetFloat("_Cutoff") <= 0.5f));
+			Assert.True(circle.activeSelf);
+			Assert.Equal("Please wait dowloading content....", text.text);
+			Assert.False(panel.backButton.activeSelf);
+
+			server.Release();
+			Assert.True(Scene.StepUntil(() => login.activeSelf));
+			Assert.False(circle.activeSelf);
+			Assert.False(text.gameObject.activeSelf);
+			Assert.True(panel.backButton.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void NewVersionPromptDownloadOpensTheStoreAndLaterHidesIt()
+	{
+		Scene.Reset();
+		BundleVersionChecker.IsVersionCheckDone = false;
+		var prompt = Scene.NewVersionPrompt(NewVersionInfo.UpdateType.eUT_UPDATEINFO);
+		Host.Step();
+		var later = prompt.transform.Find("Later").gameObject;
+		Assert.True(later.activeSelf);
+
+		var download = prompt.transform.Find("Download").gameObject;
+		Host.MouseDown(Scene.ScreenPoint(download));
+		Host.Step();
+		Assert.Equal("Highlight", download.GetComponent<SpriteRenderer>().sprite.name);
+		Host.MouseUp(Scene.ScreenPoint(download));
+		Host.Step();
+		Assert.Equal("Normal", download.GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(new[] { NewVersionInfo.ANDROID_STORE_LINK }, Application.OpenedURLs);
+
+		Scene.Click(later);
+		Assert.False(prompt.gameObject.activeSelf);
+		Assert.True(BundleVersionChecker.IsVersionCheckDone);
+	}
+}
