@@ -71,7 +71,7 @@ static partial class Scene
 		readonly HttpListener m_Listener = new HttpListener();
 		TaskCompletionSource m_Gate = Open();
 		readonly ConcurrentDictionary<string, (byte[] bytes, bool held)> m_Files = new ConcurrentDictionary<string, (byte[], bool)>();
-		public readonly ConcurrentDictionary<string, int> Hits = new ConcurrentDictionary<string, int>();
+		readonly ConcurrentDictionary<string, int> m_Hits = new ConcurrentDictionary<string, int>();
 		public readonly int Port;
 
 		public Server()
@@ -89,7 +89,7 @@ static partial class Scene
 		public void Bundle(string name, bool held = false) { m_Files[BundlePath + name] = (new byte[1000], held); if (held && m_Gate.Task.IsCompleted) m_Gate = new TaskCompletionSource(); }
 		static TaskCompletionSource Open() { var g = new TaskCompletionSource(); g.SetResult(); return g; }
 		public void Release() { m_Gate.TrySetResult(); }
-		public int HitsOf(string path) { return Hits.TryGetValue(path, out var n) ? n : 0; }
+		public int HitsOf(string path) { return m_Hits.TryGetValue(path, out var n) ? n : 0; }
 
 		async Task Serve()
 		{
@@ -106,7 +106,7 @@ static partial class Scene
 			try
 			{
 				string path = ctx.Request.Url.AbsolutePath;
-				Hits.AddOrUpdate(path, 1, (k, n) => n + 1);
+				m_Hits.AddOrUpdate(path, 1, (k, n) => n + 1);
 				if (!m_Files.TryGetValue(path, out var file)) { ctx.Response.StatusCode = 404; ctx.Response.Close(); return; }
 				ctx.Response.ContentLength64 = file.bytes.Length;
 				int half = file.held ? file.bytes.Length / 2 : file.bytes.Length;

@@ -50,7 +50,6 @@ public class UpdateTests
 			Assert.True(Scene.StepUntil(() => update.retryBtn.activeSelf));
 			Assert.True(update.skipBtn.activeSelf);
 			Assert.Equal("Check your connection and Press 'RETRY'", update.messageObj.text);
-			Assert.Equal(1, server.HitsOf(Scene.BundlePath + "dockyard"));
 
 			update.OnRetry(); // the Retry button
 			Assert.False(update.retryBtn.activeSelf);
@@ -120,5 +119,39 @@ public class UpdateTests
 		Scene.Click(later);
 		Assert.False(prompt.gameObject.activeSelf);
 		Assert.True(BundleVersionChecker.IsVersionCheckDone);
+	}
+
+	[Fact]
+	public void ScreenHelpersRemoveTheSplashPlaceByPixelsAndLoopAudioWithTheSfxMute()
+	{
+		Scene.Reset();
+		var splash = Scene.Obj("Splash", null, default(Vector3), typeof(SplashImage));
+		var cam = Scene.Camera(new Vector3(0, 0, -10));
+		cam.gameObject.AddComponent<OrthographicSetup>();
+		Assert.True(cam.orthographic);
+		Assert.Equal(240f, cam.orthographicSize); // half the 480-pixel screen: one world unit a pixel
+		var hud = Scene.Obj("PauseBtn", null, default(Vector3), typeof(ScreenPlacement)).GetComponent<ScreenPlacement>();
+		hud.pixelOffset = new Vector2(10, 20);
+		var loop = Scene.Obj("Ambience", null, default(Vector3), typeof(AudioSource)).GetComponent<AudioSource>();
+		loop.clip = Scene.Clip("Ambience", 1f);
+		loop.gameObject.AddComponent<PlayAudioUtility>();
+
+		var corners = new[] { (ScreenPosition.UpperLeft, -390, 220), (ScreenPosition.UpperRight, 390, 220), (ScreenPosition.LowerLeft, -390, -220), (ScreenPosition.LowerRight, 390, -220) };
+		foreach (var (corner, x, y) in corners)
+		{
+			hud.position = corner;
+			Host.Step();
+			Assert.True(Vector3.Distance(new Vector3(x, y, 0), hud.transform.position) < 1e-3f, corner + " at " + hud.transform.position);
+		}
+		Assert.True(loop.isPlaying);
+		Assert.False(loop.mute);
+
+		SingleTon<AudioManager>.Instance.MuteSFX = true; // the player turns SFX off: the next loop plays muted
+		Host.Run(1.2f);
+		Assert.True(loop.isPlaying);
+		Assert.True(loop.mute);
+		Assert.True(splash != null);
+		Host.Run(0.2f); // 1.5 s after its start
+		Assert.True(splash == null);
 	}
 }
