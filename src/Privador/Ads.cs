@@ -664,15 +664,12 @@ namespace Privador
 
         public bool IsInterstitialLoaded(bool skipAdMobAd)
         {
-            // Operator precedence makes this parse as skip ? false : ((AdMob loaded || InMobi
-            // exists) ? InMobi ready : (Tappx exists ? Tappx flag : false)). The InMobiAds getter
-            // never returns null, so when skipAdMobAd is false the result is just InMobi's
-            // readiness.
-            return skipAdMobAd ? false
-                : ((Instance.AdMobAds != null) ? Instance.AdMobAds.IsInterstitialLoaded() : false)
-                || (Instance.InMobiAds != null) ? Instance.InMobiAds.IsInterstitialAdLoaded()
-                : (Instance.TappxAds != null) ? Instance.TappxAds.IsInterstitialAdLoaded
-                : false;
+            // True when any network ShowInterstitial would use has one loaded; skipAdMobAd leaves
+            // AdMob out, as ShowInterstitial does.
+            return (skipAdMobAd ? false
+                : ((Instance.AdMobAds != null) ? Instance.AdMobAds.IsInterstitialLoaded() : false))
+                || ((Instance.InMobiAds != null) ? Instance.InMobiAds.IsInterstitialAdLoaded() : false)
+                || ((Instance.TappxAds != null) ? Instance.TappxAds.IsInterstitialAdLoaded : false);
         }
 
         public bool IsBannerLoaded
