@@ -153,7 +153,7 @@ public static class MenuScene
 		var c = Obj("Characters", panel.transform, 3.5f, -0.2f, -5f).AddComponent<CharacterSelection>();
 		Art(c);
 		c.m_MainCam = cam;
-		c.m_CharacterSelObj = panel;
+		c.m_CharacterSelObj = c.gameObject;
 		c.m_RedSmoke = m.m_RedSmoke; c.m_BlueSmoke = m.m_BlueSmoke;
 		c.m_Store = m.m_BuyDiamonds;
 		var store = m.m_BuyDiamonds.GetComponent<StoreScreen>();
@@ -194,6 +194,7 @@ public static class MenuScene
 			float x = 65.2875f - 9.8f * (i - 1);
 			var level = l.m_Levels[i - 1] = Obj("Level" + i, strip.transform, 0f, 0f, 0f, typeof(MeshRenderer));
 			level.transform.localPosition = new Vector3(x, 0.3f, 0f);
+			if (i >= 3) level.AddComponent<BundleDownloader>().bundleID = (GameConsts.Enums.AssetBundleID)((i - 1) / 2); // levels 3-8 come in bundles
 			l.m_LevelUnlock[i - 1] = Obj("Lock" + i, level.transform, 0f, 0f, 0f, typeof(MeshRenderer));
 			l.m_LevelUnlock[i - 1].transform.localPosition = new Vector3(0f, 0f, -0.1f);
 			for (int s = 1; s <= 3; s++)
@@ -224,8 +225,8 @@ public static class MenuScene
 		var p = asset ? Host.NewAsset(name) : Panel(name, parent, z);
 		p.transform.position = new Vector3(4.1f, 0f, z);
 		Text(text, p.transform, 4.1f, 0.5f, z);
-		Text("StoreOkText", Button(ok, p.transform, 3.6f, -0.2f, z).transform, 3.6f, -0.2f, z - 0.05f);
-		Button(back, p.transform, 4.6f, -0.2f, z);
+		Text("StoreOkText", Button(ok, p.transform, 3.6f, -0.4f, z).transform, 3.6f, -0.4f, z - 0.05f);
+		Button(back, p.transform, 4.6f, -0.4f, z);
 		return p;
 	}
 
@@ -235,6 +236,7 @@ public static class MenuScene
 		if (parent != null) go.transform.SetParent(parent, false);
 		go.transform.position = new Vector3(x, y, z);
 		foreach (var t in components) go.AddComponent(t);
+		if (go.GetComponent<Renderer>() != null) go.GetComponent<Renderer>().material = new Material(Shader.Find("Unlit/Texture"));
 		return go;
 	}
 	/// <summary>A panel starts hidden, so its scripts wake when the menu shows it.</summary>

@@ -489,7 +489,8 @@ namespace Privador
 
             public bool IsInterstitialAdLoaded()
             {
-                return interstitialAd.isReady();
+                // False before the first request, as IsInterstitialLoaded asks before the ads start.
+                return interstitialAd != null && interstitialAd.isReady();
             }
 
             public void ShowInterstitialAd()
