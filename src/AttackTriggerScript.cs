@@ -39,7 +39,7 @@ public class AttackTriggerScript : MonoBehaviour {
 	{
 		// The zone only lives during an attack and switches itself off once the player leaves the
 		// attacking state.
-		if (_player.GetComponent<Player> ().GetPlayerStateMachine ().StateID!=StateID.StateId_Attacking) {
+		if (_player.GetComponent<Player> ().GetPlayerStateMachine ().StateID!=(uint)Player_SELLERO_States.Attack) {
 						this.gameObject.SetActive (false);
 				}
 	}

@@ -797,9 +797,9 @@ public class HUD3D : MonoBehaviour
 					// Taser shots fire only while the active player is idle or moving; other
 					// states ignore the tap. Unlike the health and shield buttons, the charge is
 					// spent on press, not on release.
-					if(GameObject.FindGameObjectWithTag("Players").GetComponent<PlayerGroup>().m_ActivePlayer.GetComponent<GS.Player>().GetPlayerStateMachine().StateID == (int)PlayerStates.stateID.STATE_IDLE)
+					if(GameObject.FindGameObjectWithTag("Players").GetComponent<PlayerGroup>().m_ActivePlayer.GetComponent<GS.Player>().GetPlayerStateMachine().StateID == (uint)Player_SELLERO_States.Idle)
 						shoot = true;
-					if(GameObject.FindGameObjectWithTag("Players").GetComponent<PlayerGroup>().m_ActivePlayer.GetComponent<GS.Player>().GetPlayerStateMachine().StateID == (int)PlayerStates.stateID.STATE_MOVING)
+					if(GameObject.FindGameObjectWithTag("Players").GetComponent<PlayerGroup>().m_ActivePlayer.GetComponent<GS.Player>().GetPlayerStateMachine().StateID == (uint)Player_SELLERO_States.Run)
 						shoot = true;
 					if(shoot)
 					{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GS;
 
 public class Player_Abhishek: Player 
 {

@@ -63,7 +63,7 @@ public class ShootingRangeManager : MonoBehaviour
 			if(value)
 			{
 				_currentPlayer = GameObject.FindGameObjectWithTag("Players").GetComponent<PlayerGroup>().m_ActivePlayer.GetComponent<GS.Player>();
-				_currentPlayer.GetPlayerStateMachine().ChangeState((uint)GS.Player.EPlayerStates.eS_IDLE);
+				_currentPlayer.GetPlayerStateMachine().ChangeState((uint)Player_SELLERO_States.Idle);
 				_hud.DisableOrEnableUserControl(false);
 			}
 		}

@@ -127,7 +127,7 @@ public class Player : MonoBehaviour
 			PlayerSELLERO_Jump myJumpState 			= new PlayerSELLERO_Jump(Player_SELLERO_States.Jump, gameObject);
 			PlayerSELLERO_Attack myAttackState		= new PlayerSELLERO_Attack(Player_SELLERO_States.Attack, gameObject);
 			PlayerSELLERO_GetHit myGetHitState		= new PlayerSELLERO_GetHit(Player_SELLERO_States.GetHit, gameObject);
-			PlayerSELLERO_Teaser myTeaserState		= new PlayerSELLERO_Teaser(Player_SELLERO_States.Shoot, gameObject);
+			PlayerSELLERO_Teaser myTeaserState		= new PlayerSELLERO_Teaser(Player_SELLERO_States.Teaser, gameObject);
 
 			_playerSM.AddState(myIdleState);
 			_playerSM.AddState(myRunState);

@@ -97,7 +97,7 @@ namespace GS
         private void GetHitOnCompleted()
         {
             gameObject.GetComponent<Animator>().SetInteger("GetHit", 0);
-            transform.parent.gameObject.GetComponent<Player>().GetPlayerStateMachine().ChangeState((uint)EmPlayerState.DEFAULT);
+            transform.parent.gameObject.GetComponent<Player>().GetPlayerStateMachine().ChangeState((uint)Player_SELLERO_States.Idle);
         }
 
         private void JumpTranslationStart()
@@ -144,7 +144,7 @@ namespace GS
 
 		private void TeaserShootCompleted()
 		{
-			transform.parent.gameObject.GetComponent<Player>().GetPlayerStateMachine().ChangeState((uint)EmPlayerState.DEFAULT);
+			transform.parent.gameObject.GetComponent<Player>().GetPlayerStateMachine().ChangeState((uint)Player_SELLERO_States.Idle);
 		}
 
 		/// <summary>

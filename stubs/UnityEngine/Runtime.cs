@@ -51,6 +51,8 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
+		// Unity's key names ("escape", "space", "a") are the KeyCode names in lower case.
+		public static bool GetKeyUp(string name) { KeyCode key; return Enum.TryParse(name, true, out key) && GetKeyUp(key); }
 		public static bool anyKey { get { return s_Keys.Count > 0 || s_Held.Any(h => h); } }
 		public static bool anyKeyDown { get { return s_KeysDown.Count > 0 || s_Down.Any(h => h); } }
 
