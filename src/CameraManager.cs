@@ -11,7 +11,7 @@ public class CameraManager : MonoBehaviour
 		eCS_FOLLOWING
 	}
 
-	public Vector3 m_CamOffset = new Vector3(0f, 2f, -12f);
+	public Vector3 m_CamOffset = new Vector3(0f, 2f, 12f);
 	public Vector3 m_CombatCamOffset = new Vector3(0f, 0f, 3f);
 	public float m_FollowSpeed = 5.0f;
 
