@@ -12,23 +12,24 @@ public class AttackTriggerScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// Takes the first player found, checking tags One to Six in order. One must exist by
-		// Start, because the parent lookup below dereferences _player.
-		_player = GameObject.FindGameObjectWithTag("Player_One");
+		// Takes the first active character, checking the six character tags in order; only the
+		// attacking character is active when its hitbox first starts. One must exist by Start,
+		// because the parent lookup below dereferences _player.
+		_player = GameObject.FindGameObjectWithTag("Player_SELLERO");
 		if (_player == null) {
-			_player = GameObject.FindGameObjectWithTag ("Player_Two");
+			_player = GameObject.FindGameObjectWithTag ("Player_Boman");
 				}
 		if (_player == null) {
-			_player = GameObject.FindGameObjectWithTag ("Player_Three");
+			_player = GameObject.FindGameObjectWithTag ("Player_Vivan");
 		}
 		if (_player == null) {
-			_player = GameObject.FindGameObjectWithTag ("Player_Four");
+			_player = GameObject.FindGameObjectWithTag ("Player_Sonu");
 		}
 		if (_player == null) {
-						_player = GameObject.FindGameObjectWithTag ("Player_Five");
+						_player = GameObject.FindGameObjectWithTag ("Player_Deepika");
 				}
 		if (_player == null) {
-						_player = GameObject.FindGameObjectWithTag ("Player_Six");
+						_player = GameObject.FindGameObjectWithTag ("Player_Abishek");
 				}
 		// The hash IDs sit on the tagged object's parent.
 		_playerAnimIds = _player.transform.parent.gameObject.GetComponent<PlayerAnimatorHashIDs> ();

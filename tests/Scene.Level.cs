@@ -25,15 +25,16 @@ static partial class Scene
 	public static Animator Anim(GS.Player p) { return p.m_Model.GetComponent<Animator>(); }
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 
-	/// <summary>Fresh world and save; the host loads `level` (its scene built below) with the given characters owned,
-	/// runs the first frame and, unless told not to, taps OK on the objectives pop-up.</summary>
-	public static void LoadLevel(string level = "Bank01", bool dismissObjectives = true, params PlayerID[] owned)
+	/// <summary>Fresh world and save (SELLERO and the `owned` characters unlocked, the `saved` keys set); the host loads
+	/// `level` (its scene built below), runs the first frame and, unless told not to, taps OK on the objectives pop-up.</summary>
+	public static void LoadLevel(string level = "Bank01", bool dismissObjectives = true, PlayerID[] owned = null, params (string key, int value)[] saved)
 	{
 		Reset();
 		HUD3D._isGamePaused = HUD3D._isGameOver = false;
 		Host.BuildOrder.AddRange(Levels);
 		foreach (string name in Levels.Skip(2)) Host.SceneBuilders[name] = BuildLevel;
-		foreach (PlayerID id in owned.Append(PlayerID.SELLERO)) SingleTon<SaveManager>.Instance.SetInt(OwnKeys[(int)id], 1);
+		foreach (PlayerID id in (owned ?? new PlayerID[0]).Append(PlayerID.SELLERO)) SingleTon<SaveManager>.Instance.SetInt(OwnKeys[(int)id], 1);
+		foreach (var kv in saved) SingleTon<SaveManager>.Instance.SetInt(kv.key, kv.value);
 		Host.LoadLevel(level);
 		Host.Step();
 		if (dismissObjectives) { Host.Run(0.6f); Click("Tutorial_OK_Button", Hud.m_targetCamera); Host.Run(0.6f); }
@@ -224,5 +225,21 @@ static partial class Scene
 		var t = tut.AddComponent<NonInteractiveTutorial>();
 		t.m_Camera = hud.m_targetCamera;
 		t.m_ButtonMat = new[] { new Material(Shader.Find("OK")), new Material(Shader.Find("OKPressed")) };
+	}
+
+	/// <summary>A locked double door at x on the level's path, in the middle of its lock-pick area,
+	/// with its tappable symbol.</summary>
+	public static DoorOpening Door(float x)
+	{
+		var door = Obj("Door", null, new Vector3(x, 1.5f, 1), typeof(BoxCollider));
+		door.transform.localScale = new Vector3(0.5f, 3, 2);
+		Obj("Door_A", door.transform); Obj("Door_B", door.transform);
+		var area = Obj("DoorArea", null, new Vector3(x, 1, 1), typeof(BoxCollider));
+		area.transform.localScale = new Vector3(3, 2, 2);
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		var lockArea = area.AddComponent<DisableAreaTrigger>();
+		lockArea.m_Obstacle = door;
+		lockArea.m_Symbol = Button("Symbol1", new Vector3(x, 3, 2.5f)).transform;
+		return door.AddComponent<DoorOpening>();
 	}
 }
