@@ -55,4 +55,64 @@ public class TrapTests
 		Assert.False(chandelier.m_IsActivated);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void BarrelsRollOrFallOntoThePlayerAndExplodeWithACameraShake()
+	{
+		Scene.LoadTrapLevel();
+		var p = Scene.Active;
+		var cam = Camera.main.transform;
+		var rest = cam.position;
+		var roller = Scene.Obstacle<RollingBarrel>(Scene.TrapArea(-1, 1), "BarrelRoller", new Vector3(0, 8, 1), 0f);
+		roller.m_PrefabToRoll = Scene.BarrelPrefab(20); roller.m_Count = 1; roller.m_TimeDelayInSpawn = 0.2f; roller.m_Spped = 1; roller.m_LifeTime = 10;
+		Host.Run(0.5f);
+		var barrel = GameObject.Find("Barrel(Clone)");
+		Assert.True(barrel.transform.position.x < -5f);			// rolls in from the screen's edge
+		Assert.Equal(1, Count("AudioBarrelRoll"));
+		for (int i = 0; i < 150 && barrel != null; i++) Host.Step();
+		Assert.True(barrel == null);
+		Assert.Equal(80f, p.GetHealth());
+		Assert.True((cam.position - rest).magnitude > 0f);		// shaking
+		Assert.Equal(1, Count("Barrel_Explosion(Clone)"));
+		Assert.Equal(1, Count("AudioBarrelFall"));
+		p.m_Model.SendMessage("GetHitOnCompleted");
+		Host.Run(0.2f);
+		Assert.Equal(rest, cam.position);
+
+		// the barrel rain drops one over the player
+		var drop = (GameObject)Object.Instantiate(Scene.BarrelPrefab(15), p.transform.position + new Vector3(0, 6, 0), Quaternion.identity);
+		drop.GetComponent<Barrel>().m_TypeOfBarrel = Barrel.BarrelType.eBT_FALLING;
+		drop.GetComponent<Barrel>().m_LifeTime = 10;
+		drop.AddComponent<Rigidbody>();
+		Host.Run(1.5f);
+		Assert.True(drop == null);
+		Assert.Equal(65f, p.GetHealth());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void LaserHurtsThePlayerAndMarksTheObjectiveAndAMovingPlatformCarriesHim()
+	{
+		Scene.LoadTrapLevel();
+		var p = Scene.Active;
+		Scene.Laser("Laser", new Vector3(2, 1, 1), new Vector3(0.2f, 2, 2), true, Laser.LaserState.eLT_STATIC).m_DamageValue = 15;
+		var platform = Scene.Laser("Platform", new Vector3(8, 0.1f, 1), new Vector3(4, 0.2f, 2), false, Laser.LaserState.eLT_MOVING);
+		platform.m_Axis = Laser.Axis.X; platform.m_MovementDistance = 2; platform.m_MovementSpeed = 1;
+		Host.Step();
+		Assert.Equal("MovingPlatform", platform.tag);
+
+		Scene.Touch("MoveLeft", 0.5f);								// through the beam
+		Assert.Equal(85f, p.GetHealth());
+		Assert.True(Scene.Progress._HitByLaser);
+		p.m_Model.SendMessage("GetHitOnCompleted");
+
+		for (int i = 0; i < 60 && p.transform.parent.parent == null; i++) Scene.Touch("MoveLeft", 0.1f);	// onto the platform
+		Assert.Equal(platform.transform, p.transform.parent.parent);
+		Host.Run(0.5f);
+		float px = p.transform.position.x, lx = platform.transform.position.x;
+		Host.Run(1f);
+		Assert.Equal(platform.transform.position.x - lx, p.transform.position.x - px, 2);
+		Assert.True(Mathf.Abs(platform.transform.position.x - lx) > 0.5f);
+		Assert.Empty(Host.Errors);
+	}
 }
