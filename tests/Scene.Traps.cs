@@ -58,12 +58,12 @@ static partial class Scene
 		return l;
 	}
 
-	/// <summary>Prison glass across the path at x: a solid pane inside the trigger the punches break.</summary>
-	public static GS.PrisonGlassManager PrisonGlass(float x)
+	/// <summary>Prison glass across the path: a solid pane inside the trigger the punches break.</summary>
+	public static GS.PrisonGlassManager PrisonGlass(Vector3 pos)
 	{
-		var go = Box("PrisonGlass", new Vector3(x, 1, 1), new Vector3(2, 2, 2));
+		var go = Box("PrisonGlass", pos, new Vector3(2, 2, 2));
 		go.AddComponent<Rigidbody>().isKinematic = true;
-		Box("Pane", Vector3.zero, new Vector3(0.2f, 2, 2), true, go.transform);
+		Box("Pane", Vector3.zero, new Vector3(0.2f, 2, 2), true, go.transform).AddComponent<Rigidbody>().isKinematic = true;
 		return go.AddComponent<GS.PrisonGlassManager>();
 	}
 

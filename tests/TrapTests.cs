@@ -115,4 +115,96 @@ public class TrapTests
 		Assert.True(Mathf.Abs(platform.transform.position.x - lx) > 0.5f);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void SpikesGasFireRoadBarrierAndFlickeringLightCycle()
+	{
+		Scene.LoadTrapLevel();
+		var p = Scene.Active;
+		var spikes = Scene.Box("Spikes", p.transform.position + Vector3.up, new Vector3(1, 2, 2));
+		spikes.AddComponent<DamageMaker>().m_Damage = 5;
+		spikes.AddComponent<Spikes>().m_TimeDelay = 1;
+		LevelDynamicsAudioContainer.Instance.m_FlameBurst = Scene.Clip("FlameBurst", 5f);
+		var gas = Scene.Obj("GasPipe", null, new Vector3(-6, 0, 1)).AddComponent<GasFireActivatorAndDeActivator>();
+		gas.m_Time = 1;
+		var flame = Scene.Box("Flame", Vector3.up, new Vector3(1, 2, 2), false, gas.transform);
+		flame.AddComponent<DamageMaker>();
+		var barrier = Scene.Obj("RoadBarrier", null, new Vector3(-10, 0, 1)).AddComponent<RoadBarrier>();
+		barrier.m_StartDelay = 1; barrier.m_Time = 2;
+		var handle = Scene.Obj("RoadBarrier_Handle", barrier.transform).transform;
+		var light = Scene.Obj("Lamp", null, new Vector3(0, 5, 1), typeof(Light), typeof(FlickeringLight)).GetComponent<Light>();
+		float t0 = Time.time, minAngle = 90, maxAngle = 0;
+		int lit = 0, frames = 0;
+		string seen = "";
+		for (float t = 0; t < 3.5f; t = Time.time - t0)
+		{
+			Host.Step(); frames++;
+			if (light.enabled) lit++;
+			if (t > 0.9f) { minAngle = Mathf.Min(minAngle, handle.localEulerAngles.x); maxAngle = Mathf.Max(maxAngle, handle.localEulerAngles.x); }
+			else Assert.Equal(0f, handle.localEulerAngles.x);
+			// in the middle of each second: spikes up (open, hurting) or turned down, flame on or off, health
+			if (Mathf.Repeat(t, 1f) < 0.5f && Mathf.Repeat(t + Host.FrameTime, 1f) >= 0.5f)
+				seen += (spikes.GetComponent<BoxCollider>().enabled ? "U" : "D") + Mathf.Round(spikes.transform.localEulerAngles.y) + (flame.activeSelf ? "F" : "-") + p.GetHealth() + " ";
+		}
+		Assert.Equal("U0F95 U0-95 D40F95 U0-90 ", seen);
+		Assert.Equal(1, Count("AudioFlameBurst"));				// the burst sounded the first time only
+		Assert.InRange(minAngle, 0f, 5f);
+		Assert.InRange(maxAngle, 85f, 90.01f);
+		Assert.InRange(lit, 1, frames / 4);						// about one frame in ten
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void NextFloorTeleportPrisonGlassBrokenByFivePunchesAndTheAquariumsFish()
+	{
+		Scene.LoadTrapLevel();
+		var p = Scene.Active;
+		var model = p.m_Model.gameObject;
+		var stairs = Scene.Box("NextFloor", new Vector3(3, 1, 1), new Vector3(1, 2, 2));
+		Scene.Obj("PutThisPointWhereToSpawn", stairs.transform, new Vector3(27, 4, 0));
+		stairs.AddComponent<SpawnNextFloorTrigger>();
+		Scene.Box("UpperFloor", new Vector3(30, 4.5f, 1), new Vector3(20, 1, 10), true);
+		Scene.Touch("MoveLeft", 1f);
+		Assert.InRange(p.transform.position.x, 29.5f, 30f);			// on the next floor, turned back
+		Assert.Equal(5f, p.transform.position.y, 3);
+		Assert.Equal(270f, p.transform.eulerAngles.y, 1);
+		float x = p.transform.position.x;
+		Scene.Touch("MoveLeft", 0.5f);								// input waits two seconds
+		Assert.Equal(x, p.transform.position.x, 1);
+		Host.Run(2f);
+		Scene.PrisonGlass(new Vector3(32.5f, 6, 1));
+		Scene.Touch("MoveLeft", 1f);								// up to the pane
+		Assert.Equal(31.9f, p.transform.position.x, 1);
+		Assert.True(p.GetIsPrison());
+		for (int punch = 1; punch <= 5; punch++)
+		{
+			Assert.NotNull(GameObject.Find("PrisonGlass"));
+			Scene.Touch("Attack");
+			model.SendMessage("EnableAttackCollider", "R_Hand");	// the punch clip's events
+			Host.Step();
+			model.SendMessage("DisableAttackCollider", "R_Hand");
+		}
+		Host.Step();
+		Assert.Null(GameObject.Find("PrisonGlass"));
+		Assert.Equal(5, Count("GlassPFX(Clone)"));
+		Assert.False(p.GetIsPrison());
+		Host.Run(0.5f);
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(p.transform.position.x > 34f);
+
+		// the fish swim to and fro, the left ones turning at 4 s
+		var aquarium = Scene.Aquarium();
+		Host.Step();
+		Transform left = aquarium.m_FishLeft[0].transform, right = aquarium.m_FishRight[0].transform;
+		float l0 = left.position.x, r0 = right.position.x;
+		Host.Step(10);
+		Assert.Equal(0.1f, left.position.x - l0, 3);
+		Assert.Equal(-0.2f, right.position.x - r0, 3);
+		Host.Run(4f);
+		l0 = left.position.x;
+		Host.Step(10);
+		Assert.Equal(-0.1f, left.position.x - l0, 3);
+		Assert.NotEqual(Quaternion.identity, aquarium.m_Shark.transform.rotation);
+		Assert.Empty(Host.Errors);
+	}
 }

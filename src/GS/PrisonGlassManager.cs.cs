@@ -29,6 +29,8 @@ namespace GS
                 _glassEndurance -= 20f;
                 if (_glassEndurance <= 0f)
                 {
+                    // No exit trigger fires for a destroyed collider, so the puncher is told.
+                    Obj.gameObject.SendMessageUpwards("GlassDestroyed", SendMessageOptions.DontRequireReceiver);
                     Destroy(gameObject);
                 }
             }

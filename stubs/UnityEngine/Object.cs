@@ -170,6 +170,15 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
+		/// <summary>Sends to this object and each of its parents.</summary>
+		public void SendMessageUpwards(string methodName, SendMessageOptions options)
+		{
+			bool received = false;
+			for (var t = transform; t != null; t = t.parent)
+				if (t.gameObject.activeInHierarchy) received |= Host.Send(t.gameObject, methodName, null);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
