@@ -117,6 +117,26 @@ public class TrapTests
 	}
 
 	[Fact]
+	public void MalfunctioningLaserFlickersThenStaysOffAndOnInTurn()
+	{
+		Scene.LoadTrapLevel();
+		var laser = Scene.Laser("Laser", new Vector3(-6, 1, 1), new Vector3(0.2f, 2, 2), true, Laser.LaserState.eLT_MALFUNCTION);
+		laser.m_MalFunctionTime = 1;
+		string frames = "";
+		for (int i = 0; i < 150; i++)
+		{
+			Host.Step();
+			bool on = laser.GetComponent<BoxCollider>().enabled;
+			Assert.Equal(on, laser.GetComponent<MeshRenderer>().enabled);
+			frames += on ? "1" : "0";
+		}
+		int off = frames.IndexOf(new string('0', 29));				// a second off after the flicker ...
+		Assert.InRange(off, 5, 40);
+		Assert.Contains("01", frames.Substring(0, off));
+		Assert.Contains(new string('1', 29), frames.Substring(off + 29));	// ... then a second on
+	}
+
+	[Fact]
 	public void SpikesGasFireRoadBarrierAndFlickeringLightCycle()
 	{
 		Scene.LoadTrapLevel();
