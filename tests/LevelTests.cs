@@ -14,9 +14,8 @@ public class LevelTests
 		Assert.Equal("2. Don't get hit by a laser", Scene.Text("HUDObjective2"));
 		Assert.True(HUD3D._isGamePaused);
 
-		Host.Run(0.6f);
-		Scene.Click("Tutorial_OK_Button", Scene.Hud.m_targetCamera);
-		Host.Run(2f);
+		Scene.DismissObjectives();
+		Host.Run(1f);
 		Assert.False(HUD3D._isGamePaused);
 		Assert.StartsWith("00:01:", Scene.Text("TimerText"));
 		Assert.Equal(new[] { true, true, true, false, false, false }, Scene.Hud.m_Player_HUD.Select(p => p.activeSelf));
@@ -125,6 +124,99 @@ public class LevelTests
 		model.SendMessage("TeaserShootCompleted");
 		Assert.False(laser.gameObject.activeInHierarchy);
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void PickerSwitchesCharacterAndADeadOneIsReplacedByTheNextLiving()
+	{
+		Scene.LoadLevel(owned: new[] { PlayerID.BOMAN });
+		var hud = Scene.Hud;
+		Scene.Touch("MoveLeft", 0.5f);
+		Scene.Touch("PlayerSelect");						// the picker spreads the other portraits
+		Assert.Equal(-7.9f, hud.m_Player_HUD[1].transform.localPosition.x, 2);
+		Scene.Touch("PlayerSelect_BGB");
+		var sellero = Scene.Character(PlayerID.SELLERO);
+		var boman = Scene.Character(PlayerID.BOMAN);
+		Assert.Same(boman.gameObject, Scene.Group.m_ActivePlayer);
+		Assert.False(sellero.gameObject.activeSelf);
+		Assert.Equal(sellero.transform.position, boman.transform.position);
+		Assert.True(Scene.Progress.m_CharacterUsed[1]);
+		Assert.Equal(-11.5f, hud.m_Player_HUD[1].transform.localPosition.x, 2);	// folded again
+
+		Scene.Hazard(boman.transform.position.x, 150f);
+		Host.Run(3f);
+		Assert.True(boman.GetHealth() <= 0f);
+		Assert.Same(sellero.gameObject, Scene.Group.m_ActivePlayer);
+		Assert.Equal(0f, sellero.transform.position.x, 1);	// back at the zone start
+		Assert.Equal("N1", hud.m_Player_HUD[1].transform.Find("PlayerSelect_BGB").GetComponent<Renderer>().material.mainTexture.name);
+		Assert.Empty(Host.Errors);
+	}
+
+	static void Hit(DamageMaker hazard) { hazard.gameObject.SetActive(false); Host.Step(); hazard.gameObject.SetActive(true); Host.Step(2); }
+
+	[Fact]
+	public void HealthPackShieldAndTheInGameStoreAtFiftyDiamonds()
+	{
+		Scene.LoadLevel(saved: new[] { ("HealthPack", 1), ("Shield", 1), ("TotalDiamonds", 120) });
+		var p = Scene.Active;
+		var hazard = Scene.Hazard(0f, 30f);
+		Host.Step(2);
+		Assert.Equal(70f, p.GetHealth());
+		Scene.Touch("HealthPack");
+		Assert.Equal(80f, p.GetHealth());
+		Assert.Equal(0, PlayerPrefs.GetInt("HealthPack"));
+		Assert.True(Scene.Hud.m_PlusHealth.activeSelf);
+
+		Scene.Touch("Invensibility");
+		Assert.StartsWith("SELLERO_Shield", p.m_Model.GetComponent<Renderer>().material.name);
+		Hit(hazard);
+		Assert.Equal(80f, p.GetHealth());
+		Host.Run(5f);
+		Hit(hazard);
+		Assert.Equal(50f, p.GetHealth());
+
+		Scene.Touch("HealthPack");							// none left: the store opens and pauses
+		Assert.True(Scene.Hud.m_InGameStore.activeSelf);
+		Assert.True(HUD3D._isGamePaused);
+		Assert.Equal("120", Scene.Text("TotalDiamondsText"));
+		Scene.Touch("BuyHealthBtn");
+		Scene.Touch("BuyShieldBtn");
+		Assert.Equal(20, PlayerPrefs.GetInt("TotalDiamonds"));
+		Assert.Equal("1", Scene.Text("HealthPackText"));
+		Scene.Touch("BuyTaserGunBtn");
+		Assert.True(Scene.Hud.m_NotEnoughText.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("TaserGun"));
+		Scene.Touch("IGSBackBtn");
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Equal("1", Scene.Text("HealthPackCount"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void PauseResumeRestartAndMainMenu()
+	{
+		Scene.LoadLevel();
+		Scene.Touch("Pause");
+		Assert.True(Scene.Hud.pauseScreen.activeSelf);
+		string frozen = Scene.Text("TimerText");
+		Host.Run(1f);
+		Assert.Equal(frozen, Scene.Text("TimerText"));
+		Scene.Touch("ResumeBtn");
+		Assert.False(Scene.Hud.pauseScreen.activeSelf);
+		Host.Run(1f);
+		Assert.NotEqual(frozen, Scene.Text("TimerText"));
+
+		Scene.Touch("Pause");
+		Scene.Touch("RestartBtn");
+		Assert.Equal(new[] { "Bank01", "Bank01" }, Application.LoadedLevels);
+		Assert.False(Scene.Hud.pauseScreen.activeSelf);
+		Assert.Equal("OBJECTIVES", Scene.Text("Title"));		// a new run
+		Scene.DismissObjectives();
+
+		Scene.Touch("Pause");
+		Scene.Touch("SettingsBtn");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Empty(Host.Errors);
 	}
 }

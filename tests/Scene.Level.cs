@@ -37,8 +37,10 @@ static partial class Scene
 		foreach (var kv in saved) SingleTon<SaveManager>.Instance.SetInt(kv.key, kv.value);
 		Host.LoadLevel(level);
 		Host.Step();
-		if (dismissObjectives) { Host.Run(0.6f); Click("Tutorial_OK_Button", Hud.m_targetCamera); Host.Run(0.6f); }
+		if (dismissObjectives) DismissObjectives();
 	}
+	/// <summary>Taps OK on the objectives pop-up once it has slid in, and waits for it to slide out.</summary>
+	public static void DismissObjectives() { Host.Run(0.6f); Click("Tutorial_OK_Button", Hud.m_targetCamera); Host.Run(0.6f); }
 
 	/// <summary>A finger on the object (a HUD button through the HUD camera, a level object through the main camera)
 	/// held for `seconds`, then lifted; on a device the first finger also drives the mouse.</summary>
@@ -241,5 +243,14 @@ static partial class Scene
 		lockArea.m_Obstacle = door;
 		lockArea.m_Symbol = Button("Symbol1", new Vector3(x, 3, 2.5f)).transform;
 		return door.AddComponent<DoorOpening>();
+	}
+
+	/// <summary>A damaging trigger (a trap's flame, a punch) over the level's path at x.</summary>
+	public static DamageMaker Hazard(float x, float damage)
+	{
+		var go = Obj("Hazard", null, new Vector3(x, 1, 1), typeof(BoxCollider), typeof(DamageMaker));
+		go.GetComponent<BoxCollider>().isTrigger = true;
+		go.GetComponent<DamageMaker>().m_Damage = damage;
+		return go.GetComponent<DamageMaker>();
 	}
 }
