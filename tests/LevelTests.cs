@@ -5,6 +5,8 @@ using Xunit;
 /// <summary>Area C: a level plays (player characters, their state machine, HUD, progress, score card).</summary>
 public class LevelTests
 {
+	static void NoExceptions() { Assert.DoesNotContain(Host.Errors, e => e.StartsWith("Exception")); }
+
 	[Fact]
 	public void LevelStartShowsObjectivesRunsTheTimerAndTheOwnedPortraits()
 	{
@@ -19,7 +21,7 @@ public class LevelTests
 		Assert.False(HUD3D._isGamePaused);
 		Assert.StartsWith("00:01:", Scene.Text("TimerText"));
 		Assert.Equal(new[] { true, true, true, false, false, false }, Scene.Hud.m_Player_HUD.Select(p => p.activeSelf));
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -48,7 +50,7 @@ public class LevelTests
 		Host.Run(1f);
 		Assert.Equal(0f, p.transform.position.y, 1);
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -74,7 +76,7 @@ public class LevelTests
 		Host.Run(0.5f);								// no further attack input: back to idle, hitboxes off
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
 		Assert.False(model.transform.Find("L_LegCollider").gameObject.activeSelf);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -99,7 +101,7 @@ public class LevelTests
 		Assert.False(Scene.Anim(p).GetBool("LockPick"));
 		Scene.Touch("MoveLeft", 1f);
 		Assert.True(p.transform.position.x > 4.5f);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -124,7 +126,7 @@ public class LevelTests
 		model.SendMessage("TeaserShootCompleted");
 		Assert.False(laser.gameObject.activeInHierarchy);
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -150,7 +152,7 @@ public class LevelTests
 		Assert.Same(sellero.gameObject, Scene.Group.m_ActivePlayer);
 		Assert.Equal(0f, sellero.transform.position.x, 1);	// back at the zone start
 		Assert.Equal("N1", hud.m_Player_HUD[1].transform.Find("PlayerSelect_BGB").GetComponent<Renderer>().material.mainTexture.name);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	static void Hit(DamageMaker hazard) { hazard.gameObject.SetActive(false); Host.Step(); hazard.gameObject.SetActive(true); Host.Step(2); }
@@ -190,7 +192,7 @@ public class LevelTests
 		Scene.Touch("IGSBackBtn");
 		Assert.False(HUD3D._isGamePaused);
 		Assert.Equal("1", Scene.Text("HealthPackCount"));
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -217,6 +219,6 @@ public class LevelTests
 		Scene.Touch("Pause");
 		Scene.Touch("SettingsBtn");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 }

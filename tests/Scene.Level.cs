@@ -36,6 +36,9 @@ static partial class Scene
 		foreach (PlayerID id in (owned ?? new PlayerID[0]).Append(PlayerID.SELLERO)) SingleTon<SaveManager>.Instance.SetInt(OwnKeys[(int)id], 1);
 		foreach (var kv in saved) SingleTon<SaveManager>.Instance.SetInt(kv.key, kv.value);
 		Host.LoadLevel(level);
+		// the ads the main menu's PrivadorInit started (Privador.Ads outlives scenes, so a new start begins without it)
+		typeof(Privador.Ads).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Privador.Ads.Instance.RequestInterstitial(); Privador.Ads.Instance.RequestRewardVideo();
 		Host.Step();
 		if (dismissObjectives) DismissObjectives();
 	}
