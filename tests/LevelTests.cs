@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>Area C: a level plays (player characters, their state machine, HUD, progress, score card).</summary>
 public class LevelTests
 {
-	static void NoExceptions() { Assert.DoesNotContain(Host.Errors, e => e.StartsWith("Exception")); }
+	static void NoExceptions() { Assert.True(!Host.Errors.Any(e => e.StartsWith("Exception")), string.Join("\n", Host.Errors)); }
 
 	[Fact]
 	public void LevelStartShowsObjectivesRunsTheTimerAndTheOwnedPortraits()
@@ -219,6 +219,71 @@ public class LevelTests
 		Scene.Touch("Pause");
 		Scene.Touch("SettingsBtn");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.NotNull(MainMenu.Instance);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void DamageBloodScreenLevelFailWhenAllAreDeadAndReviveByRewardedVideo()
+	{
+		Scene.LoadLevel();
+		var p = Scene.Active;
+		var blood = GameObject.Find("BloodScreen").GetComponent<GUITexture>();
+		Scene.Touch("MoveLeft", 0.5f);
+		var hazard = Scene.Hazard(p.transform.position.x, 30f);
+		Host.Step(2);
+		Assert.Equal(70f, p.GetHealth());
+		Assert.Equal(Player_SELLERO_States.GetHit, p.GetCurrentState());
+		Assert.True(blood.enabled);
+		Assert.True(blood.color.a > 0.9f);
+		p.m_Model.SendMessage("GetHitOnCompleted");			// the hit clip's end
+		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
+		Host.Run(2f);
+		Assert.Equal(Color.clear, blood.color);
+
+		hazard.m_Damage = 100f;
+		Hit(hazard);
+		Host.Run(1.5f);										// the death clip, then no one is left
+		var fail = Scene.Progress.m_LevelFailObj;
+		Assert.True(fail.activeSelf);
+		Assert.True(HUD3D._isGamePaused);
+
+		UnityEngine.Advertisements.UnityAdsHost.Ready.Add("rewardedVideo");
+		Scene.Touch("ReviveBtn");
+		UnityEngine.Advertisements.UnityAdsHost.Finish(UnityEngine.Advertisements.ShowResult.Finished);
+		Host.Run(2f);
+		Assert.False(fail.activeSelf);
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Equal(100f, p.GetHealth());
+		Assert.Equal(0f, p.transform.position.x, 1);		// back at the zone start
+		NoExceptions();
+	}
+
+	[Fact]
+	public void LevelCompleteScoresObjectivesSavesStarsAndTheScoreCardBuysTheNextLevel()
+	{
+		Scene.LoadLevel("Bank01", saved: ("TotalDiamonds", 120));
+		Host.Run(1f);
+		Scene.Hud.GameOver();								// a level's last mini-game ends it
+		Host.Step();
+		Assert.True(Scene.Hud.levelCompletedScreen.activeSelf);
+		Assert.Equal("Level Completed!", Scene.Text("LevelStatusText"));
+		Assert.Equal(Scene.Text("TimerText"), Scene.Text("TotalTimeText"));
+		// diamonds and SELLERO's kills met, no camera hacked with VIVAN: two stars
+		Assert.Equal(new[] { "StarH", "StarH", "StarN" }, Scene.Progress.m_StarTex.Select(t => t.GetComponent<Renderer>().material.mainTexture.name));
+		Assert.Equal(Color.grey, GameObject.Find("ObjectivesText3").GetComponent<TextMesh>().color);
+		Assert.Equal(new[] { 1, 1, 0 }, new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetInt("Level1Objective" + i)));
+		Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
+		Assert.False(GameObject.Find("LevelComplete").transform.Find("NextLevelBttn").gameObject.activeSelf);
+
+		Scene.Touch("UnlockLevelBttn");
+		Assert.Equal("100", Scene.Text("PriceText"));
+		Scene.Touch("BuyBtn");
+		Assert.Equal(20, PlayerPrefs.GetInt("TotalDiamonds"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+		Scene.Touch("NextLevelBttn");
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
+		Assert.Equal("Loading01", Application.loadedLevelName);
 		NoExceptions();
 	}
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 static partial class Scene
 {
-	public static readonly string[] Levels = { "MainMenu", "Loading01", "Bank01", "Bank02", "DockYard", "DockYard 1", "DubaiNight", "DubaiNight 1", "Level2", "Level1" };
+	public static readonly string[] Levels = { "Bank01", "Bank02", "DockYard", "DockYard 1", "DubaiNight", "DubaiNight 1", "Level2", "Level1" };
 	public static readonly string[] PlayerTags = { "Player_SELLERO", "Player_Boman", "Player_Vivan", "Player_Sonu", "Player_Deepika", "Player_Abishek" };
 	static readonly Type[] PlayerTypes = { typeof(GS.Player_SELLERO), typeof(GS.Player_Boman), typeof(GS.Player_Vivan), typeof(GS.Player_Sonu), typeof(GS.Player_Deepika), typeof(Player_Abhishek) };
 	public static readonly string[] Portraits = { "PlayerSelect_BGS", "PlayerSelect_BGB", "PlayerSelect_BGV", "PlayerSelect_BGSo", "PlayerSelect_BGD", "PlayerSelect_BGA" };
@@ -31,14 +31,15 @@ static partial class Scene
 	{
 		Reset();
 		HUD3D._isGamePaused = HUD3D._isGameOver = false;
-		Host.BuildOrder.AddRange(Levels);
-		foreach (string name in Levels.Skip(2)) Host.SceneBuilders[name] = BuildLevel;
+		MenuScene.Register();								// the game's build order, main menu and shared prefabs
+		foreach (string name in Levels) Host.SceneBuilders[name] = BuildLevel;
 		foreach (PlayerID id in (owned ?? new PlayerID[0]).Append(PlayerID.SELLERO)) SingleTon<SaveManager>.Instance.SetInt(OwnKeys[(int)id], 1);
 		foreach (var kv in saved) SingleTon<SaveManager>.Instance.SetInt(kv.key, kv.value);
 		Host.LoadLevel(level);
-		// the ads the main menu's PrivadorInit started (Privador.Ads outlives scenes, so a new start begins without it)
+		// the ads the main menu and its PrivadorInit started (Privador.Ads outlives scenes, so a new start begins without it)
 		typeof(Privador.Ads).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		Privador.Ads.Instance.RequestInterstitial(); Privador.Ads.Instance.RequestRewardVideo();
+		Privador.Ads.Instance.RequestBanner(GoogleMobileAds.Api.AdPosition.Top);
 		Host.Step();
 		if (dismissObjectives) DismissObjectives();
 	}
