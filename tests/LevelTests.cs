@@ -286,4 +286,70 @@ public class LevelTests
 		Assert.Equal("Loading01", Application.loadedLevelName);
 		NoExceptions();
 	}
+
+	[Fact]
+	public void BonusLevelEntryFadesAndTeleportsAndItsExitBringsThePlayerBack()
+	{
+		Scene.LoadLevel();
+		var p = Scene.Active;
+		var entry = Scene.Button("BonusLevel_Entry", new Vector3(3, 3, 2.5f));
+		entry.AddComponent<BonusLevel_Entry>();
+		Scene.Obj("BonusLevelSpawn", null, new Vector3(60, 0, 1));
+		Scene.Obj("MainLevelTrigger", null, new Vector3(64, 1, 1), typeof(BoxCollider)).GetComponent<Collider>().isTrigger = true;
+		var fader = GameObject.Find("ScreenFader").GetComponent<GUITexture>();
+		Scene.Touch("MoveLeft", 0.5f);
+		Vector3 before = p.transform.position;
+
+		Scene.Touch(entry);
+		Host.Run(0.3f);
+		Assert.True(fader.color.a > 0.5f);					// fading to black
+		Host.Run(1.5f);
+		Assert.Equal(60f, p.transform.position.x, 1);
+		Assert.Equal(60f, Camera.main.transform.position.x, 1);	// the camera jumped along
+		Assert.Equal(0f, fader.color.a, 2);
+		Assert.False(entry.GetComponent<Collider>().enabled);
+		Assert.False(entry.GetComponent<BonusLevel_Entry>().enabled);
+
+		Scene.Touch("MoveLeft", 1.5f);						// into the bonus area's exit
+		Host.Run(2f);
+		Assert.InRange(p.transform.position.x, before.x, before.x + 2f);	// back where it entered (it ran on a little)
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CameraFollowsTheActivePlayerMovesOutInCombatAndShakes()
+	{
+		Scene.LoadLevel();
+		var p = Scene.Active;
+		var cam = Camera.main.transform;
+		var manager = cam.GetComponent<CameraManager>();
+		Scene.Touch("MoveLeft", 2f);
+		Host.Run(1.5f);
+		Assert.Equal(p.transform.position.x, cam.position.x, 1);
+		Assert.Equal(13f, cam.position.z, 1);
+
+		var guard = Scene.Obj("Guard", null, p.transform.position + new Vector3(0.9f, 1, 0), typeof(CapsuleCollider));
+		guard.tag = "Enemy";										// an enemy in front: combat stance
+		guard.GetComponent<Collider>().isTrigger = true;
+		Host.Run(1.5f);
+		Assert.True(Scene.Anim(p).GetBool("isInCombat"));
+		Assert.Equal(16f, cam.position.z, 1);
+		guard.SetActive(false);
+		Host.Run(1.5f);
+		Assert.Equal(13f, cam.position.z, 1);
+
+		manager.m_CombatCamOffset = new Vector3(0, 2, 5);			// as the barrel rain forces it
+		manager.SetCombatModeForcefully = true;
+		Host.Run(1.5f);
+		Assert.Equal(4f, cam.position.y, 1);
+		Assert.Equal(18f, cam.position.z, 1);
+
+		Vector3 still = cam.position;
+		manager.ShakeCamera(0.5f, 0.3f);							// as a hit enemy or a falling barrel does
+		Host.Step();
+		Assert.True((cam.position - still).magnitude > 0.05f);
+		Host.Run(0.5f);
+		Assert.True((cam.position - still).magnitude < 0.01f);
+		NoExceptions();
+	}
 }
