@@ -2,12 +2,8 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// A level as its scene holds it: main camera (CameraManager), HUD camera and HUD (buttons, portraits, pause, in-game
-/// store and level-complete screens with the ScoreCard), the objectives pop-up, PlayerGroup with the six characters on a
-/// floor, ProgressManager with its level-fail screen, zone, screen fader, blood screen and level audio. Other areas add
-/// what their job needs after Scene.LoadLevel (enemies, traps, mini-games).
-/// </summary>
+/// <summary>A level as its scene holds it: cameras, HUD with its screens and ScoreCard, objectives pop-up, PlayerGroup
+/// with the six characters on a floor, ProgressManager, zone, fader. Other areas add their objects after LoadLevel.</summary>
 static partial class Scene
 {
 	public static readonly string[] Levels = { "Bank01", "Bank02", "DockYard", "DockYard 1", "DubaiNight", "DubaiNight 1", "Level2", "Level1" };
@@ -59,7 +55,7 @@ static partial class Scene
 	public static void Touch(string name, float seconds = 0f) { Touch(GameObject.Find(name), seconds); }
 
 	static int s_Slot;
-	/// <summary>A HUD-space button (named collider and renderer) at the next free place on the HUD camera's screen.</summary>
+	/// <summary>A HUD button at the next free place on the HUD camera's screen.</summary>
 	static GameObject Btn(string name, Transform parent)
 	{
 		int k = s_Slot++;
@@ -68,10 +64,7 @@ static partial class Scene
 		go.transform.localScale = Vector3.one * 0.8f;
 		return go;
 	}
-	static TextMesh Txt(string name, Transform parent)
-	{
-		return Obj(name, parent, Vector3.zero, typeof(TextMesh)).GetComponent<TextMesh>();
-	}
+	static TextMesh Txt(string name, Transform parent) { return Obj(name, parent, Vector3.zero, typeof(TextMesh)).GetComponent<TextMesh>(); }
 	static Texture[] Texs(string prefix) { return Enumerable.Range(0, 17).Select(i => Tex(prefix + i)).ToArray(); }
 
 	static void BuildLevel()
@@ -103,12 +96,8 @@ static partial class Scene
 
 	static void BuildPlayers()
 	{
-		var group = Obj("Players", null, Vector3.zero, typeof(PlayerGroup)).GetComponent<PlayerGroup>();
+		var group = Obj("Players", null, Vector3.zero, typeof(PlayerGroup), typeof(PlayerAnimatorHashIDs)).GetComponent<PlayerGroup>();
 		group.tag = "Players";
-		group.gameObject.SetActive(false);
-		var ids = group.gameObject.AddComponent<PlayerAnimatorHashIDs>();
-		ids.States = new PlayerAnimatorHashIDs.PlayerAnimStates(); ids.Variables = new PlayerAnimatorHashIDs.PlayerAnimVariables();
-		group.gameObject.SetActive(true);
 		group.m_HackingDevice = Obj("HackDevice", group.transform).transform;
 		group.m_Bomb = Obj("Bomb", group.transform).transform;
 		group.m_BlobShadow = Obj("BlobShadow", group.transform).transform;
@@ -181,7 +170,6 @@ static partial class Scene
 		hud.m_InGameStore = Panel("InGameStore", t, "BuyHealthBtn", "BuyShieldBtn", "BuyTaserGunBtn", "IGSBackBtn");
 		foreach (string n in new[] { "HealthPackText", "ShieldText", "TaserGunText", "TotalDiamondsText" }) Txt(n, hud.m_InGameStore.transform);
 		hud.m_NotEnoughText = Obj("NotEnoughText", t); hud.m_NotEnoughText.SetActive(false);
-		hud.m_GameOverScreen = Panel("GameOverScreen", t);
 
 		var done = Panel("LevelComplete", t, "NextLevelBttn", "MainMenuBttn", "RestartBttn", "UnlockLevelBttn");
 		hud.levelCompletedScreen = done;
@@ -209,7 +197,6 @@ static partial class Scene
 	{
 		var done = hud.levelCompletedScreen.transform;
 		var pm = Obj("ProgressManager", null, Vector3.zero, typeof(ProgressManager)).GetComponent<ProgressManager>();
-		pm.m_Hud = hud.gameObject;
 		pm.m_Collectible = Txt("CollectibleText", hud.transform); pm.m_levelStatus = Txt("LevelStatusText", done);
 		pm.m_Objective1 = Txt("ObjectivesText1", done); pm.m_Objective2 = Txt("ObjectivesText2", done); pm.m_Objective3 = Txt("ObjectivesText3", done);
 		pm.m_ScoreCard = done.gameObject;
