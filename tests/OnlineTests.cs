@@ -1,5 +1,7 @@
 using System.Linq;
+using Facebook.Unity;
 using GooglePlayGames;
+using Privador;
 using UnityEngine;
 using Xunit;
 using State = MultiplayerGameManager.MultiplayerGameState;
@@ -64,5 +66,70 @@ public class OnlineTests
 		Host.Step();
 		Assert.Null(MultiplayerGameManager.Instance);
 		Assert.True(room.Left);
+	}
+
+	[Fact]
+	public void ShareOpensTwitterAndInvitesFacebookFriendsOnceLoggedIn()
+	{
+		Scene.Reset();
+		Scene.Menu();
+		Scene.Press("TwBttn");
+		Assert.Equal(MainMenu._TwitterURL, Application.OpenedURLs.Single());
+
+		// the player declines the login: nothing is sent
+		Scene.Press("FbBttn");
+		Assert.False(FaceBook.IsLoggedIn);
+		Assert.DoesNotContain(FacebookStandIn.Calls, c => c.StartsWith("AppRequest"));
+
+		FacebookStandIn.AcceptLogin = true;
+		Scene.Press("FbBttn");
+		Assert.True(FaceBook.IsLoggedIn);
+		Assert.Equal("AppRequest Join me and experience the biggest diamond heist ever! | ", FacebookStandIn.Calls.Last());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void GooglePlayLoginOpensTheMultiplayerPanelWithInvitationsLeaderboardAndGames()
+	{
+		var m = Scene.OnlineMenu();
+		Scene.Press("MultiPlayer_Button");
+		Assert.True(m.m_LoginObj.activeSelf && m.loginBtn.activeSelf);
+		Scene.Press("LogoutBtn");
+		Assert.False(m.m_ContinueBttn.activeSelf);
+		Scene.Press("LoginBtn");
+		Assert.False(m.m_MultiPlayer.activeSelf);
+		PlayGamesStandIn.SignInAccount = "Me";
+		Scene.Press("LoginBtn");
+		Assert.True(m.m_MultiPlayer.activeSelf);
+		Assert.False(m.m_LoginObj.activeSelf);
+
+		PlayGamesStandIn.SendInvitation("Rahul");
+		Host.Step();
+		Assert.True(m.m_InvitationObj.activeSelf);
+		Assert.Equal("Rahul", Scene.TextOf("InvitationName"));
+		Scene.Press("DeclineRequestBtn");
+		Assert.False(m.m_InvitationObj.activeSelf);
+
+		Scene.Press("LeaderBoardBtn");
+		Assert.Equal(new[] { "SignOut", "Authenticate", "Authenticate", "DeclineInvitation inv_1", "ShowLeaderboardUI YOUR_LEADERBOARD_ID" }, PlayGamesStandIn.Calls);
+
+		PlayGamesStandIn.SendInvitation("Asha");
+		Host.Step();
+		Scene.Press("AcceptRequestBtn");
+		Assert.Equal("Inbox", PlayGamesStandIn.Room.Request);
+		Assert.Equal("MultiplayerLoading", Application.loadedLevelName);
+		Assert.Equal(MultiplayerGameManager.MultiplayerGameState.SettingUp, MultiplayerGameManager.Instance.State);
+
+		// back in the menu, still signed in: the multiplayer button goes straight to the panel
+		foreach (var game in new[] { "QuickGame", "InvitationScreen" })
+		{
+			Host.LoadLevel("MainMenu");
+			Host.Run(4f);
+			Scene.Press("MultiPlayer_Button");
+			Scene.Press(game == "QuickGame" ? "QuickGameBtn" : "PlayWtFrndBtn");
+			Assert.Equal(game, PlayGamesStandIn.Room.Request);
+			Assert.Equal("MultiplayerLoading", Application.loadedLevelName);
+		}
+		Assert.Empty(Host.Errors);
 	}
 }

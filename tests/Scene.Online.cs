@@ -1,9 +1,20 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 static partial class Scene
 {
+	/// <summary>The main menu at a new start of the app: signed out of Google Play (MainMenu keeps that flag
+	/// for the app's life), with the downloadable levels in place so the login page offers the login.</summary>
+	public static MainMenu OnlineMenu()
+	{
+		Reset();
+		typeof(MainMenu).GetField("googleLoggedin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		for (int i = 1; i <= 3; i++) PlayerPrefs.SetInt(((GameConsts.Enums.AssetBundleID)i).ToString(), 1);
+		return Menu();
+	}
+
 	/// <summary>The menu's friends list, hidden until shown, over a row prefab with Name/No/Score texts.</summary>
 	public static OnlineFriendList FriendList(params string[] friends)
 	{
