@@ -117,6 +117,13 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
+			// As Unity's serializer: a serialized field of a game's [Serializable] class is never null.
+			for (var t = type; c is MonoBehaviour && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && f.GetValue(c) == null
+						&& f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && f.FieldType.Assembly != typeof(object).Assembly
+						&& !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
+						f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			m_Components.Add(c);
 			return c;
 		}
@@ -169,6 +176,15 @@ namespace UnityEngine
 			bool received = activeInHierarchy && Host.Send(this, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+		/// <summary>Sends to this object and each of its parents.</summary>
+		public void SendMessageUpwards(string methodName, SendMessageOptions options)
+		{
+			bool received = false;
+			for (var t = transform; t != null; t = t.parent)
+				if (t.gameObject.activeInHierarchy) received |= Host.Send(t.gameObject, methodName, null);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
