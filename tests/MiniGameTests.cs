@@ -1,0 +1,57 @@
+using UnityEngine;
+using Xunit;
+
+public class MiniGameTests
+{
+	// F6: the first commit's Tutorial.Start switches the tutorials off; with the manager switched
+	// back on, the HUD's checks of each tapped button drive the steps.
+	[Fact]
+	public void GuidedTutorialStepsFollowThePlayersActions()
+	{
+		Scene.Reset();
+		var tut = Scene.GuidedTutorial();
+		var text = tut.GetComponentInChildren<TextMesh>();
+		var manager = SingleTon<TutorialManager>.Instance;
+		Host.Step(2);
+		Assert.False(manager.m_TutorialsEnabled);
+		Assert.Equal("", text.text);
+		Assert.Null(GameObject.Find("TutorialBG"));
+
+		manager.m_TutorialsEnabled = true;
+		Host.Step(2);
+		Assert.Equal("Tap on the Left/Right arrow to navigate the character", text.text);
+		Assert.NotNull(GameObject.Find("TutorialBG"));
+		Assert.False(manager.DoesUserDoneCorrectAction("Attack"));	// not this step's button: vetoed
+		Assert.True(manager.DoesUserDoneCorrectAction("MoveLeft"));
+		Host.Step();
+		Assert.NotEqual("Success!", text.text);
+		Assert.True(manager.DoesUserDoneCorrectAction("MoveRight"));
+		Host.Step();
+		Assert.Equal("Success!", text.text);
+
+		Host.Run(3.1f);
+		Assert.Equal("Swipe across in any direction to view the entire level", text.text);
+		Assert.False(manager.DoesUserDoneCorrectAction("MoveLeft"));
+		Assert.True(manager.DoesUserDoneCorrectAction("Panning"));
+		Host.Run(3.1f);
+		Assert.StartsWith("Pinch in/Pinch out", text.text);
+
+		// the player walks into the level's "EnemyTutorial" trigger: the combat step
+		var player = Scene.Obj("SELLERO", null, new Vector3(-5, 0, 0), typeof(CharacterController));
+		player.tag = "Player";
+		Scene.Trigger("EnemyTutorial", Vector3.zero, new Vector3(2, 2, 2)).AddComponent<TutorialActivatorTrigger>();
+		Host.Step();
+		player.transform.position = Vector3.zero;
+		Host.Step(2);
+		Assert.StartsWith("The security guard is guarding the door.", text.text);
+
+		// pop-up mini-games pause the tutorial and give it back as it was
+		manager.PauseTutorials();
+		Host.Step();
+		Assert.Equal("", text.text);
+		manager.UnPauseTutorials();
+		Host.Step();
+		Assert.StartsWith("The security guard", text.text);
+		Assert.Empty(Host.Errors);
+	}
+}
