@@ -37,7 +37,7 @@ namespace Enemy
             _agent = ai.GetComponent<NavMeshAgent>();
             _controller = ai.GetComponent<AIController>();
             _sight = ai.GetComponentInChildren<EnemySight>();
-            stateID = (uint)EnemyStates.eS_Chasing;
+            stateID = (uint)EnemyStates.eS_Chase;
         }
         /// <summary>
         /// UpdateState

@@ -30,7 +30,7 @@ namespace Enemy
 			
 			_exclamation = GlobalHelper.FindChildGameObject(ai.transform, "exclamation", true);
 
-			stateID = (uint)EnemyState.eES_LOCOMOTION;
+			stateID = (uint)EnemyStates.eS_LocoMotion;
 		}
 		
 		/// <summary>

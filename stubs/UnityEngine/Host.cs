@@ -85,6 +85,7 @@ namespace UnityEngine
 			Physics.Simulate(FrameTime);
 			RunStarts();
 			ForEachBehaviour(b => Call(b, "Update", null));
+			RunStarts(); // as Unity: an object created during Update gets Start before LateUpdate and end-of-frame coroutines
 			ForEachBehaviour(b => b.EngineUpdate(), true);
 			RunInvokes();
 			RunCoroutines(false);
