@@ -54,4 +54,32 @@ public class MiniGameTests
 		Assert.StartsWith("The security guard", text.text);
 		Assert.Empty(Host.Errors);
 	}
+
+	// F7: a level's message trigger pops its message up (the game pauses), OK slides it away, and
+	// once the player has left the trigger it does not show again.
+	[Fact]
+	public void PopUpMessageShowsPausesClosesOnOkAndItsTriggerShowsOnce()
+	{
+		Scene.LoadLevel();
+		var p = Scene.Active;
+		Scene.Trigger("LockTutorial", new Vector3(3, 1, 1), new Vector3(1, 2, 2)).AddComponent<NonInteractiveTutorialTrigger>()
+			.m_MessageToDisplay = "Hold the symbol to pick the lock";
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(HUD3D._isGamePaused);
+		Assert.Equal("Hold the symbol to pick\nthe lock", Scene.Text("TutorialTextMesh"));
+		Assert.NotNull(GameObject.Find("BlackBG"));
+		float x = p.transform.position.x;
+		Host.Run(1f);
+		Assert.Equal(x, p.transform.position.x);
+
+		Scene.DismissObjectives();	// OK on the slid-in box, then the slide out
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Null(GameObject.Find("Tutorial_BG"));
+		Scene.Touch("MoveLeft", 1f);
+		Scene.Touch("MoveRight", 1.5f);
+		Assert.InRange(p.transform.position.x, 1f, 3f);
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Null(GameObject.Find("Tutorial_BG"));
+		Assert.Empty(Host.Errors);
+	}
 }
