@@ -82,4 +82,55 @@ public class MiniGameTests
 		Assert.Null(GameObject.Find("Tutorial_BG"));
 		Assert.Empty(Host.Errors);
 	}
+
+	static void StepUntil(System.Func<bool> seen)
+	{
+		for (int i = 0; i < 600 && !seen(); i++) Host.Step();
+		Assert.True(seen());
+	}
+
+	// F3: each light stopped over its safe zone starts the next; three give the diamonds; a miss
+	// releases the guards instead.
+	[Fact]
+	public void StopTheLightWinShowsDiamondsAndAMissReleasesTheGuards()
+	{
+		Scene.Reset();
+		var game = Scene.StopTheLight();
+		var tap = new Vector2(400, 240);
+		Transform Light(int i) { return game.lights[i].transform; }
+		float Off(int i) { return Light(i).position.x - GameObject.Find("SafeZone" + i).transform.position.x; }
+		game.gameObject.SetActive(true);
+		Host.Step();
+		Assert.Null(GameObject.FindWithTag("HUD"));
+		Assert.True(HUD3D._isGamePaused);
+
+		for (int i = 0; i < 3; i++)
+		{
+			float x = Light(i).position.x;
+			StepUntil(() => Light(i).position.x != x && Mathf.Abs(Off(i)) < 0.1f);
+			Host.Tap(tap);
+			x = Light(i).position.x;
+			Host.Run(0.5f);
+			Assert.Equal(x, Light(i).position.x);		// stopped where the tap caught it
+		}
+		Assert.Equal("You Won! Collect the Diamonds", game.m_3DText.GetComponent<TextMesh>().text);
+		Assert.Equal("Green", game.accessLight.GetComponent<Renderer>().sharedMaterial.name);
+		Host.Run(2f);
+		Assert.False(game.gameObject.activeSelf);
+		Assert.True(game.m_BonusLvlDiamonds.activeSelf);
+		Assert.False(game.m_BonusLvlEnemies.activeSelf);
+		Assert.NotNull(GameObject.FindWithTag("HUD"));
+		Assert.False(HUD3D._isGamePaused);
+
+		// played again: the first light tapped well off its zone
+		game.gameObject.SetActive(true);
+		StepUntil(() => Mathf.Abs(Off(0)) > 1f);
+		Host.Tap(tap);
+		Assert.Equal("Defete the gaurds to get out", game.m_3DText.GetComponent<TextMesh>().text);
+		Host.Run(2f);
+		Assert.True(game.m_BonusLvlEnemies.activeSelf);
+		Assert.False(game.m_BonusLvlDiamonds.activeSelf);
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Empty(Host.Errors);
+	}
 }
