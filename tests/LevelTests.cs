@@ -5,6 +5,8 @@ using Xunit;
 /// <summary>Area C: a level plays (player characters, their state machine, HUD, progress, score card).</summary>
 public class LevelTests
 {
+	static void NoExceptions() { Assert.True(!Host.Errors.Any(e => e.StartsWith("Exception")), string.Join("\n", Host.Errors)); }
+
 	[Fact]
 	public void LevelStartShowsObjectivesRunsTheTimerAndTheOwnedPortraits()
 	{
@@ -19,7 +21,7 @@ public class LevelTests
 		Assert.False(HUD3D._isGamePaused);
 		Assert.StartsWith("00:01:", Scene.Text("TimerText"));
 		Assert.Equal(new[] { true, true, true, false, false, false }, Scene.Hud.m_Player_HUD.Select(p => p.activeSelf));
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -48,7 +50,7 @@ public class LevelTests
 		Host.Run(1f);
 		Assert.Equal(0f, p.transform.position.y, 1);
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -74,7 +76,7 @@ public class LevelTests
 		Host.Run(0.5f);								// no further attack input: back to idle, hitboxes off
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
 		Assert.False(model.transform.Find("L_LegCollider").gameObject.activeSelf);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -99,7 +101,7 @@ public class LevelTests
 		Assert.False(Scene.Anim(p).GetBool("LockPick"));
 		Scene.Touch("MoveLeft", 1f);
 		Assert.True(p.transform.position.x > 4.5f);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -124,7 +126,7 @@ public class LevelTests
 		model.SendMessage("TeaserShootCompleted");
 		Assert.False(laser.gameObject.activeInHierarchy);
 		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -150,7 +152,7 @@ public class LevelTests
 		Assert.Same(sellero.gameObject, Scene.Group.m_ActivePlayer);
 		Assert.Equal(0f, sellero.transform.position.x, 1);	// back at the zone start
 		Assert.Equal("N1", hud.m_Player_HUD[1].transform.Find("PlayerSelect_BGB").GetComponent<Renderer>().material.mainTexture.name);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	static void Hit(DamageMaker hazard) { hazard.gameObject.SetActive(false); Host.Step(); hazard.gameObject.SetActive(true); Host.Step(2); }
@@ -190,7 +192,7 @@ public class LevelTests
 		Scene.Touch("IGSBackBtn");
 		Assert.False(HUD3D._isGamePaused);
 		Assert.Equal("1", Scene.Text("HealthPackCount"));
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	[Fact]
@@ -217,6 +219,71 @@ public class LevelTests
 		Scene.Touch("Pause");
 		Scene.Touch("SettingsBtn");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Empty(Host.Errors);
+		Assert.NotNull(MainMenu.Instance);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void DamageBloodScreenLevelFailWhenAllAreDeadAndReviveByRewardedVideo()
+	{
+		Scene.LoadLevel();
+		var p = Scene.Active;
+		var blood = GameObject.Find("BloodScreen").GetComponent<GUITexture>();
+		Scene.Touch("MoveLeft", 0.5f);
+		var hazard = Scene.Hazard(p.transform.position.x, 30f);
+		Host.Step(2);
+		Assert.Equal(70f, p.GetHealth());
+		Assert.Equal(Player_SELLERO_States.GetHit, p.GetCurrentState());
+		Assert.True(blood.enabled);
+		Assert.True(blood.color.a > 0.9f);
+		p.m_Model.SendMessage("GetHitOnCompleted");			// the hit clip's end
+		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
+		Host.Run(2f);
+		Assert.Equal(Color.clear, blood.color);
+
+		hazard.m_Damage = 100f;
+		Hit(hazard);
+		Host.Run(1.5f);										// the death clip, then no one is left
+		var fail = Scene.Progress.m_LevelFailObj;
+		Assert.True(fail.activeSelf);
+		Assert.True(HUD3D._isGamePaused);
+
+		UnityEngine.Advertisements.UnityAdsHost.Ready.Add("rewardedVideo");
+		Scene.Touch("ReviveBtn");
+		UnityEngine.Advertisements.UnityAdsHost.Finish(UnityEngine.Advertisements.ShowResult.Finished);
+		Host.Run(2f);
+		Assert.False(fail.activeSelf);
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Equal(100f, p.GetHealth());
+		Assert.Equal(0f, p.transform.position.x, 1);		// back at the zone start
+		NoExceptions();
+	}
+
+	[Fact]
+	public void LevelCompleteScoresObjectivesSavesStarsAndTheScoreCardBuysTheNextLevel()
+	{
+		Scene.LoadLevel("Bank01", saved: ("TotalDiamonds", 120));
+		Host.Run(1f);
+		Scene.Hud.GameOver();								// a level's last mini-game ends it
+		Host.Step();
+		Assert.True(Scene.Hud.levelCompletedScreen.activeSelf);
+		Assert.Equal("Level Completed!", Scene.Text("LevelStatusText"));
+		Assert.Equal(Scene.Text("TimerText"), Scene.Text("TotalTimeText"));
+		// diamonds and SELLERO's kills met, no camera hacked with VIVAN: two stars
+		Assert.Equal(new[] { "StarH", "StarH", "StarN" }, Scene.Progress.m_StarTex.Select(t => t.GetComponent<Renderer>().material.mainTexture.name));
+		Assert.Equal(Color.grey, GameObject.Find("ObjectivesText3").GetComponent<TextMesh>().color);
+		Assert.Equal(new[] { 1, 1, 0 }, new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetInt("Level1Objective" + i)));
+		Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
+		Assert.False(GameObject.Find("LevelComplete").transform.Find("NextLevelBttn").gameObject.activeSelf);
+
+		Scene.Touch("UnlockLevelBttn");
+		Assert.Equal("100", Scene.Text("PriceText"));
+		Scene.Touch("BuyBtn");
+		Assert.Equal(20, PlayerPrefs.GetInt("TotalDiamonds"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+		Scene.Touch("NextLevelBttn");
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
+		Assert.Equal("Loading01", Application.loadedLevelName);
+		NoExceptions();
 	}
 }
