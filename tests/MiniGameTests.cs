@@ -1,8 +1,13 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
+/// <summary>Area F: mini-games and tutorials.</summary>
 public class MiniGameTests
 {
+	// the game logs errors of its own (no ad ready); exceptions are faults
+	static void NoExceptions() { Assert.True(!Host.Errors.Any(e => e.StartsWith("Exception")), string.Join("\n", Host.Errors)); }
+
 	// F6: the first commit's Tutorial.Start switches the tutorials off; with the manager switched
 	// back on, the HUD's checks of each tapped button drive the steps.
 	[Fact]
@@ -52,7 +57,7 @@ public class MiniGameTests
 		manager.UnPauseTutorials();
 		Host.Step();
 		Assert.StartsWith("The security guard", text.text);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	// F7: a level's message trigger pops its message up (the game pauses), OK slides it away, and
@@ -80,7 +85,7 @@ public class MiniGameTests
 		Assert.InRange(p.transform.position.x, 1f, 3f);
 		Assert.False(HUD3D._isGamePaused);
 		Assert.Null(GameObject.Find("Tutorial_BG"));
-		Assert.Empty(Host.Errors);
+		NoExceptions();
 	}
 
 	static void StepUntil(System.Func<bool> seen)
@@ -131,6 +136,64 @@ public class MiniGameTests
 		Assert.True(game.m_BonusLvlEnemies.activeSelf);
 		Assert.False(game.m_BonusLvlDiamonds.activeSelf);
 		Assert.False(HUD3D._isGamePaused);
-		Assert.Empty(Host.Errors);
+		NoExceptions();
+	}
+
+	// F2: the vault code is found the way a player does, from the colours of the attempts (green:
+	// right place, blue: elsewhere in the code, red: not in it); five misses clear the board with the
+	// same code kept; the right code ends the level.
+	[Fact]
+	public void VaultCodeFeedbackResetAndSuccessEndsTheLevel()
+	{
+		Scene.LoadLevel();
+		var game = Scene.VaultBoard();
+		game.gameObject.SetActive(true);
+		Host.Step();
+		Assert.Null(GameObject.FindWithTag("HUD"));
+		var text = game.m_3DText.GetComponent<TextMesh>();
+		var rows = new[] { game.attempt1, game.attempt2, game.attempt3, game.attempt4, game.attempt5 };
+		Color Shown(int row, int i) { return rows[row][i].GetComponent<Renderer>().sharedMaterial.GetColor("_Emission"); }
+		void Enter(int[] digits)
+		{
+			foreach (int d in digits) Scene.Click(d.ToString(), game.minigameCam);
+			Scene.Click("Submit", game.minigameCam);
+		}
+
+		var code = new int[4];
+		var found = new bool[4];
+		var first = new Color[4];
+		int tries = 0;
+		bool won = false;
+		for (int k = 0; found.Contains(false) || tries < 5; k++)	// at least five, to see the board cleared
+		{
+			// every slot meets every digit once over ten guesses
+			int[] guess = Enumerable.Range(0, 4).Select(i => (i + k) % 10).ToArray();
+			Enter(guess);
+			int row = tries++ % 5;
+			Assert.StartsWith("D" + guess[0] + " ", rows[row][0].GetComponent<Renderer>().sharedMaterial.name);
+			for (int i = 0; i < 4; i++)
+				if (Shown(row, i) == Color.green) { code[i] = guess[i]; found[i] = true; }
+			if (k == 0) first = Enumerable.Range(0, 4).Select(i => Shown(0, i)).ToArray();
+			if (Enumerable.Range(0, 4).All(i => Shown(row, i) == Color.green)) { won = true; break; }	// the code itself was guessed
+			if (row == 4)
+			{
+				Assert.Equal("Access Denied.. Try Again", text.text);
+				Host.Run(2f);
+				Assert.False(game.m_3DText.activeSelf);
+				Assert.Equal("Blank", rows[0][0].GetComponent<Renderer>().sharedMaterial.name);
+				Assert.Equal(Color.clear, Shown(0, 0));
+			}
+		}
+		for (int i = 0; i < 4; i++)
+			Assert.Equal(i == code[i] ? Color.green : code.Contains(i) ? Color.blue : Color.red, first[i]);
+
+		if (!won) Enter(code);
+		Assert.Equal("Access Granted", text.text);
+		Assert.Null(GameObject.Find("LevelComplete"));
+		Host.Run(2f);
+		Assert.False(game.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("LevelComplete"));
+		Assert.False(HUD3D._isGamePaused);
+		NoExceptions();
 	}
 }

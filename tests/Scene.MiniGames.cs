@@ -48,4 +48,29 @@ static partial class Scene
 		game.m_BonusLvlEnemies.SetActive(false);
 		return game;
 	}
+
+	/// <summary>The vault's code board (inactive until it opens) below the level, with its own camera:
+	/// digit keys "0".."9", "Del", "Submit", the four entry slots "Digit1".."Digit4", five rows of
+	/// past attempts, the blinking cursor and the result text.</summary>
+	public static SequenceGame VaultBoard()
+	{
+		var board = Obj("VaultBoard", null, new Vector3(0, -500, 0));
+		board.SetActive(false);
+		var game = board.AddComponent<SequenceGame>();
+		var t = board.transform;
+		game.minigameCam = Obj("VaultCam", t, new Vector3(0, 0, -10), typeof(Camera)).GetComponent<Camera>();
+		game.digitsMaterials = new System.Collections.Generic.List<Material>();
+		for (int d = 0; d <= 10; d++) game.digitsMaterials.Add(new Material(Shader.Find("Digit")) { name = d < 10 ? "D" + d : "Blank" });
+		for (int d = 0; d < 10; d++) Button(d.ToString(), new Vector3(-4.5f + d, -3, 0), t);
+		Button("Del", new Vector3(-2, -4, 0), t); Button("Submit", new Vector3(2, -4, 0), t);
+		game.digitalPanel = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 4; i++) game.digitalPanel.Add(Button("Digit" + (i + 1), new Vector3(-1.5f + i, -1.5f, 0), t));
+		var rows = new[] { game.attempt1, game.attempt2, game.attempt3, game.attempt4, game.attempt5 };
+		for (int r = 0; r < 5; r++)
+			for (int i = 0; i < 4; i++)
+				rows[r].Add(Obj("Attempt" + (r + 1) + "_" + i, t, new Vector3(-1.5f + i, 3.5f - r * 0.9f, 0), typeof(MeshRenderer)));
+		game.cursor = Obj("Cursor", t, Vector3.zero, typeof(MeshRenderer));
+		game.m_3DText = Obj("VaultText", t, new Vector3(0, 0, 0), typeof(TextMesh));
+		return game;
+	}
 }
