@@ -196,4 +196,53 @@ public class MiniGameTests
 		Assert.False(HUD3D._isGamePaused);
 		NoExceptions();
 	}
+
+	/// <summary>Watches the board blink `count` buttons (a highlight texture coming on) and waits for its turn to listen.</summary>
+	static System.Collections.Generic.List<string> WatchPattern(int count)
+	{
+		var seen = new System.Collections.Generic.List<string>();
+		string lit = null;
+		for (int f = 0; f < 1000 && (seen.Count < count || lit != null); f++)
+		{
+			Host.Step();
+			string was = lit;
+			lit = Scene.SimonButtons.FirstOrDefault(b => GameObject.Find(b).GetComponent<Renderer>().material.mainTexture?.name.EndsWith("H") == true);
+			if (lit != null && was == null) seen.Add(lit);
+		}
+		Host.Step();
+		return seen;
+	}
+
+	// F1: the board blinks a pattern that grows by one each round; repeating it all wins the level,
+	// a wrong tap offers Play Again.
+	[Fact]
+	public void SimonSaysPatternGrowsRightSequenceEndsTheLevelWrongTapOffersPlayAgain()
+	{
+		Scene.LoadLevel();
+		var ss = Scene.SimonBoard(3);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("SimonHelp"));
+		var first = WatchPattern(1);
+		Assert.Null(GameObject.Find("SimonHelp"));
+		Assert.Single(first);
+		Scene.Touch(GameObject.Find(Scene.SimonButtons.First(b => b != first[0])), 0f, ss.m_Cam);
+		Assert.NotNull(GameObject.Find("PlayAgain"));
+
+		Scene.Touch(GameObject.Find("PlayAgain"), 0f, ss.m_Cam);
+		Assert.Null(GameObject.Find("PlayAgain"));
+		Assert.NotNull(GameObject.Find("SimonHelp"));
+		var pattern = new System.Collections.Generic.List<string>();
+		for (int round = 1; round <= 3; round++)
+		{
+			var shown = WatchPattern(round);
+			Assert.Equal(round, shown.Count);
+			Assert.Equal(pattern, shown.Take(round - 1));		// the same pattern, one longer
+			pattern = shown;
+			Assert.Null(GameObject.Find("LevelComplete"));
+			foreach (string b in shown) Scene.Touch(GameObject.Find(b), 0f, ss.m_Cam);
+		}
+		Assert.False(ss.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("LevelComplete"));
+		NoExceptions();
+	}
 }

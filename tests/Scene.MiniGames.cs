@@ -73,4 +73,36 @@ static partial class Scene
 		game.m_3DText = Obj("VaultText", t, new Vector3(0, 0, 0), typeof(TextMesh));
 		return game;
 	}
+
+	public static readonly string[] SimonButtons = { "RedButton", "BlueButton", "GreenButton", "YellowButton", "PinkButton" };
+
+	/// <summary>The Simon-says board with its orthographic camera below the level: the five colour
+	/// buttons (normal and highlight textures "RedN"/"RedH"...), its background, help text and the
+	/// hidden "PlayAgain" button.</summary>
+	public static SimonSays SimonBoard(int patterns)
+	{
+		var cam = Obj("SimonCam", null, new Vector3(0, -500, -10), typeof(Camera)).GetComponent<Camera>();
+		cam.orthographic = true; cam.orthographicSize = 5;
+		var board = Obj("SimonSays");
+		board.SetActive(false);
+		var ss = board.AddComponent<SimonSays>();
+		ss.m_Cam = cam;
+		ss.m_MaxNumPatterns = patterns;
+		Obj("BG", board.transform, new Vector3(0, 0, 1));
+		var tex = new Texture2D[10];
+		for (int i = 0; i < 5; i++)
+		{
+			Button(SimonButtons[i], new Vector3(-4 + 2 * i, -3, 0), board.transform);
+			string c = SimonButtons[i].Replace("Button", "");
+			tex[2 * i] = new Texture2D(4, 4) { name = c + "N" }; tex[2 * i + 1] = new Texture2D(4, 4) { name = c + "H" };
+		}
+		ss.m_redButtonN = tex[0]; ss.m_redButtonH = tex[1]; ss.m_blueButtonN = tex[2]; ss.m_blueButtonH = tex[3];
+		ss.m_greenButtonN = tex[4]; ss.m_greenButtonH = tex[5]; ss.m_yellowButtonN = tex[6]; ss.m_yellowButtonH = tex[7];
+		ss.m_pinkButtonN = tex[8]; ss.m_pinkButtonH = tex[9];
+		ss.m_HelpText = Obj("SimonHelp", board.transform, new Vector3(0, 2, 0), typeof(TextMesh));
+		ss.m_PlayAgain = Button("PlayAgain", new Vector3(0, -1, 0), board.transform);
+		ss.m_PlayAgain.SetActive(false);
+		board.SetActive(true);
+		return ss;
+	}
 }
