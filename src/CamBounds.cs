@@ -21,7 +21,9 @@ public static class CamBounds
 		Bounds bounds = new Bounds();
 		bounds.m_LeftEnd = -halfWidth;
 		bounds.m_RightEnd = halfWidth;
-		bounds.m_TopEnd = halfHeight;
+		// Counted downward (screen rows run from the top): the one caller, BarrelRainMiniGame, drops its
+		// barrels from cam.y - 2 * m_TopEnd, which must be above the view.
+		bounds.m_TopEnd = -halfHeight;
 		return bounds;
 	}
 }

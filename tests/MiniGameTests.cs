@@ -245,4 +245,38 @@ public class MiniGameTests
 		Assert.NotNull(GameObject.Find("LevelComplete"));
 		NoExceptions();
 	}
+
+	// F4: running into the barrel rain pulls the camera back and drops barrels from above the view
+	// around the player; three seconds after the last one the camera is given back.
+	[Fact]
+	public void BarrelRainFallsNearThePlayerThenReleasesTheCamera()
+	{
+		Scene.LoadLevel();
+		var rain = Scene.BarrelRain(3, 3);
+		var cam = Camera.main.transform;
+		var p = Scene.Active.transform;
+		Host.Run(2f);
+		float camZ = cam.position.z;
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(rain.StartBarrelRain);
+
+		Host.Run(1.7f);
+		var barrels = Object.FindObjectsOfType<Barrel>();
+		Assert.Equal(3, barrels.Length);
+		Assert.All(barrels, b => Assert.InRange(b.transform.position.x, p.position.x - 2f, p.position.x + 2f));
+		float topOfView = cam.position.y + (cam.position.z - 1) * Mathf.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad);
+		var last = barrels.OrderBy(b => b.transform.position.y).Last().transform;
+		Assert.True(last.position.y > topOfView);		// just dropped from above the view
+		float y = last.position.y;
+		Host.Step(5);
+		Assert.True(last.position.y < y);
+		Assert.True(cam.position.z > camZ + 3f);						// the combat offset pulls the camera back
+
+		Host.Run(3.5f);
+		Assert.False(rain.GetComponent<BoxCollider>().enabled);
+		Host.Run(2f);
+		Assert.InRange(cam.position.z, camZ - 0.5f, camZ + 0.5f);
+		Assert.Empty(Object.FindObjectsOfType<Barrel>());
+		NoExceptions();
+	}
 }

@@ -105,4 +105,13 @@ static partial class Scene
 		board.SetActive(true);
 		return ss;
 	}
+
+	/// <summary>The barrel-rain trigger across the level's path at x, dropping `count` barrels.</summary>
+	public static BarrelRainMiniGame BarrelRain(float x, int count)
+	{
+		var rain = Trigger("BarrelRain", new Vector3(x, 1, 1), new Vector3(1, 2, 2)).AddComponent<BarrelRainMiniGame>();
+		rain.m_BarrelPrefab = BarrelPrefab(10);
+		rain.m_Count = count; rain.m_Delay = 0.5f; rain.m_BarrelLifeTime = 5f;
+		return rain;
+	}
 }
