@@ -279,10 +279,22 @@ namespace UnityEngine
 		public void Stop() { if (Active("Stop")) { m_Stopped = true; m_Velocity = Vector3.zero; } }
 		public void Resume() { if (Active("Resume")) m_Stopped = false; }
 		public void ResetPath() { m_HasPath = false; m_Velocity = Vector3.zero; }
-		public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
+		public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_Placed = true; ResetPath(); return true; }
+
+		// Unity puts an agent on the NavMesh under it when it starts (a spawned enemy dropped from the camera's height);
+		// here the NavMesh is the top of the solid colliders below.
+		bool m_Placed;
+		void PlaceOnNavMesh()
+		{
+			m_Placed = true;
+			RaycastHit hit;
+			if (Physics.Raycast(transform.position, Vector3.down, out hit, 100f, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore))
+				transform.position = hit.point;
+		}
 
 		internal override void EngineUpdate()
 		{
+			if (!m_Placed) PlaceOnNavMesh();
 			float dt = Time.deltaTime;
 			m_Velocity = Vector3.zero;
 			if (!m_HasPath || m_Stopped || dt <= 0f) return;
