@@ -62,4 +62,106 @@ public class EnemyTests
 		Assert.Equal(x - 2f, guard.transform.position.x, 1);
 		NoErrors();
 	}
+
+	[Fact]
+	public void GuardInCombatPunchesThePlayerWhoComesInReach()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		var guard = Scene.Guard("Guard", EnemyTypes.eET_WATCHMEN, -7f);
+		var anim = Scene.Anim(guard);
+		var p = Scene.Active;
+		Host.Run(1f);										// spots, runs up and squares off 4 away
+		Assert.Equal(EnemyStates.eS_Combat, guard.CurrentState);
+		Assert.Contains(guard, SingleTon<EnemyManager>.Instance.m_EnemiesInAttackState);
+		Assert.True(anim.GetBool("IsInCombatState"));
+		Scene.Touch("MoveRight", 0.7f);						// the player walks up to it
+		Assert.InRange(guard.transform.position.x - p.transform.position.x, -1.7f, -0.5f);
+		Assert.True(anim.IsTriggerSet("PunchTrigger"));
+
+		anim.Play("CombatStateMachine.Combo 1");			// the punch clip and its events
+		anim.SendMessage("EnableDamageTrigger", 1);
+		Host.Step();
+		anim.SendMessage("EnableDamageTrigger", 0);
+		Assert.Equal(90f, p.GetHealth());					// a watchman hits SELLERO for 10
+		Assert.Equal(Player_SELLERO_States.GetHit, p.GetCurrentState());
+		NoErrors();
+	}
+
+	[Fact]
+	public void PoliceShootsBulletsThatHitEachCharacterForItsDamage()
+	{
+		Scene.LoadLevel(owned: new[] { PlayerID.BOMAN });
+		Scene.Security();
+		var cop = Scene.Guard("Cop", EnemyTypes.eET_POLICE, -7f);
+		var anim = Scene.Anim(cop);
+		var flash = cop.transform.Find("Model/MozzleFlash").gameObject;
+		Host.Run(1f);
+		Assert.Equal(EnemyStates.eS_Combat, cop.CurrentState);
+		float hp = 100f;
+		foreach (var (who, damage) in new[] { ("SELLERO", 10f), ("BOMAN", 6f) })
+		{
+			var p = Scene.Active;
+			StepUntil(() => anim.IsTriggerSet("ShootTrigger"), 3f);
+			anim.Play("CombatStateMachine.Shoot");			// the shot clip and its event
+			anim.SendMessage("ShowMozzleFlash");
+			Assert.True(flash.activeSelf);
+			Assert.Single(Object.FindObjectsOfType<Bullet>());
+			Host.Run(0.3f);
+			Assert.False(flash.activeSelf);
+			Assert.Empty(Object.FindObjectsOfType<Bullet>());
+			Assert.Equal(100f - damage, p.GetHealth());
+			if (who == "SELLERO") { Scene.Touch("PlayerSelect"); Scene.Touch("PlayerSelect_BGB"); }
+		}
+		Assert.Equal("Player_Boman", Scene.Group.m_ActivePlayer.name);
+		NoErrors();
+	}
+
+	[Fact]
+	public void GuardTakesPunchesDiesAndTheKillIsCounted()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		var guard = Scene.Guard("Guard", EnemyTypes.eET_WATCHMEN, -7f);
+		var anim = Scene.Anim(guard);
+		var p = Scene.Active;
+		var model = p.m_Model.gameObject;
+		Host.Run(1f);
+		Scene.Touch("MoveRight", 0.7f);						// up to the guard, facing it
+		void Punch()
+		{
+			Scene.Touch("Attack");
+			Scene.Anim(p).Play("AttackSubSM.Attack3");		// the player's clip and its events
+			model.SendMessage("EnableAttackCollider", "R_Hand");
+			Host.Step();
+			model.SendMessage("DisableAttackCollider", "R_Hand");
+		}
+
+		Punch();
+		Assert.Equal(50, guard.Health);						// SELLERO hits a watchman for 50
+		Assert.Equal(EnemyStates.eS_GetHit, guard.CurrentState);
+		Assert.Equal(4f, anim.GetFloat("HitReaction"));		// a stomach blow
+		Assert.Equal("GetHit", guard.GetComponent<AudioSource>().clip.name);
+		anim.Play("AIAnimStates.GetHit");
+		Host.Run(0.5f);
+		Punch();											// no damage while reeling
+		Assert.Equal(50, guard.Health);
+		anim.Play("CombatStateMachine.CombatMovement");		// the hit clip ends
+		Host.Run(0.5f);
+		Assert.Equal(EnemyStates.eS_Combat, guard.CurrentState);
+
+		Punch();
+		Assert.True(guard.IsDead());
+		Host.Step();
+		Assert.True(anim.GetBool("Dead"));
+		Assert.Equal("Death", guard.GetComponent<AudioSource>().clip.name);
+		anim.Play("AIAnimStates.Death");
+		anim.SendMessage("AfterDeath");						// the death clip's last event
+		Host.Step();
+		Assert.Null(GameObject.Find("Guard"));
+		Assert.Empty(SingleTon<EnemyManager>.Instance.m_TotalAIs);
+		Assert.Equal(1, Scene.Progress._TotalKills);
+		Assert.Equal(1, Scene.Progress.m_SELLEROKills);
+		NoErrors();
+	}
 }
