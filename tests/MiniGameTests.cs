@@ -1,0 +1,282 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Area F: mini-games and tutorials.</summary>
+public class MiniGameTests
+{
+	// the game logs errors of its own (no ad ready); exceptions are faults
+	static void NoExceptions() { Assert.True(!Host.Errors.Any(e => e.StartsWith("Exception")), string.Join("\n", Host.Errors)); }
+
+	// F6: the first commit's Tutorial.Start switches the tutorials off; with the manager switched
+	// back on, the HUD's checks of each tapped button drive the steps.
+	[Fact]
+	public void GuidedTutorialStepsFollowThePlayersActions()
+	{
+		Scene.Reset();
+		var tut = Scene.GuidedTutorial();
+		var text = tut.GetComponentInChildren<TextMesh>();
+		var manager = SingleTon<TutorialManager>.Instance;
+		Host.Step(2);
+		Assert.False(manager.m_TutorialsEnabled);
+		Assert.Equal("", text.text);
+		Assert.Null(GameObject.Find("TutorialBG"));
+
+		manager.m_TutorialsEnabled = true;
+		Host.Step(2);
+		Assert.Equal("Tap on the Left/Right arrow to navigate the character", text.text);
+		Assert.NotNull(GameObject.Find("TutorialBG"));
+		Assert.False(manager.DoesUserDoneCorrectAction("Attack"));	// not this step's button: vetoed
+		Assert.True(manager.DoesUserDoneCorrectAction("MoveLeft"));
+		Host.Step();
+		Assert.NotEqual("Success!", text.text);
+		Assert.True(manager.DoesUserDoneCorrectAction("MoveRight"));
+		Host.Step();
+		Assert.Equal("Success!", text.text);
+
+		Host.Run(3.1f);
+		Assert.Equal("Swipe across in any direction to view the entire level", text.text);
+		Assert.False(manager.DoesUserDoneCorrectAction("MoveLeft"));
+		Assert.True(manager.DoesUserDoneCorrectAction("Panning"));
+		Host.Run(3.1f);
+		Assert.StartsWith("Pinch in/Pinch out", text.text);
+
+		// the player walks into the level's "EnemyTutorial" trigger: the combat step
+		var player = Scene.Obj("SELLERO", null, new Vector3(-5, 0, 0), typeof(CharacterController));
+		player.tag = "Player";
+		Scene.Trigger("EnemyTutorial", Vector3.zero, new Vector3(2, 2, 2)).AddComponent<TutorialActivatorTrigger>();
+		Host.Step();
+		player.transform.position = Vector3.zero;
+		Host.Step(2);
+		Assert.StartsWith("The security guard is guarding the door.", text.text);
+
+		// pop-up mini-games pause the tutorial and give it back as it was
+		manager.PauseTutorials();
+		Host.Step();
+		Assert.Equal("", text.text);
+		manager.UnPauseTutorials();
+		Host.Step();
+		Assert.StartsWith("The security guard", text.text);
+		NoExceptions();
+	}
+
+	// F7: a level's message trigger pops its message up (the game pauses), OK slides it away, and
+	// once the player has left the trigger it does not show again.
+	[Fact]
+	public void PopUpMessageShowsPausesClosesOnOkAndItsTriggerShowsOnce()
+	{
+		Scene.LoadLevel();
+		var p = Scene.Active;
+		Scene.Trigger("LockTutorial", new Vector3(3, 1, 1), new Vector3(1, 2, 2)).AddComponent<NonInteractiveTutorialTrigger>()
+			.m_MessageToDisplay = "Hold the symbol to pick the lock";
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(HUD3D._isGamePaused);
+		Assert.Equal("Hold the symbol to pick\nthe lock", Scene.Text("TutorialTextMesh"));
+		Assert.NotNull(GameObject.Find("BlackBG"));
+		float x = p.transform.position.x;
+		Host.Run(1f);
+		Assert.Equal(x, p.transform.position.x);
+
+		Scene.DismissObjectives();	// OK on the slid-in box, then the slide out
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Null(GameObject.Find("Tutorial_BG"));
+		Scene.Touch("MoveLeft", 1f);
+		Scene.Touch("MoveRight", 1.5f);
+		Assert.InRange(p.transform.position.x, 1f, 3f);
+		Assert.False(HUD3D._isGamePaused);
+		Assert.Null(GameObject.Find("Tutorial_BG"));
+		NoExceptions();
+	}
+
+	static void StepUntil(System.Func<bool> seen)
+	{
+		for (int i = 0; i < 600 && !seen(); i++) Host.Step();
+		Assert.True(seen());
+	}
+
+	// F3: each light stopped over its safe zone starts the next; three give the diamonds; a miss
+	// releases the guards instead.
+	[Fact]
+	public void StopTheLightWinShowsDiamondsAndAMissReleasesTheGuards()
+	{
+		Scene.Reset();
+		var game = Scene.StopTheLight();
+		var tap = new Vector2(400, 240);
+		Transform Light(int i) { return game.lights[i].transform; }
+		float Off(int i) { return Light(i).position.x - GameObject.Find("SafeZone" + i).transform.position.x; }
+		game.gameObject.SetActive(true);
+		Host.Step();
+		Assert.Null(GameObject.FindWithTag("HUD"));
+		Assert.True(HUD3D._isGamePaused);
+
+		for (int i = 0; i < 3; i++)
+		{
+			float x = Light(i).position.x;
+			StepUntil(() => Light(i).position.x != x && Mathf.Abs(Off(i)) < 0.1f);
+			Host.Tap(tap);
+			x = Light(i).position.x;
+			Host.Run(0.5f);
+			Assert.Equal(x, Light(i).position.x);		// stopped where the tap caught it
+		}
+		Assert.Equal("You Won! Collect the Diamonds", game.m_3DText.GetComponent<TextMesh>().text);
+		Assert.Equal("Green", game.accessLight.GetComponent<Renderer>().sharedMaterial.name);
+		Host.Run(2f);
+		Assert.False(game.gameObject.activeSelf);
+		Assert.True(game.m_BonusLvlDiamonds.activeSelf);
+		Assert.False(game.m_BonusLvlEnemies.activeSelf);
+		Assert.NotNull(GameObject.FindWithTag("HUD"));
+		Assert.False(HUD3D._isGamePaused);
+
+		// played again: the first light tapped well off its zone
+		game.gameObject.SetActive(true);
+		StepUntil(() => Mathf.Abs(Off(0)) > 1f);
+		Host.Tap(tap);
+		Assert.Equal("Defete the gaurds to get out", game.m_3DText.GetComponent<TextMesh>().text);
+		Host.Run(2f);
+		Assert.True(game.m_BonusLvlEnemies.activeSelf);
+		Assert.False(game.m_BonusLvlDiamonds.activeSelf);
+		Assert.False(HUD3D._isGamePaused);
+		NoExceptions();
+	}
+
+	// F2: the vault code is found the way a player does, from the colours of the attempts (green:
+	// right place, blue: elsewhere in the code, red: not in it); five misses clear the board with the
+	// same code kept; the right code ends the level.
+	[Fact]
+	public void VaultCodeFeedbackResetAndSuccessEndsTheLevel()
+	{
+		Scene.LoadLevel();
+		var game = Scene.VaultBoard();
+		game.gameObject.SetActive(true);
+		Host.Step();
+		Assert.Null(GameObject.FindWithTag("HUD"));
+		var text = game.m_3DText.GetComponent<TextMesh>();
+		var rows = new[] { game.attempt1, game.attempt2, game.attempt3, game.attempt4, game.attempt5 };
+		Color Shown(int row, int i) { return rows[row][i].GetComponent<Renderer>().sharedMaterial.GetColor("_Emission"); }
+		void Enter(int[] digits)
+		{
+			foreach (int d in digits) Scene.Click(d.ToString(), game.minigameCam);
+			Scene.Click("Submit", game.minigameCam);
+		}
+
+		var code = new int[4];
+		var found = new bool[4];
+		var first = new Color[4];
+		int tries = 0;
+		bool won = false;
+		for (int k = 0; found.Contains(false) || tries < 5; k++)	// at least five, to see the board cleared
+		{
+			// every slot meets every digit once over ten guesses
+			int[] guess = Enumerable.Range(0, 4).Select(i => (i + k) % 10).ToArray();
+			Enter(guess);
+			int row = tries++ % 5;
+			Assert.StartsWith("D" + guess[0] + " ", rows[row][0].GetComponent<Renderer>().sharedMaterial.name);
+			for (int i = 0; i < 4; i++)
+				if (Shown(row, i) == Color.green) { code[i] = guess[i]; found[i] = true; }
+			if (k == 0) first = Enumerable.Range(0, 4).Select(i => Shown(0, i)).ToArray();
+			if (Enumerable.Range(0, 4).All(i => Shown(row, i) == Color.green)) { won = true; break; }	// the code itself was guessed
+			if (row == 4)
+			{
+				Assert.Equal("Access Denied.. Try Again", text.text);
+				Host.Run(2f);
+				Assert.False(game.m_3DText.activeSelf);
+				Assert.Equal("Blank", rows[0][0].GetComponent<Renderer>().sharedMaterial.name);
+				Assert.Equal(Color.clear, Shown(0, 0));
+			}
+		}
+		for (int i = 0; i < 4; i++)
+			Assert.Equal(i == code[i] ? Color.green : code.Contains(i) ? Color.blue : Color.red, first[i]);
+
+		if (!won) Enter(code);
+		Assert.Equal("Access Granted", text.text);
+		Assert.Null(GameObject.Find("LevelComplete"));
+		Host.Run(2f);
+		Assert.False(game.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("LevelComplete"));
+		Assert.False(HUD3D._isGamePaused);
+		NoExceptions();
+	}
+
+	/// <summary>Watches the board blink `count` buttons (a highlight texture coming on) and waits for its turn to listen.</summary>
+	static System.Collections.Generic.List<string> WatchPattern(int count)
+	{
+		var seen = new System.Collections.Generic.List<string>();
+		string lit = null;
+		for (int f = 0; f < 1000 && (seen.Count < count || lit != null); f++)
+		{
+			Host.Step();
+			string was = lit;
+			lit = Scene.SimonButtons.FirstOrDefault(b => GameObject.Find(b).GetComponent<Renderer>().material.mainTexture?.name.EndsWith("H") == true);
+			if (lit != null && was == null) seen.Add(lit);
+		}
+		Host.Step();
+		return seen;
+	}
+
+	// F1: the board blinks a pattern that grows by one each round; repeating it all wins the level,
+	// a wrong tap offers Play Again.
+	[Fact]
+	public void SimonSaysPatternGrowsRightSequenceEndsTheLevelWrongTapOffersPlayAgain()
+	{
+		Scene.LoadLevel();
+		var ss = Scene.SimonBoard(3);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("SimonHelp"));
+		var first = WatchPattern(1);
+		Assert.Null(GameObject.Find("SimonHelp"));
+		Assert.Single(first);
+		Scene.Touch(GameObject.Find(Scene.SimonButtons.First(b => b != first[0])), 0f, ss.m_Cam);
+		Assert.NotNull(GameObject.Find("PlayAgain"));
+
+		Scene.Touch(GameObject.Find("PlayAgain"), 0f, ss.m_Cam);
+		Assert.Null(GameObject.Find("PlayAgain"));
+		Assert.NotNull(GameObject.Find("SimonHelp"));
+		var pattern = new System.Collections.Generic.List<string>();
+		for (int round = 1; round <= 3; round++)
+		{
+			var shown = WatchPattern(round);
+			Assert.Equal(round, shown.Count);
+			Assert.Equal(pattern, shown.Take(round - 1));		// the same pattern, one longer
+			pattern = shown;
+			Assert.Null(GameObject.Find("LevelComplete"));
+			foreach (string b in shown) Scene.Touch(GameObject.Find(b), 0f, ss.m_Cam);
+		}
+		Assert.False(ss.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("LevelComplete"));
+		NoExceptions();
+	}
+
+	// F4: running into the barrel rain pulls the camera back and drops barrels from above the view
+	// around the player; three seconds after the last one the camera is given back.
+	[Fact]
+	public void BarrelRainFallsNearThePlayerThenReleasesTheCamera()
+	{
+		Scene.LoadLevel();
+		var rain = Scene.BarrelRain(3, 3);
+		var cam = Camera.main.transform;
+		var p = Scene.Active.transform;
+		Host.Run(2f);
+		float camZ = cam.position.z;
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(rain.StartBarrelRain);
+
+		Host.Run(1.7f);
+		var barrels = Object.FindObjectsOfType<Barrel>();
+		Assert.Equal(3, barrels.Length);
+		Assert.All(barrels, b => Assert.InRange(b.transform.position.x, p.position.x - 2f, p.position.x + 2f));
+		float topOfView = cam.position.y + (cam.position.z - 1) * Mathf.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad);
+		var last = barrels.OrderBy(b => b.transform.position.y).Last().transform;
+		Assert.True(last.position.y > topOfView);		// just dropped from above the view
+		float y = last.position.y;
+		Host.Step(5);
+		Assert.True(last.position.y < y);
+		Assert.True(cam.position.z > camZ + 3f);						// the combat offset pulls the camera back
+
+		Host.Run(3.5f);
+		Assert.False(rain.GetComponent<BoxCollider>().enabled);
+		Host.Run(2f);
+		Assert.InRange(cam.position.z, camZ - 0.5f, camZ + 0.5f);
+		Assert.Empty(Object.FindObjectsOfType<Barrel>());
+		NoExceptions();
+	}
+}
