@@ -8,7 +8,8 @@ public class CameraManager : MonoBehaviour
 {
 	public enum CameraState
 	{
-		eCS_FOLLOWING
+		eCS_FOLLOWING,
+		eCS_FIRSTPERSON		// held still on the shooting range until it sets eCS_FOLLOWING again
 	}
 
 	public Vector3 m_CamOffset = new Vector3(0f, 2f, 12f);
@@ -25,6 +26,7 @@ public class CameraManager : MonoBehaviour
 	private Vector3 _followPos;
 	private float _shakeStrength;
 	private float _shakeTime;
+	private ShootingRangeManager _shootingRange;
 
 	public void SetTarget(GameObject target)
 	{
@@ -54,6 +56,7 @@ public class CameraManager : MonoBehaviour
 	void Start()
 	{
 		_followPos = transform.position;
+		_shootingRange = FindObjectOfType<ShootingRangeManager>();
 	}
 
 	void LateUpdate()
@@ -61,6 +64,13 @@ public class CameraManager : MonoBehaviour
 		switch(_camState)
 		{
 			case CameraState.eCS_FOLLOWING:
+				// The followed player walking into the range's "FirstPersonCamTrigger" starts the shooting range.
+				if(_shootingRange != null && !_shootingRange.StartMiniGame && _target != null
+					&& _shootingRange.m_TriggerToActivateGame.GetComponent<BoxCollider>().bounds.Intersects(_target.GetComponent<CharacterController>().bounds))
+				{
+					_camState = CameraState.eCS_FIRSTPERSON;
+					_shootingRange.StartMiniGame = true;
+				}
 				if(_target != null)
 				{
 					_followPos = Vector3.Lerp(_followPos, GetTargetPos(), Time.deltaTime * m_FollowSpeed);

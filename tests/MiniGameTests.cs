@@ -279,4 +279,41 @@ public class MiniGameTests
 		Assert.Empty(Object.FindObjectsOfType<Barrel>());
 		NoExceptions();
 	}
+
+	// F5: walking into the range starts it (player idle, controls hidden, its message); the spawners
+	// send a guard each; taps shoot them; clearing the range saves the level's marker and ends it.
+	[Fact]
+	public void ShootingRangeStartsInItsTriggerTapsShootTheGuardsAndClearingEndsTheLevel()
+	{
+		var range = Scene.LoadShootingRange();
+		var cam = Camera.main.transform;
+		Assert.False(range.StartMiniGame);
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(range.StartMiniGame);
+		Assert.Null(GameObject.Find("MoveLeft"));
+		Assert.Equal(Player_SELLERO_States.Idle, Scene.Active.GetCurrentState());
+		Assert.Equal("Tap on the enemies to\nshoot them", Scene.Text("TutorialTextMesh"));
+		Scene.DismissObjectives();
+
+		Vector3 held = cam.position;
+		Host.Run(2f);
+		var guards = range.m_Enemies.ToArray();
+		Assert.Equal(2, guards.Length);
+		Assert.Equal(held, cam.position);
+		foreach (var g in guards)
+		{
+			Host.Tap(Camera.main.WorldToScreenPoint(g.transform.position + Vector3.up));
+			Assert.Equal(50, g.Health);
+			Assert.Null(GameObject.Find("LevelComplete"));
+			Host.Tap(Camera.main.WorldToScreenPoint(g.transform.position + Vector3.up));
+			Assert.True(g.IsDead());
+		}
+		Host.Step();
+		Assert.Empty(range.m_Enemies);
+		Assert.Equal("XmYfGh", SingleTon<SaveManager>.Instance.GetString("Bank1Tutorial"));
+		Assert.NotNull(GameObject.Find("LevelComplete"));
+		Assert.NotNull(GameObject.Find("MoveLeft"));
+		Assert.Null(GameObject.Find("FirstPersonCamTrigger"));
+		NoExceptions();
+	}
 }

@@ -114,4 +114,32 @@ static partial class Scene
 		rain.m_Count = count; rain.m_Delay = 0.5f; rain.m_BarrelLifeTime = 5f;
 		return rain;
 	}
+
+	/// <summary>Bank01 with its enemies (Security) and the shooting range: the "FirstPersonCamTrigger" on the
+	/// path at x = 3, two spawners of one guard each and their two cover points; objectives dismissed.</summary>
+	public static ShootingRangeManager LoadShootingRange()
+	{
+		LoadLevel("Bank01", false);
+		Host.SceneBuilders["Bank01"] = () => { BuildLevel(); Security(); ShootingRange(); };
+		Host.LoadLevel("Bank01");
+		Host.Step();
+		DismissObjectives();
+		return Object.FindObjectOfType<ShootingRangeManager>();
+	}
+	static void ShootingRange()
+	{
+		Trigger("FirstPersonCamTrigger", new Vector3(3, 1, 1), new Vector3(1, 2, 2));
+		var range = Obj("ShootingRange").AddComponent<ShootingRangeManager>();
+		range.m_TutorialMessage = "Tap on the enemies to shoot them";
+		range.m_CrosshairTex = Tex("Crosshair");
+		for (int i = 0; i < 2; i++)
+		{
+			var cover = Trigger("CoverPoint" + i, new Vector3(8 + 3 * i, 1, 1), new Vector3(1, 2, 2));
+			cover.tag = "AICoverPoint";
+			cover.AddComponent<CoverPoint>();
+			var spawner = Obj("RangeSpawner" + i, null, new Vector3(10 + 3 * i, 0, 1)).AddComponent<MiniGameAISpawner>();
+			spawner.m_AIPrefab = (GameObject)Host.Assets["AI/Type_1_AI"];
+			spawner.m_Count = 1; spawner.m_Delay = 0.5f;
+		}
+	}
 }
