@@ -13,7 +13,8 @@ public class DisableAreaTrigger : MonoBehaviour
 	/// </summary>
 	public string m_ObstacleType = "Door";
 	/// <summary>
-	/// What opens: a door gets DoorOpening's Unlock, a wall or a hacked device is switched off.
+	/// What opens: a door gets DoorOpening's Unlock, a CCTV camera is hacked, a wall or another hacked
+	/// device is switched off.
 	/// </summary>
 	public GameObject m_Obstacle;
 	public Transform m_Symbol;
@@ -62,6 +63,11 @@ public class DisableAreaTrigger : MonoBehaviour
 		if(m_ObstacleType == "Door")
 		{
 			m_Obstacle.SendMessage("Unlock");
+		}
+		else if(m_Obstacle.GetComponent<CCTVCamera>() != null)
+		{
+			// A hacked camera flickers and goes dark (CCTVCamera.HackCamera).
+			m_Obstacle.GetComponent<CCTVCamera>().StartCoroutine("HackCamera");
 		}
 		else
 		{

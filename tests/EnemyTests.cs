@@ -10,6 +10,7 @@ public class EnemyTests
 	static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
 	static PlayerLastSighting Sighting { get { return SingleTon<PlayerLastSighting>.Instance; } }
 	static void StepUntil(System.Func<bool> done, float seconds) { for (int i = 0; i < seconds / Host.FrameTime && !done(); i++) Host.Step(); }
+	static void WaitForSpawns(List<EnemyAI> seen, int count) { StepUntil(() => { Scene.NewEnemies(seen); return seen.Count == count; }, 4f); Assert.Equal(count, seen.Count); }
 
 	[Fact]
 	public void GuardPatrolsBetweenWaypointsAndSpotsThePlayerInItsSightCone()
@@ -162,6 +163,119 @@ public class EnemyTests
 		Assert.Empty(SingleTon<EnemyManager>.Instance.m_TotalAIs);
 		Assert.Equal(1, Scene.Progress._TotalKills);
 		Assert.Equal(1, Scene.Progress.m_SELLEROKills);
+		NoErrors();
+	}
+
+	[Fact]
+	public void CctvSpotsThePlayerRaisesTheAlarmAndSendsWavesUntilCleared()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		var cctv = Scene.Cctv(8f, new[] { (EnemyTypes.eET_WATCHMEN, 2) }, new[] { (EnemyTypes.eET_POLICE, 1) });
+		var cone = cctv.transform.Find("Pivot/CamerCone01").GetComponent<Renderer>();
+		var alarm = SingleTon<AlarmManager>.Instance;
+		var siren = GameObject.Find("AlarmSystems").GetComponent<AudioSource>();
+		var camera = Camera.main.GetComponent<CameraManager>();
+		Host.Step();
+		float z = cctv.transform.eulerAngles.z;
+		Host.Run(1f);
+		Assert.NotEqual(z, cctv.transform.eulerAngles.z);	// sweeping
+
+		Scene.Touch("MoveLeft", 1.6f);						// walks under it
+		Assert.True(alarm.AlarmOn);
+		Assert.Same(cctv.GetComponent<EnemySpawner>(), alarm.m_AISpawner);
+		Assert.Equal(CCTVCamera.CameraState.eCS_STATIC, cctv.m_CameraState);
+		Assert.StartsWith("CCTV_Detected", cone.material.name);
+		Assert.NotNull(GameObject.Find("AudioCCTVAlert"));
+		Assert.Equal(1f, siren.volume);
+		Assert.Equal(Scene.Active.transform.position, Sighting.m_Position);
+		Assert.True(Scene.Progress._CameraDetected);
+
+		Scene.Touch("MoveLeft", 2f);						// and on out of the cone
+		Assert.Equal(CCTVCamera.CameraState.eCS_MOVING, cctv.m_CameraState);
+		Assert.StartsWith("CCTV_Normal", cone.material.name);
+
+		var seen = new List<EnemyAI>();						// reinforcements from the screen's edges
+		WaitForSpawns(seen, 2);
+		Assert.All(seen, ai => Assert.Equal(EnemyTypes.eET_WATCHMEN, ai.m_EnemyType));
+		Assert.True(camera.SetCombatModeForcefully);
+		Host.Run(0.5f);
+		Assert.All(seen, ai => Assert.NotEqual(EnemyStates.eS_LocoMotion, ai.CurrentState));	// after the player
+		Scene.Defeat(seen[0]);								// one left: the next wave comes
+		WaitForSpawns(seen, 3);
+		Assert.Equal(EnemyTypes.eET_POLICE, seen[2].m_EnemyType);
+		Scene.Defeat(seen[1]);
+		Scene.Defeat(seen[2]);
+		Host.Step(3);
+		Assert.False(camera.SetCombatModeForcefully);		// all waves cleared
+		Assert.Equal(3, Scene.Progress._TotalKills);
+
+		Host.Run(10f);										// the alarm rings 10 s
+		Assert.False(alarm.AlarmOn);
+		Assert.Equal(0f, siren.volume);
+		Assert.Equal(Sighting.m_ResetPos, Sighting.m_Position);
+		NoErrors();
+	}
+
+	[Fact]
+	public void VivanHacksTheCameraAndWalksPastUnseen()
+	{
+		Scene.LoadLevel(owned: new[] { PlayerID.VIVAN });
+		Scene.Security();
+		var cctv = Scene.Cctv(10f, new[] { (EnemyTypes.eET_WATCHMEN, 1) });
+		var cone = cctv.transform.Find("Pivot/CamerCone01");
+		var area = Scene.Obj("HackArea", null, new Vector3(4, 1, 1), typeof(BoxCollider));
+		area.transform.localScale = new Vector3(3, 2, 2);
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		var hack = area.AddComponent<DisableAreaTrigger>();
+		hack.m_ObstacleType = "Hack"; hack.m_Obstacle = cctv.gameObject;
+		hack.m_Symbol = Scene.Button("HackSymbol", new Vector3(4, 3, 2.5f)).transform;
+		Scene.Touch("PlayerSelect");
+		Scene.Touch("PlayerSelect_BGV");
+		var p = Scene.Active;
+		Assert.Equal("Player_Vivan", p.name);
+
+		Scene.Touch("MoveLeft", 1f);						// into the hack area
+		Assert.True(p.GetIsInHackArea());
+		Scene.Touch("HackSymbol", 1.2f);					// Vivan hacks in 1 s
+		Host.Run(0.5f);										// the camera flickers and goes dark
+		Assert.Equal(CCTVCamera.CameraState.eCS_STATIC, cctv.m_CameraState);
+		Assert.False(cone.GetComponent<Renderer>().enabled);
+		Assert.False(cone.GetComponent<Collider>().enabled);
+		Assert.True(Scene.Progress._VivaanHack);
+
+		Scene.Touch("MoveLeft", 2f);						// under it and past
+		Assert.True(p.transform.position.x > 12f);
+		Assert.False(SingleTon<AlarmManager>.Instance.AlarmOn);
+		Assert.False(Scene.Progress._CameraDetected);
+		NoErrors();
+	}
+
+	[Fact]
+	public void CombatZoneHoldsTheCameraUntilItsWavesAreCleared()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		var zone = Scene.CombatZone(5f, new[] { (EnemyTypes.eET_WATCHMEN, 2) }, new[] { (EnemyTypes.eET_POLICE, 1) });
+		var camera = Camera.main.GetComponent<CameraManager>();
+		var seen = new List<EnemyAI>();
+		Host.Run(2f);
+		Assert.Empty(SingleTon<EnemyManager>.Instance.m_TotalAIs);	// nothing before the player comes
+
+		Scene.Touch("MoveLeft", 1.3f);						// into the zone
+		Assert.True(camera.SetCombatModeForcefully);
+		Assert.Equal(Vector3.zero, camera.m_CombatCamOffset);
+		WaitForSpawns(seen, 2);
+		Assert.False(SingleTon<AlarmManager>.Instance.AlarmOn);	// no alarm needed
+		Scene.Defeat(seen[0]);
+		WaitForSpawns(seen, 3);
+		Assert.Equal(EnemyTypes.eET_POLICE, seen[2].m_EnemyType);
+		Assert.True(zone.gameObject.activeSelf);
+		Scene.Defeat(seen[1]);
+		Scene.Defeat(seen[2]);
+		Host.Step(3);
+		Assert.False(camera.SetCombatModeForcefully);
+		Assert.False(zone.gameObject.activeSelf);			// done for good
 		NoErrors();
 	}
 }
