@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Enemy;
 using Xunit;
@@ -99,7 +98,6 @@ public class EnemyTests
 		var flash = cop.transform.Find("Model/MozzleFlash").gameObject;
 		Host.Run(1f);
 		Assert.Equal(EnemyStates.eS_Combat, cop.CurrentState);
-		float hp = 100f;
 		foreach (var (who, damage) in new[] { ("SELLERO", 10f), ("BOMAN", 6f) })
 		{
 			var p = Scene.Active;
@@ -224,12 +222,7 @@ public class EnemyTests
 		Scene.Security();
 		var cctv = Scene.Cctv(10f, new[] { (EnemyTypes.eET_WATCHMEN, 1) });
 		var cone = cctv.transform.Find("Pivot/CamerCone01");
-		var area = Scene.Obj("HackArea", null, new Vector3(4, 1, 1), typeof(BoxCollider));
-		area.transform.localScale = new Vector3(3, 2, 2);
-		area.GetComponent<BoxCollider>().isTrigger = true;
-		var hack = area.AddComponent<DisableAreaTrigger>();
-		hack.m_ObstacleType = "Hack"; hack.m_Obstacle = cctv.gameObject;
-		hack.m_Symbol = Scene.Button("HackSymbol", new Vector3(4, 3, 2.5f)).transform;
+		Scene.HackArea(4f, cctv.gameObject);
 		Scene.Touch("PlayerSelect");
 		Scene.Touch("PlayerSelect_BGV");
 		var p = Scene.Active;

@@ -11,11 +11,7 @@ static partial class Scene
 	/// <summary>What the level scene holds for its enemies; call after LoadLevel.</summary>
 	public static void Security()
 	{
-		var ids = Obj("EnemyAnimatorHashIDs");
-		ids.SetActive(false);
-		var h = ids.AddComponent<EnemyAnimatorHashIDs>();
-		h.m_AnimatorStates = new EnemyAnimatorHashIDs.AnimatorStates(); h.m_Params = new EnemyAnimatorHashIDs.AnimatorParameters();
-		ids.SetActive(true);
+		Obj("EnemyAnimatorHashIDs", null, Vector3.zero, typeof(EnemyAnimatorHashIDs));
 		// IsInCameraView: the left wall at the larger x (the camera looks along -z)
 		Obj("Combat_LeftRestrict_Trigger", UnityEngine.Camera.main.transform, new Vector3(-9, 0, 12));
 		Obj("Combat_RightRestrict_Trigger", UnityEngine.Camera.main.transform, new Vector3(9, 0, 12));
@@ -124,5 +120,17 @@ static partial class Scene
 		go.GetComponent<BoxCollider>().isTrigger = true;
 		Spawner(go, waves);
 		return go.AddComponent<CombatZoneTrigger>();
+	}
+
+	/// <summary>The hack area at x guarding `target`, with its tappable HackSymbol.</summary>
+	public static DisableAreaTrigger HackArea(float x, GameObject target)
+	{
+		var area = Obj("HackArea", null, new Vector3(x, 1, 1), typeof(BoxCollider));
+		area.transform.localScale = new Vector3(3, 2, 2);
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		var hack = area.AddComponent<DisableAreaTrigger>();
+		hack.m_ObstacleType = "Hack"; hack.m_Obstacle = target;
+		hack.m_Symbol = Button("HackSymbol", new Vector3(x, 3, 2.5f)).transform;
+		return hack;
 	}
 }
