@@ -105,10 +105,12 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void TaserShotSpendsAChargeAndFiresFromIdle()
+	public void TaserShotSpendsAChargeAndItsBeamFellsTheEnemyAhead()
 	{
 		Scene.LoadLevel(saved: ("TaserGun", 2));
+		Scene.Security();
 		var p = Scene.Active;
+		var guard = Scene.Guard("Guard", Enemy.EnemyTypes.eET_WATCHMEN, -4f);		// ahead: SELLERO starts facing -x
 		var model = p.m_Model.gameObject;
 		Assert.Equal("2", Scene.Text("TeaserShotsCount"));
 
@@ -122,6 +124,8 @@ public class LevelTests
 		model.SendMessage("ActivateTeaserShot");
 		var laser = model.GetComponent<GS.Player_SELLERO_Model>()._teaserGun.Find("TaserGunLaser");
 		Assert.True(laser.gameObject.activeInHierarchy);
+		Host.Step();
+		Assert.True(guard.IsDead());								// the beam's ray deals 1000
 		model.SendMessage("DeactivateTeaserShot");
 		model.SendMessage("TeaserShootCompleted");
 		Assert.False(laser.gameObject.activeInHierarchy);

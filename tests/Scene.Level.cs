@@ -111,14 +111,14 @@ static partial class Scene
 			var model = Obj("Model", go.transform, Vector3.zero, typeof(Animator), typeof(SkinnedMeshRenderer));
 			model.GetComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
 			var m = model.AddComponent<GS.Player_SELLERO_Model>();
-			m.m_HandNode = Obj("HandNode", model.transform).transform;
+			m.m_HandNode = Obj("HandNode", model.transform, new Vector3(0, 1.5f, 1.6f)).transform;	// the hand, arm out
 			m.m_RHandNode = Obj("RHandNode", model.transform).transform;
 			m.m_LHandCollider = Limb("L_HandCollider", model.transform);
 			m.m_RHandCollider = Limb("R_HandCollider", model.transform);
 			m.m_LLegCollider = Limb("L_LegCollider", model.transform);
 			m.m_RLegCollider = Limb("R_LegCollider", model.transform);
 			m._teaserGun = Obj("TeaserGun", model.transform).transform;
-			Obj("TaserGunLaser", m._teaserGun, Vector3.zero, typeof(LineRenderer)).SetActive(false);
+			Obj("TaserGunLaser", m._teaserGun, Vector3.zero, typeof(LineRenderer), typeof(TaserGun)).SetActive(false);
 			m._teaserGun.gameObject.SetActive(false);
 			var p = (GS.Player)go.AddComponent(PlayerTypes[i]);
 			p.m_Model = model.transform;
