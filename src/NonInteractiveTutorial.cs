@@ -150,7 +150,7 @@ public class NonInteractiveTutorial : SingleTon<NonInteractiveTutorial>
             yield return null;
 		}
 
-		transform.localPosition = targetPos;
+		m_TutorialBox.transform.localPosition = targetPos;
 		
 		if(!show)
 		{

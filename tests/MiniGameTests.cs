@@ -60,21 +60,23 @@ public class MiniGameTests
 		NoExceptions();
 	}
 
-	// F7: a level's message trigger pops its message up (the game pauses), OK slides it away, and
-	// once the player has left the trigger it does not show again.
+	// F7: a level's message trigger pops its message up (it slides in over the HUD, the game pauses),
+	// OK slides it away, and once the player has left the trigger it does not show again.
 	[Fact]
 	public void PopUpMessageShowsPausesClosesOnOkAndItsTriggerShowsOnce()
 	{
-		Scene.LoadLevel();
+		Scene.LoadLevel();			// the objectives pop-up has come and gone
 		var p = Scene.Active;
-		Scene.Trigger("LockTutorial", new Vector3(3, 1, 1), new Vector3(1, 2, 2)).AddComponent<NonInteractiveTutorialTrigger>()
+		Scene.Trigger("LockTutorial", new Vector3(0, 1, 1), new Vector3(1, 2, 2)).AddComponent<NonInteractiveTutorialTrigger>()
 			.m_MessageToDisplay = "Hold the symbol to pick the lock";
-		Scene.Touch("MoveLeft", 1f);
+		Host.Run(0.3f);				// the player stands in it: the box is sliding up from 30 below
+		Assert.InRange(GameObject.Find("Tutorial_BG").transform.position.y, 971f, 999f);
 		Assert.True(HUD3D._isGamePaused);
 		Assert.Equal("Hold the symbol to pick\nthe lock", Scene.Text("TutorialTextMesh"));
 		Assert.NotNull(GameObject.Find("BlackBG"));
 		float x = p.transform.position.x;
 		Host.Run(1f);
+		Assert.Equal(1000f, GameObject.Find("Tutorial_BG").transform.position.y);
 		Assert.Equal(x, p.transform.position.x);
 
 		Scene.DismissObjectives();	// OK on the slid-in box, then the slide out
@@ -82,7 +84,7 @@ public class MiniGameTests
 		Assert.Null(GameObject.Find("Tutorial_BG"));
 		Scene.Touch("MoveLeft", 1f);
 		Scene.Touch("MoveRight", 1.5f);
-		Assert.InRange(p.transform.position.x, 1f, 3f);
+		Assert.InRange(p.transform.position.x, -3f, -1f);
 		Assert.False(HUD3D._isGamePaused);
 		Assert.Null(GameObject.Find("Tutorial_BG"));
 		NoExceptions();
