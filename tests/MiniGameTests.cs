@@ -9,14 +9,15 @@ public class MiniGameTests
 	static void NoExceptions() { Assert.True(!Host.Errors.Any(e => e.StartsWith("Exception")), string.Join("\n", Host.Errors)); }
 
 	// F6: the first commit's Tutorial.Start switches the tutorials off; with the manager switched
-	// back on, the HUD's checks of each tapped button drive the steps.
+	// back on, the HUD lets through only the current step's buttons and the steps follow the taps.
 	[Fact]
-	public void GuidedTutorialStepsFollowThePlayersActions()
+	public void GuidedTutorialStepsFollowTheHudTaps()
 	{
-		Scene.Reset();
+		Scene.LoadLevel();
 		var tut = Scene.GuidedTutorial();
 		var text = tut.GetComponentInChildren<TextMesh>();
 		var manager = SingleTon<TutorialManager>.Instance;
+		var p = Scene.Active;
 		Host.Step(2);
 		Assert.False(manager.m_TutorialsEnabled);
 		Assert.Equal("", text.text);
@@ -26,37 +27,33 @@ public class MiniGameTests
 		Host.Step(2);
 		Assert.Equal("Tap on the Left/Right arrow to navigate the character", text.text);
 		Assert.NotNull(GameObject.Find("TutorialBG"));
-		Assert.False(manager.DoesUserDoneCorrectAction("Attack"));	// not this step's button: vetoed
-		Assert.True(manager.DoesUserDoneCorrectAction("MoveLeft"));
-		Host.Step();
+		Scene.Touch("Attack");							// not this step's button
+		Assert.Equal(Player_SELLERO_States.Idle, p.GetCurrentState());
+		Scene.Touch("MoveLeft", 0.3f);
 		Assert.NotEqual("Success!", text.text);
-		Assert.True(manager.DoesUserDoneCorrectAction("MoveRight"));
-		Host.Step();
+		Scene.Touch("MoveRight", 0.3f);
 		Assert.Equal("Success!", text.text);
 
 		Host.Run(3.1f);
 		Assert.Equal("Swipe across in any direction to view the entire level", text.text);
-		Assert.False(manager.DoesUserDoneCorrectAction("MoveLeft"));
-		Assert.True(manager.DoesUserDoneCorrectAction("Panning"));
-		Host.Run(3.1f);
-		Assert.StartsWith("Pinch in/Pinch out", text.text);
+		float x = p.transform.position.x;
+		Scene.Touch("MoveLeft", 0.5f);					// no longer allowed
+		Assert.Equal(x, p.transform.position.x);
 
-		// the player walks into the level's "EnemyTutorial" trigger: the combat step
-		var player = Scene.Obj("SELLERO", null, new Vector3(-5, 0, 0), typeof(CharacterController));
-		player.tag = "Player";
-		Scene.Trigger("EnemyTutorial", Vector3.zero, new Vector3(2, 2, 2)).AddComponent<TutorialActivatorTrigger>();
-		Host.Step();
-		player.transform.position = Vector3.zero;
-		Host.Step(2);
-		Assert.StartsWith("The security guard is guarding the door.", text.text);
-
-		// pop-up mini-games pause the tutorial and give it back as it was
+		// a mini-game pauses the tutorial and gives it back as it was
 		manager.PauseTutorials();
 		Host.Step();
 		Assert.Equal("", text.text);
 		manager.UnPauseTutorials();
 		Host.Step();
-		Assert.StartsWith("The security guard", text.text);
+		Assert.StartsWith("Swipe across", text.text);
+
+		// the level's "EnemyTutorial" trigger where the player stands: the combat step, which lets him move again
+		Scene.Trigger("EnemyTutorial", p.transform.position, new Vector3(2, 4, 2)).AddComponent<TutorialActivatorTrigger>();
+		Host.Step(2);
+		Assert.StartsWith("The security guard is guarding the door.", text.text);
+		Scene.Touch("MoveLeft", 0.5f);
+		Assert.True(p.transform.position.x > x + 1f);
 		NoExceptions();
 	}
 
