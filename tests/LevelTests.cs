@@ -101,6 +101,48 @@ public class LevelTests
 		Assert.False(Scene.Anim(p).GetBool("LockPick"));
 		Scene.Touch("MoveLeft", 1f);
 		Assert.True(p.transform.position.x > 4.5f);
+
+		var wall = Scene.Wall(10f);							// SELLERO bombs a wall in 3 s
+		Scene.Touch("MoveLeft", 1.5f);
+		Assert.True(p.GetIsInWallArea());
+		Assert.Equal(8.5f, p.transform.position.x, 1);
+		Scene.Touch("Symbol2", 2.5f);
+		Assert.True(Scene.Anim(p).GetBool("Bombing"));
+		Host.Run(0.5f);
+		Assert.True(wall.activeSelf);
+		Scene.Touch("Symbol2", 3.1f);
+		Assert.False(wall.activeSelf);
+		Assert.False(Scene.Anim(p).GetBool("Bombing"));
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(p.transform.position.x > 10.5f);
+		NoExceptions();
+	}
+
+	// C4 rules: a character upgraded in the store (its save string) wears the upgraded skin and holds a quarter less
+	// (SELLERO's 2 s lock-pick: 1.5 s); a hold let go of early starts again from nothing.
+	[Fact]
+	public void AnUpgradeShortensTheHoldAndAnEarlyReleaseStartsItAgain()
+	{
+		Scene.LoadLevel();
+		Scene.Touch("Pause");
+		Scene.Touch("SettingsBtn");							// to the menu, whose store sells the upgrade
+		SingleTon<SaveManager>.Instance.SetString("CharlieChampion", "CCBought");
+		Host.LoadLevel("Bank01");
+		Host.Step();
+		Scene.DismissObjectives();
+		var p = Scene.Active;
+		Assert.Equal("Player_SELLERO_Upgraded", p.m_Model.GetComponent<Renderer>().material.mainTexture.name);
+
+		var door = Scene.Door(4f);
+		Scene.Touch("MoveLeft", 1.5f);
+		Scene.Touch("Symbol1", 1.2f);
+		Host.Run(0.5f);
+		Scene.Touch("Symbol1", 1.2f);
+		Host.Run(0.5f);
+		Assert.Equal(DoorOpening.DoorStatus.eDS_CANOPEN, door.m_DoorStatus);
+		Scene.Touch("Symbol1", 1.6f);
+		Host.Run(1f);
+		Assert.Equal(DoorOpening.DoorStatus.eDS_OPEN, door.m_DoorStatus);
 		NoExceptions();
 	}
 
@@ -156,6 +198,26 @@ public class LevelTests
 		Assert.Same(sellero.gameObject, Scene.Group.m_ActivePlayer);
 		Assert.Equal(0f, sellero.transform.position.x, 1);	// back at the zone start
 		Assert.Equal("N1", hud.m_Player_HUD[1].transform.Find("PlayerSelect_BGB").GetComponent<Renderer>().material.mainTexture.name);
+		NoExceptions();
+	}
+
+	// C6 rule: a dead character's portrait ignores the press, so the picker can't bring him back.
+	[Fact]
+	public void ADeadCharactersPortraitCannotBePicked()
+	{
+		Scene.LoadLevel(owned: new[] { PlayerID.BOMAN });
+		var sellero = Scene.Character(PlayerID.SELLERO).gameObject;
+		Scene.Touch("MoveLeft", 0.5f);
+		Scene.Touch("PlayerSelect");
+		Scene.Touch("PlayerSelect_BGB");
+		Scene.Hazard(Scene.Active.transform.position.x, 150f);
+		Host.Run(3f);
+		Assert.Same(sellero, Scene.Group.m_ActivePlayer);
+
+		Scene.Touch("PlayerSelect");
+		Scene.Touch("PlayerSelect_BGB");
+		Assert.Same(sellero, Scene.Group.m_ActivePlayer);
+		Assert.True(sellero.activeSelf);
 		NoExceptions();
 	}
 
@@ -263,6 +325,25 @@ public class LevelTests
 		NoExceptions();
 	}
 
+	// C9 rule: only a finished revive video revives; a skipped one leaves the level failed and paused.
+	[Fact]
+	public void ASkippedReviveVideoRevivesNoOne()
+	{
+		Scene.LoadLevel();
+		Scene.Hazard(0f, 150f);
+		Host.Run(3f);
+		var fail = Scene.Progress.m_LevelFailObj;
+		Assert.True(fail.activeSelf);
+		UnityEngine.Advertisements.UnityAdsHost.Ready.Add("rewardedVideo");
+		Scene.Touch("ReviveBtn");
+		UnityEngine.Advertisements.UnityAdsHost.Finish(UnityEngine.Advertisements.ShowResult.Skipped);
+		Host.Run(2f);
+		Assert.True(fail.activeSelf);
+		Assert.True(HUD3D._isGamePaused);
+		Assert.True(Scene.Active.GetHealth() <= 0f);
+		NoExceptions();
+	}
+
 	[Fact]
 	public void LevelCompleteScoresObjectivesSavesStarsAndTheScoreCardBuysTheNextLevel()
 	{
@@ -288,6 +369,53 @@ public class LevelTests
 		Scene.Touch("NextLevelBttn");
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
 		Assert.Equal("Loading01", Application.loadedLevelName);
+		NoExceptions();
+	}
+
+	// C10 rules (Bank02: diamonds, no laser hit, no camera alarm): only all three objectives unlock the next level, a
+	// buy with too few diamonds changes nothing, and a run meeting fewer objectives than saved keeps the saved ones.
+	[Fact]
+	public void OnlyAllObjectivesUnlockTheNextLevelAShortBuyFailsAndAWorseRunKeepsTheBest()
+	{
+		Scene.LoadLevel("Bank02", saved: ("TotalDiamonds", 100));
+		int[] Saved() { return new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetInt("Level2Objective" + i)).ToArray(); }
+		void Run(bool laser)
+		{
+			if (laser) Scene.Laser("Laser", new Vector3(1, 1, 1), new Vector3(0.2f, 2, 2), true, Laser.LaserState.eLT_STATIC);
+			Scene.Touch("MoveLeft", 0.5f);
+			Scene.Hud.GameOver();
+			Host.Step();
+		}
+		var card = Scene.Hud.levelCompletedScreen.GetComponent<ScoreCard>();
+		Run(true);
+		Assert.Equal(new[] { 1, 0, 1 }, Saved());
+		Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
+		Assert.True(card.m_UnlockLevelBttn.activeSelf);
+		Scene.Touch("UnlockLevelBttn");
+		Assert.Equal("250", Scene.Text("PriceText"));
+		Scene.Touch("BuyBtn");
+		Assert.True(card.m_NotEnoughDText.GetComponent<Renderer>().enabled);
+		Assert.Equal(100, PlayerPrefs.GetInt("TotalDiamonds"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
+		Assert.False(card.m_NextlevelBttn.activeSelf);
+		Host.Run(1.1f);
+		Assert.False(card.m_NotEnoughDText.GetComponent<Renderer>().enabled);
+
+		Scene.Touch("UnlockBackBtn");
+		Scene.Touch("RestartBttn");
+		Scene.DismissObjectives();
+		Run(false);
+		Assert.Equal(new[] { 1, 1, 1 }, Saved());
+		Assert.Equal(1, PlayerPrefs.GetInt("Level3"));
+		card = Scene.Hud.levelCompletedScreen.GetComponent<ScoreCard>();
+		Assert.True(card.m_NextlevelBttn.activeSelf);
+		Assert.False(card.m_UnlockLevelBttn.activeSelf);
+
+		Scene.Touch("RestartBttn");
+		Scene.DismissObjectives();
+		Run(true);
+		Assert.Equal(new[] { "StarH", "StarH", "StarN" }, Scene.Progress.m_StarTex.Select(t => t.GetComponent<Renderer>().material.mainTexture.name));
+		Assert.Equal(new[] { 1, 1, 1 }, Saved());
 		NoExceptions();
 	}
 

@@ -105,6 +105,22 @@ public class MultiplayerTests
 		NoExceptions();
 	}
 
+	// I rule: a race can't be restarted from the pause screen, and leaving it for the main menu leaves the room and
+	// forgets the match (a later level is single-player again).
+	[Fact]
+	public void ARaceOffersNoRestartAndQuittingItLeavesTheRoom()
+	{
+		var room = Scene.MultiplayerLevel();
+		Scene.Touch("Pause");
+		Assert.True(Scene.Hud.pauseScreen.activeSelf);
+		Assert.False(Scene.Hud.m_RestartButton.activeSelf);
+		Scene.Touch("SettingsBtn");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Null(MultiplayerGameManager.Instance);
+		Assert.True(room.Left);
+		NoExceptions();
+	}
+
 	// I2 game end: when no character is left the loss is sent and the level-fail screen offers no restart.
 	[Fact]
 	public void AllCharactersDeadSendsTheLoss()

@@ -236,6 +236,21 @@ static partial class Scene
 		return door.AddComponent<DoorOpening>();
 	}
 
+	/// <summary>A wall across the level's path at x in the middle of its bombing area, with its symbol.</summary>
+	public static GameObject Wall(float x)
+	{
+		var wall = Obj("Wall", null, new Vector3(x, 1.5f, 1), typeof(BoxCollider));
+		wall.transform.localScale = new Vector3(0.5f, 3, 2);
+		var area = Obj("WallArea", null, new Vector3(x, 1, 1), typeof(BoxCollider));
+		area.transform.localScale = new Vector3(4, 2, 2);
+		area.GetComponent<BoxCollider>().isTrigger = true;
+		var bombArea = area.AddComponent<DisableAreaTrigger>();
+		bombArea.m_ObstacleType = "Wall";
+		bombArea.m_Obstacle = wall;
+		bombArea.m_Symbol = Button("Symbol2", new Vector3(x, 3, 2.5f)).transform;
+		return wall;
+	}
+
 	/// <summary>A damaging trigger (a trap's flame, a punch) over the level's path at x.</summary>
 	public static DamageMaker Hazard(float x, float damage)
 	{

@@ -626,17 +626,20 @@ public class Player : MonoBehaviour
 			{
 				case "Wall":
 					{
+						_wallInputHandler._currDisableTime = _currBombTime;
 						_wallInputHandler.DisableObstacle();
 					}
 				break;
 				case "Door":
 					{
+						_doorInputHandler._currDisableTime = _currLockPickTime;
 						_doorInputHandler.DisableObstacle();
 					}
 				break;
 				case "Hack":
 					{
 						SingleTon<AudioManager>.Instance.Play(m_IpadHackAudio, transform);
+						_hackInputHandler._currDisableTime = _currHackTime;
 						_hackInputHandler.DisableObstacle();
 					}
 				break;
