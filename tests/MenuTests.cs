@@ -263,4 +263,112 @@ public class MenuTests
 		go.SetActive(false);
 		Assert.False(banner.m_bannerView.IsShowing);
 	}
+
+	[Fact] // B1, B2
+	public void BackKeyLeavesCreditsForOptionsAndHelpForTheMenuAndYesQuitsAtOnceWithNoAd()
+	{
+		Scene.Reset();
+		var menu = Scene.Menu();
+		Scene.Press("OptnBttn");
+		Scene.Press("CreditsBtn");
+		Scene.Escape(); // credits sit inside the options: back returns there, not to the quit pop-up
+		Assert.False(menu.m_Credits.activeSelf || menu.m_Back4.activeSelf || menu.m_QuitPopUp.activeSelf);
+		Scene.Escape();
+		Assert.False(menu.m_Options.activeSelf || menu.m_QuitPopUp.activeSelf);
+		Scene.Press("HelpBttn");
+		Assert.True(menu.m_helpObj.activeSelf);
+		Scene.Escape();
+		Assert.False(menu.m_helpObj.activeSelf || menu.m_QuitPopUp.activeSelf);
+		Assert.True(menu.m_SELLEROMain.activeSelf);
+
+		Scene.Escape();
+		Scene.Press("QuitYesBtn"); // no interstitial loaded: no waiting on one
+		Assert.True(Application.QuitRequested);
+	}
+
+	[Fact] // B4
+	public void LeftOfCharlieIsMohiniWhoseUnlockBackCancelsAndAnExactBalanceBuys()
+	{
+		Scene.Reset();
+		Scene.Diamonds = 400;
+		var menu = Scene.Menu();
+		Scene.Press("CharacterBttn");
+		var select = menu.m_CharObject.GetComponentInChildren<CharacterSelection>();
+		Scene.Press("charLeft");
+		Assert.Equal("Mohini", Scene.TextOf("CharName"));
+		Assert.Equal("400", Scene.TextOf("CharPrice"));
+		Scene.Press("CharUnlockBtn");
+		Scene.Press("CharSelBackBttn");
+		Assert.False(select.m_PopUp.activeSelf);
+		Assert.Equal(400, Scene.Diamonds);
+		Assert.Equal(0, PlayerPrefs.GetInt("Char5"));
+
+		Scene.Press("CharUnlockBtn");
+		Assert.Equal("Are you Sure?", select.m_PopupText.text);
+		Scene.Press("CharSelOkBttn");
+		Assert.Equal(1, PlayerPrefs.GetInt("Char5"));
+		Assert.Equal(0, Scene.Diamonds);
+		Assert.False(select.m_UnlockBtn.activeSelf);
+	}
+
+	[Fact] // B5
+	public void ALevelTooDearShowsNoOkAndBackLeavesItLockedAndTheDiamondsUntouched()
+	{
+		Scene.Reset();
+		Scene.Diamonds = 200;
+		Scene.Menu();
+		Scene.Press("SinglePlayer_Button");
+		for (int i = 0; i < 2; i++) { MenuScene.Swipe(new Vector2(600, 200), new Vector2(200, 200)); Host.Run(1.5f); }
+		Assert.Equal("250", Scene.TextOf("LvlPrice"));
+		Scene.Press("BuyLvlBtn");
+		Assert.Equal("Not enough Diamonds!", Scene.TextOf("LevelSelMsg1"));
+		Assert.Null(GameObject.Find("LevelSelOkBttn"));
+		Scene.Press("LevelSelBackBttn");
+		Assert.Null(GameObject.Find("LevelSelMsg1"));
+		Assert.Equal(200, Scene.Diamonds);
+		Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
+		Assert.NotNull(GameObject.Find("Lock3"));
+		Assert.NotNull(GameObject.Find("BuyLvlBtn"));
+	}
+
+	[Fact] // B8
+	public void WithNoUnityVideoAdMobsRewardedVideoPaysOnceItEnds()
+	{
+		Scene.Reset();
+		AdMobHost.Fill("ADMOB_REWARDED_VIDEO_ANDROID_UNIT_ID");
+		Scene.Menu();
+		Scene.Press("FreeCoins");
+		Assert.Equal(new[] { "RewardedVideo:ADMOB_REWARDED_VIDEO_ANDROID_UNIT_ID" }, AdMobHost.Shown);
+		Assert.Equal(0, Scene.Diamonds);
+		AdMobHost.FinishVideo();
+		Assert.Equal(50, Scene.Diamonds);
+		Assert.Null(GameObject.Find("LevelSelPopUp(Clone)"));
+	}
+
+	[Fact] // B7
+	public void ACharacterUpgradeNeedsTheCharacterAndIsBoughtOnlyOnce()
+	{
+		Scene.Reset();
+		Scene.Diamonds = 200;
+		Scene.Menu();
+		Scene.Press("DiamondsBttn");
+		Scene.Press("UtilitiesTab");
+		Vector2 from = new Vector2(100, 100), to = new Vector2(100, 300); // drag the list up to Tammy's upgrade
+		Host.SetTouches(new Touch(from, TouchPhase.Began)); Host.MouseDown(from); Host.Step();
+		Host.MouseMove(to); Host.Run(2.5f);
+		Host.SetTouches(new Touch(to, TouchPhase.Ended)); Host.MouseUp(to); Host.Step();
+		Scene.Press("UtilityBG6");
+		Scene.Press("BuyBttn6");
+		Assert.StartsWith("You do not have this character", Scene.TextOf("StorePopUpText"));
+		Scene.Press("StoreBackBttn");
+		Assert.Equal(200, Scene.Diamonds);
+
+		PlayerPrefs.SetInt("Char1", 1); // Tammy is unlocked
+		Scene.Press("BuyBttn6");
+		Assert.Equal("TTBought", PlayerPrefs.GetString("TerrificTammy"));
+		Assert.Equal(120, Scene.Diamonds);
+		Scene.Press("BuyBttn6");
+		Assert.Equal("You already have this", Scene.TextOf("StorePopUpText"));
+		Assert.Equal(120, Scene.Diamonds);
+	}
 }

@@ -132,4 +132,27 @@ public class OnlineTests
 		}
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact] // B11
+	public void WithoutTheLevelBundlesTheLoginPageOffersDownloadAndAnInvitationAcceptedOutsideJoinsAtOnce()
+	{
+		var m = Scene.OnlineMenu();
+		PlayerPrefs.SetInt("HOTEL", 0);
+		Scene.Press("MultiPlayer_Button");
+		Assert.True(m.downloadBtn.activeSelf);
+		Assert.False(m.loginBtn.activeSelf);
+		Scene.Press("BackBttn");
+		PlayerPrefs.SetInt("HOTEL", 1);
+		Scene.Press("MultiPlayer_Button");
+		Assert.True(m.loginBtn.activeSelf);
+		Assert.False(m.downloadBtn.activeSelf);
+
+		PlayGamesStandIn.SignInAccount = "Me";
+		Scene.Press("LoginBtn");
+		PlayGamesStandIn.SendInvitation("Asha", shouldAutoAccept: true);
+		Host.Step();
+		Assert.Equal("Invitation inv_1", PlayGamesStandIn.Room.Request);
+		Assert.Equal("MultiplayerLoading", Application.loadedLevelName);
+		Assert.Null(InvitationManager.Instance.Invitation);
+	}
 }

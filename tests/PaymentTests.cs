@@ -84,4 +84,30 @@ public class PaymentTests
 			"pay {\"app_name\":\"unity demo\",\"product_id\":\"diamond_pack_4500\"}", "pay {\"app_name\":\"unity demo\"}", "exit" }, SDKUnityCore.Requests);
 		Assert.Equal(new[] { "False Test Diamond Pack 4500", "False None " }, got);
 	}
+
+	[Fact]
+	public void APaymentBeforeInitAsksTheSdkNothingAndInitIsSentOnce()
+	{
+		Scene.Reset();
+		Scene.PaymentScreen<TestingWrapper>();
+		Helper_9Apps.Instance.PaymentRequest(ProductName.DiamondPack_500);
+		Assert.Empty(SDKUnityCore.Requests);
+		Assert.Contains(Host.Errors, e => e.Contains("not initilized"));
+		Scene.ClickGUI("Init");
+		Scene.ClickGUI("Init");
+		Assert.Single(SDKUnityCore.Requests);
+	}
+
+	[Fact]
+	public void ARealPaymentTheSdkReportsPaidReachesTheGameAsRealAndSuccessful()
+	{
+		Scene.Reset();
+		Scene.PaymentScreen<TestingWrapper>();
+		Scene.ClickGUI("Init");
+		var got = Completions();
+		var data = new Dictionary<string, object> { { PayResponse.PRO_NAME, "Diamond Pack 500" }, { PayResponse.PAY_TYPE, "1" }, { PayResponse.ORDER_STATUS, "00" } };
+		GameObject.Find("SDKUnityCallbackListener").SendMessage("onSuccessful", MiniJSON.Json.Serialize(new Dictionary<string, object> {
+			{ Response.TYPE, Response.LISTENER_TYPE_PAY }, { Response.DATA, MiniJSON.Json.Serialize(data) } }));
+		Assert.Equal(new[] { "True Real Diamond Pack 500" }, got);
+	}
 }

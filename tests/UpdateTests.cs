@@ -154,4 +154,35 @@ public class UpdateTests
 		Host.Run(0.2f); // 1.5 s after its start
 		Assert.True(splash == null);
 	}
+
+	[Fact]
+	public void WithNoConfigFromTheServerOrTheCacheRetryAndSkipShowAndRetryFetchesItAgain()
+	{
+		Scene.Reset();
+		using (var server = new Scene.Server())
+		{
+			Scene.MapHosts(Scene.ClosedPort(), server.Port);
+			var update = Scene.UpdateScreen();
+			Host.Step();
+			Assert.True(Scene.StepUntil(() => update.retryBtn.activeSelf));
+			Assert.True(update.skipBtn.activeSelf);
+			Assert.Equal("Check your connection and Press 'RETRY'", update.messageObj.text);
+
+			server.File(ConfigPath, Scene.Config(4)); // a version no other test has cached
+			foreach (var n in new[] { "dockyard", "dubai", "hotel" }) server.Bundle(n);
+			Scene.MapHosts(server.Port, server.Port); // the connection is back
+			update.OnRetry();
+			Assert.True(Scene.StepUntil(() => Loaded("Loading01")));
+			Assert.Equal(new[] { 1, 1, 1 }, new[] { "DOCKYARD", "DUBAI", "HOTEL" }.Select(k => PlayerPrefs.GetInt(k)));
+		}
+	}
+
+	[Fact]
+	public void AForcedUpdateOffersNoLater()
+	{
+		Scene.Reset();
+		var prompt = Scene.NewVersionPrompt(NewVersionInfo.UpdateType.eUT_FORCEUPDATE);
+		Host.Step();
+		Assert.False(prompt.transform.Find("Later").gameObject.activeSelf);
+	}
 }
