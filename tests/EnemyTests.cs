@@ -271,4 +271,91 @@ public class EnemyTests
 		Assert.False(zone.gameObject.activeSelf);			// done for good
 		NoErrors();
 	}
+
+	// the damage tables: a character hits a listed enemy type for its value, a quarter more once his upgrade is
+	// bought, 10 an unlisted type; a guard hits the character it fights for its listed value, 5 one not listed
+	[Fact]
+	public void DamageTablesGiveListedValuesTheUpgradeBonusAndDefaults()
+	{
+		Scene.LoadLevel(owned: new[] { PlayerID.VIVAN });
+		Host.LoadLevel("Bank01");								// a new run with SELLERO's upgrade bought
+		SingleTon<SaveManager>.Instance.SetString("CharlieChampion", "CCBought");
+		Host.Step(); Scene.DismissObjectives();
+		Scene.Security();
+		var guard = Scene.Guard("Guard", EnemyTypes.eET_WATCHMEN, -30f);
+		Host.Step();
+		var hits = Scene.Active.GetComponent<PlayerDamageValues>();
+		Assert.Equal(62, hits.GetRespectedDamageValue(EnemyTypes.eET_WATCHMEN));
+		Assert.Equal(10, hits.GetRespectedDamageValue(EnemyTypes.eET_BOUNCER));
+		var dealt = guard.GetComponent<AIDamageValues>();
+		Assert.Equal(10, dealt.GetRespectedDamageValue());
+		Scene.Touch("PlayerSelect"); Scene.Touch("PlayerSelect_BGV");
+		guard.DistanceToPlayer();								// takes the active character, as chase and combat do each frame
+		Assert.Equal(5, dealt.GetRespectedDamageValue());
+		NoErrors();
+	}
+
+	// the pause screen freezes the guard on its beat (its animation too) and the camera's sweep; resuming frees both
+	[Fact]
+	public void PauseFreezesGuardsAndCamerasUntilResumed()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		var guard = Scene.Guard("Guard", EnemyTypes.eET_WATCHMEN, -12f, 270f, -16f, -8f);
+		var cctv = Scene.Cctv(12f, new[] { (EnemyTypes.eET_WATCHMEN, 1) });
+		Host.Run(0.5f);
+		Scene.Touch("Pause");
+		float x = guard.transform.position.x, z = cctv.transform.eulerAngles.z;
+		Host.Run(1f);
+		Assert.Equal(x, guard.transform.position.x);
+		Assert.Equal(z, cctv.transform.eulerAngles.z);
+		Assert.Equal(0f, Scene.Anim(guard).speed);
+		Scene.Touch("ResumeBtn");
+		Host.Run(0.5f);
+		Assert.True(guard.transform.position.x < x - 0.5f);
+		Assert.NotEqual(z, cctv.transform.eulerAngles.z);
+		Assert.Equal(1f, Scene.Anim(guard).speed);
+		NoErrors();
+	}
+
+	// a camera sees only while it is on and nothing stands between: switched off in its malfunction cycle, or
+	// with a shelf in its line of sight, it lets the player stand in its cone; the shelf gone, the alarm rings
+	[Fact]
+	public void CctvSeesThePlayerOnlyWhenOnAndNothingBlocksItsView()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		var cctv = Scene.Cctv(8f, new[] { (EnemyTypes.eET_WATCHMEN, 1) });
+		cctv.m_CameraState = CCTVCamera.CameraState.eCS_MALFUNCTIONING;
+		cctv.m_CamMalFuncTime = 3f;
+		var cone = cctv.transform.Find("Pivot/CamerCone01").GetComponent<Renderer>();
+		var alarm = SingleTon<AlarmManager>.Instance;
+		Scene.Touch("MoveLeft", 1.6f);						// under it as it flickers and goes off
+		Assert.False(cone.enabled);
+		Assert.False(alarm.AlarmOn);
+		var shelf = Scene.Box("Shelf", new Vector3(8, 3.5f, 1), new Vector3(4, 0.2f, 2), true);
+		StepUntil(() => cone.enabled, 3f);
+		Host.Run(1f);										// on again, the shelf in the way
+		Assert.True(cone.enabled);
+		Assert.False(alarm.AlarmOn);
+		Object.Destroy(shelf);
+		Host.Step(2);
+		Assert.True(alarm.AlarmOn);
+		NoErrors();
+	}
+
+	// a combat zone entered while the barrel rain holds the combat camera stays unarmed: no guards come
+	[Fact]
+	public void CombatZoneEnteredDuringTheBarrelRainSendsNoWaves()
+	{
+		Scene.LoadLevel();
+		Scene.Security();
+		Scene.BarrelRain(2f, 2);
+		var zone = Scene.CombatZone(4f, new[] { (EnemyTypes.eET_WATCHMEN, 1) });
+		Scene.Touch("MoveLeft", 1.2f);
+		Host.Run(2f);
+		Assert.Empty(SingleTon<EnemyManager>.Instance.m_TotalAIs);
+		Assert.False(zone.GetComponent<EnemySpawner>().m_ForceSpawnAIs);
+		NoErrors();
+	}
 }

@@ -315,4 +315,71 @@ public class MiniGameTests
 		Assert.Null(GameObject.Find("FirstPersonCamTrigger"));
 		NoExceptions();
 	}
+
+	// the vault's keypad: a digit already entered is skipped, Submit with a slot empty records nothing, a tapped slot
+	// takes the next digit and Del blanks the slot under the cursor and steps back
+	[Fact]
+	public void VaultKeypadSkipsRepeatsIgnoresAnIncompleteSubmitAndEditsSlots()
+	{
+		Scene.LoadLevel();
+		var game = Scene.VaultBoard();
+		game.gameObject.SetActive(true);
+		Host.Step();
+		string Names(System.Collections.Generic.List<GameObject> row)
+		{
+			return string.Join(" ", row.Select(d => d.GetComponent<Renderer>().sharedMaterial?.name.Split(' ')[0] is string n && n.StartsWith("D") ? n : "_"));
+		}
+		void Tap(params string[] keys) { foreach (string k in keys) Scene.Click(k, game.minigameCam); }
+		Tap("1", "1", "2", "3");
+		Assert.Equal("D1 D2 D3 _", Names(game.digitalPanel));
+		Tap("Submit");
+		Assert.Equal("D1 D2 D3 _", Names(game.digitalPanel));
+		Assert.Equal("_ _ _ _", Names(game.attempt1));
+		Tap("Digit1", "4", "Del", "5");
+		Assert.Equal("D5 _ D3 _", Names(game.digitalPanel));
+		Tap("6", "7", "8", "Submit");
+		Assert.Equal("_ _ _ _", Names(game.digitalPanel));
+		Assert.Equal("D5 D6 D7 D8", Names(game.attempt1));
+		NoExceptions();
+	}
+
+	// a replay of Bank01 once its range was cleared (its marker saved): the range starts without its message, the
+	// level's message triggers stay off, and the guards still come
+	[Fact]
+	public void ReplayAfterTheRangeIsClearedSkipsItsMessages()
+	{
+		Scene.LoadShootingRange();
+		SingleTon<SaveManager>.Instance.SetString("Bank1Tutorial", "XmYfGh");	// as the cleared range saved it
+		Scene.Touch("Pause");
+		Scene.Touch("RestartBtn");
+		Scene.DismissObjectives();
+		var range = Object.FindObjectOfType<ShootingRangeManager>();
+		Scene.Trigger("LockTutorial", new Vector3(1.5f, 1, 1), new Vector3(1, 2, 2)).AddComponent<NonInteractiveTutorialTrigger>().m_MessageToDisplay = "Hold the symbol";
+		Scene.Touch("MoveLeft", 1f);
+		Assert.True(range.StartMiniGame);
+		Assert.Null(GameObject.Find("Tutorial_BG"));
+		Assert.False(HUD3D._isGamePaused);
+		Host.Run(2f);
+		Assert.Equal(2, range.m_Enemies.Count);
+		NoExceptions();
+	}
+
+	// the Simon board takes no taps while its help shows or while it blinks the pattern; then the pattern wins
+	[Fact]
+	public void SimonSaysIgnoresTapsUntilThePatternIsShown()
+	{
+		Scene.LoadLevel();
+		var ss = Scene.SimonBoard(1);
+		Host.Step();
+		void TapAll() { foreach (string b in Scene.SimonButtons) Scene.Touch(GameObject.Find(b), 0f, ss.m_Cam); }
+		TapAll();
+		Assert.Null(GameObject.Find("PlayAgain"));
+		StepUntil(() => Scene.SimonButtons.Any(b => GameObject.Find(b).GetComponent<Renderer>().material.mainTexture?.name.EndsWith("H") == true));
+		TapAll();											// while it blinks
+		Assert.Null(GameObject.Find("PlayAgain"));
+		var shown = WatchPattern(1);						// the blink ends
+		Scene.Touch(GameObject.Find(shown[0]), 0f, ss.m_Cam);
+		Assert.NotNull(GameObject.Find("LevelComplete"));
+		NoExceptions();
+	}
 }

@@ -227,4 +227,41 @@ public class TrapTests
 		Assert.NotEqual(Quaternion.identity, aquarium.m_Shark.transform.rotation);
 		Assert.Empty(Host.Errors);
 	}
+
+	// what misses the player hurts no one: a crate landing on the floor (its mark goes, its sound plays once), rolling
+	// barrels running out of life (they burst without shaking the camera); a roller sends its count only, so walking
+	// out of the area and back starts no more
+	[Fact]
+	public void TrapsThatMissThePlayerHurtNoOneAndARollerSendsItsCountOnly()
+	{
+		Scene.LoadTrapLevel();
+		var p = Scene.Active;
+		var cam = Camera.main.transform;
+		var area = Scene.TrapArea(-1, 1);
+		var crate = Scene.Obstacle<HangingObstacle>(area, "Crate", new Vector3(-6, 6, 1), 0f);
+		crate.gameObject.AddComponent<BoxCollider>();
+		crate.m_DamageToPlayer = 10;
+		var roller = Scene.Obstacle<RollingBarrel>(area, "BarrelRoller", new Vector3(0, 8, 1), 0f);
+		roller.m_PrefabToRoll = Scene.BarrelPrefab(20); roller.m_Count = 2; roller.m_TimeDelayInSpawn = 0.2f; roller.m_Spped = -1; roller.m_LifeTime = 1;
+		Host.Step();
+		var rest = cam.position;
+		float shake = 0;
+		for (int i = 0; i < 60; i++) { Host.Step(); shake = Mathf.Max(shake, (cam.position - rest).magnitude); }
+		Assert.Equal(0.5f, crate.transform.position.y, 2);			// on the floor
+		Assert.Equal(0, Count("FallingIndication(Clone)"));
+		Assert.Equal(1, Count("AudioHangingCrate"));
+		Assert.Equal(2, Count("Barrel_Explosion(Clone)"));
+		Assert.Equal(0, Count("Barrel(Clone)"));
+		Assert.Equal(0f, shake);
+		Assert.Equal(100f, p.GetHealth());
+		Assert.False(Scene.Progress._HitByFallingObstacle);
+
+		Scene.Touch("MoveLeft", 0.5f);								// out of the area and back in
+		Scene.Touch("MoveRight", 0.5f);
+		Host.Run(1f);
+		Assert.InRange(p.transform.position.x, -1f, 1f);
+		Assert.Equal(2, Count("Barrel_Explosion(Clone)"));
+		Assert.Equal(0, Count("Barrel(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
 }
