@@ -7,12 +7,13 @@ using UnityEngine;
 
 public static class MenuScene
 {
-	/// <summary>The build order (LevelToLoad is a build index: level n is scene n + 1) and the menu's scene builder.</summary>
+	/// <summary>The build order (LevelToLoad is a build index: level n is scene n + 1) and the menu's and loading scene's builders.</summary>
 	public static void Register()
 	{
 		Host.BuildOrder.AddRange(new[] { "AssetsUpdate", "Loading01", "Bank01", "Bank02", "DockYard", "DockYard 1",
 			"DubaiNight", "DubaiNight 1", "Level2", "Level1", "MainMenu", "MultiplayerLoading" });
 		Host.SceneBuilders["MainMenu"] = Build;
+		Host.SceneBuilders["Loading01"] = () => Obj("Loading", null, 0f, 0f, 0f, typeof(LoadingScreen));
 		Host.Assets["LevelSelPopUp"] = Host.MakeAsset(Popup("LevelSelPopUp", null, "LevelSelMsg1", "LevelSelOkBttn", "LevelSelBackBttn", 0f, true));
 	}
 
@@ -61,7 +62,7 @@ public static class MenuScene
 		Button("FbBttn", m.m_Menu.transform, 4.4f, 1.2f, -7f);
 		Button("TwBttn", m.m_Menu.transform, 5f, 1.2f, -7f);
 
-		m.m_Back = Button("BackBttn", null, 1.8f, 1.2f, -7f);
+		m.m_Back = Button("BackBttn", null, 2.2f, 0.8f, -7f);
 		m.m_Back2 = Button("BckBtn2", null, 1f, 2f, 0f);
 		m.m_Back3 = Button("BckBtn3", null, 1f, 1.6f, 0f);
 		m.m_Back4 = Button("BckBtn4", null, 1f, 1.2f, 0f);
@@ -69,6 +70,11 @@ public static class MenuScene
 
 		m.m_Options = Panel("Options", null, -7f);
 		Button("CreditsBtn", m.m_Options.transform, 3.5f, 0.6f, -7f);
+		Button("SFXOnOff", m.m_Options.transform, 3f, 0f, -7f);
+		Button("MusicOnOff", m.m_Options.transform, 4f, 0f, -7f);
+		var options = m.m_Options.AddComponent<GameOptions>();
+		Art(options);
+		options.m_MainCam = cam;
 		m.m_QuitPopUp = Panel("QuitPopUp", null, -7f);
 		Button("QuitYesBtn", m.m_QuitPopUp.transform, 3f, 1f, -7f);
 		Button("QuitBackBtn", m.m_QuitPopUp.transform, 4f, 1f, -7f);

@@ -34,5 +34,8 @@ if (menu != null)
 }
 else Console.WriteLine("panels shown:    none (the menu scene was left)");
 Console.WriteLine("TotalDiamonds:   " + PlayerPrefs.GetInt("TotalDiamonds"));
-Console.WriteLine("scene requested: " + (Application.loadedLevelName != "MainMenu" ? Application.loadedLevelName : "none"));
+AudioManager audio = SingleTon<AudioManager>.Instance;
+Console.WriteLine("sound:           SFX " + (audio.MuteSFX ? "muted" : "on") + ", music " + (audio.MuteMusic ? "muted" : "on") +
+	" (saved SFX " + PlayerPrefs.GetInt("SFX", 1) + ", MUSIC " + PlayerPrefs.GetInt("MUSIC", 1) + ")");
+Console.WriteLine("scenes loaded:   " + string.Join(", ", Application.LoadedLevels));
 Console.WriteLine("quit requested:  " + (Application.QuitRequested ? "yes" : "no"));

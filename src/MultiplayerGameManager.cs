@@ -62,6 +62,7 @@ public partial class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayer
 
 	public static void AcceptFromInbox()
 	{
+		InvitationManager.Instance.Clear();
 		PlayGamesPlatform.Instance.RealTime.AcceptFromInbox(NewGame());
 	}
 

@@ -262,6 +262,8 @@ public class StoreScreen : MonoBehaviour
 	/// </summary>
 	public void ConfirmBuy()
 	{
+		// Other screens change the saved balance while the store is open, so the pack is added to it.
+		m_Diamonds = SingleTon<SaveManager>.Instance.GetInt("TotalDiamonds");
 		switch (_ObjName)
 		{
 

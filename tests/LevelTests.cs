@@ -201,6 +201,26 @@ public class LevelTests
 		NoExceptions();
 	}
 
+	// C6: the zone the player walked into reports itself, so a death there respawns the team at its start and puts
+	// back its obstacles
+	[Fact]
+	public void ADeathRespawnsAtTheStartOfTheZoneWalkedIntoAndResetsIt()
+	{
+		Scene.LoadLevel(owned: new[] { PlayerID.BOMAN });
+		var zone = Scene.Box("Zone_02", new Vector3(15, 1, 1), new Vector3(20, 2, 2)).AddComponent<Zone>();
+		zone.m_ZoneStart = Scene.Obj("Zone02Start", null, new Vector3(6, 0, 1));
+		var crate = Scene.Obj("Crate", zone.transform, new Vector3(0, 5, 0)).AddComponent<HangingObstacle>();
+		Host.Step();
+		Scene.Touch("MoveLeft", 2f);
+		crate.StartCoroutine(crate.Activate());
+		Scene.Hazard(Scene.Active.transform.position.x, 150f);
+		Host.Run(3f);
+		Assert.Equal(6f, Scene.Active.transform.position.x, 1);
+		Assert.Equal(new Vector3(15, 6, 1), crate.transform.position);
+		Assert.Null(crate.GetComponent<Rigidbody>());
+		NoExceptions();
+	}
+
 	// C6 rule: a dead character's portrait ignores the press, so the picker can't bring him back.
 	[Fact]
 	public void ADeadCharactersPortraitCannotBePicked()
@@ -368,7 +388,7 @@ public class LevelTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
 		Scene.Touch("NextLevelBttn");
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
-		Assert.Equal("Loading01", Application.loadedLevelName);
+		Assert.Equal(new[] { "Loading01", "Bank02" }, Application.LoadedLevels.TakeLast(2));
 		NoExceptions();
 	}
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using GoogleMobileAds.Api;
 using InMobiAds.Api;
 using MeldeLia;
@@ -165,7 +166,7 @@ public class MenuTests
 		Scene.Press("SinglePlayer_Button");
 		Scene.Press("PlayBtn");
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelToLoad"));
-		Assert.Equal("Loading01", Application.loadedLevelName);
+		Assert.Equal(new[] { "Loading01", "Bank01" }, Application.LoadedLevels.TakeLast(2));
 	}
 
 	[Fact] // B6
@@ -190,6 +191,16 @@ public class MenuTests
 		Assert.Equal("diamond_pack_3000", GoogleIAB.Purchases[1]);
 		Assert.Equal(3000, Scene.Diamonds);
 		Assert.Equal("3000", store.m_CurrentDiamonds.text);
+
+		// a free-diamond video finished away from the store is kept when the next pack is paid
+		Scene.Press("BckBtn2");
+		UnityAdsHost.Ready.Add("rewardedVideo");
+		Scene.Press("FreeCoins");
+		UnityAdsHost.Finish(ShowResult.Finished);
+		Scene.Press("DiamondsBttn");
+		GoogleIAB.PayNextPurchase();
+		Scene.Press("Buy1");
+		Assert.Equal(3550, Scene.Diamonds);
 	}
 
 	[Fact] // B7

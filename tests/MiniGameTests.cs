@@ -280,7 +280,7 @@ public class MiniGameTests
 	}
 
 	// F5: walking into the range starts it (player idle, controls hidden, its message); the spawners
-	// send a guard each; taps shoot them; clearing the range saves the level's marker and ends it.
+	// send a guard each, who runs to his cover point; taps shoot them; clearing the range saves the level's marker and ends it.
 	[Fact]
 	public void ShootingRangeStartsInItsTriggerTapsShootTheGuardsAndClearingEndsTheLevel()
 	{
@@ -295,10 +295,12 @@ public class MiniGameTests
 		Scene.DismissObjectives();
 
 		Vector3 held = cam.position;
-		Host.Run(2f);
+		var seen = new System.Collections.Generic.List<EnemyAI>();
+		for (int f = 0; f < 90; f++) { Host.Step(); Scene.NewEnemies(seen); }
 		var guards = range.m_Enemies.ToArray();
 		Assert.Equal(2, guards.Length);
 		Assert.Equal(held, cam.position);
+		Assert.All(Object.FindObjectsOfType<CoverPoint>(), c => Assert.Equal(CoverPoint.CurrentState.eCS_OCCUPIED, c.m_CurrentState));
 		foreach (var g in guards)
 		{
 			Host.Tap(Camera.main.WorldToScreenPoint(g.transform.position + Vector3.up));

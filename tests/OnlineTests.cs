@@ -120,11 +120,13 @@ public class OnlineTests
 		Assert.Equal("MultiplayerLoading", Application.loadedLevelName);
 		Assert.Equal(MultiplayerGameManager.MultiplayerGameState.SettingUp, MultiplayerGameManager.Instance.State);
 
-		// back in the menu, still signed in: the multiplayer button goes straight to the panel
+		// back in the menu, still signed in: the accepted invitation is gone and the multiplayer button goes straight
+		// to the panel
 		foreach (var game in new[] { "QuickGame", "InvitationScreen" })
 		{
 			Host.LoadLevel("MainMenu");
 			Host.Run(4f);
+			Assert.False(MainMenu.Instance.m_InvitationObj.activeSelf);
 			Scene.Press("MultiPlayer_Button");
 			Scene.Press(game == "QuickGame" ? "QuickGameBtn" : "PlayWtFrndBtn");
 			Assert.Equal(game, PlayGamesStandIn.Room.Request);

@@ -132,13 +132,14 @@ static partial class Scene
 		var range = Obj("ShootingRange").AddComponent<ShootingRangeManager>();
 		range.m_TutorialMessage = "Tap on the enemies to shoot them";
 		range.m_CrosshairTex = Tex("Crosshair");
+		var guard = Host.MakeAsset(Guard("Type_1_AI", Enemy.EnemyTypes.eET_WATCHMEN, 0f, -90f).gameObject);	// facing the player
 		for (int i = 0; i < 2; i++)
 		{
-			var cover = Trigger("CoverPoint" + i, new Vector3(8 + 3 * i, 1, 1), new Vector3(1, 2, 2));
+			var cover = Trigger("CoverPoint" + i, new Vector3(8 + 9 * i, 1, 1), new Vector3(5, 2, 0.5f));
 			cover.tag = "AICoverPoint";
 			cover.AddComponent<CoverPoint>();
-			var spawner = Obj("RangeSpawner" + i, null, new Vector3(10 + 3 * i, 0, 1)).AddComponent<MiniGameAISpawner>();
-			spawner.m_AIPrefab = (GameObject)Host.Assets["AI/Type_1_AI"];
+			var spawner = Obj("RangeSpawner" + i, null, new Vector3(12 + 9 * i, 0, 1)).AddComponent<MiniGameAISpawner>();
+			spawner.m_AIPrefab = guard;
 			spawner.m_Count = 1; spawner.m_Delay = 0.5f;
 		}
 	}

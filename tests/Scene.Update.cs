@@ -12,9 +12,11 @@ static partial class Scene
 {
 	public const string BundlePath = "/bundles/Unity5.4/";
 
-	/// <summary>The update screen: CheckForUpdate on a canvas with its message, bar and buttons, and the bundle list manager.</summary>
+	/// <summary>The update screen: CheckForUpdate on a canvas with its message, bar and buttons, and the bundle list manager;
+	/// the game's build order and scenes.</summary>
 	public static CheckForUpdate UpdateScreen()
 	{
+		MenuScene.Register();
 		var canvas = Obj("Canvas");
 		var update = canvas.AddComponent<CheckForUpdate>();
 		update.messageObj = Obj("Message", canvas.transform, default(Vector3), typeof(Text)).GetComponent<Text>();

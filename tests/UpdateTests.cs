@@ -30,6 +30,8 @@ public class UpdateTests
 			Assert.True(Scene.StepUntil(() => Loaded("Loading01")));
 			Assert.Equal(new[] { 1, 1, 1 }, new[] { "DOCKYARD", "DUBAI", "HOTEL" }.Select(k => PlayerPrefs.GetInt(k)));
 			Assert.Equal(10, PlayerPrefs.GetInt("LevelToLoad"));
+			Host.Step();
+			Assert.Equal("MainMenu", Application.loadedLevelName);
 		}
 	}
 

@@ -401,6 +401,14 @@ namespace UnityEngine
 				foreach (var e in l) nl.Add(Remap(e, map));
 				return nl;
 			}
+			// a [Serializable] class of the game's is copied by value, as Unity serializes it
+			var t = v?.GetType();
+			if (t != null && t.IsClass && t.IsSerializable && !(v is Delegate) && t.Assembly != typeof(object).Assembly)
+			{
+				var copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) f.SetValue(copy, Remap(f.GetValue(copy), map));
+				return copy;
+			}
 			return v;
 		}
 	}

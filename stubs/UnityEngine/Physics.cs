@@ -358,8 +358,9 @@ namespace UnityEngine
 			if (c.isTrigger && (q == QueryTriggerInteraction.Ignore || (q == QueryTriggerInteraction.UseGlobal && !queriesHitTriggers))) return false;
 			return true;
 		}
-		// Slab test; no hit when the origin is inside the box (as Unity ignores colliders the ray starts in). An origin
-		// on the face it enters by (feet resting on a top) hits at distance 0, as a controller's skin keeps it outside.
+		// Slab test; no hit when the box holds the origin (as Unity ignores colliders the ray starts in), a flat or
+		// point box at the origin too. An origin on the face it enters by (feet resting on a top) hits at distance 0,
+		// as a controller's skin keeps it outside.
 		internal static bool RayBox(Bounds b, Vector3 o, Vector3 d, out float dist, out Vector3 normal)
 		{
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
@@ -375,7 +376,7 @@ namespace UnityEngine
 				if (far < tmax) tmax = far;
 				if (tmin > tmax) return false;
 			}
-			if (axis < 0 || tmin < -1e-4f) return false;
+			if (axis < 0 || tmin < -1e-4f || tmax <= 1e-4f) return false;
 			dist = Mathf.Max(tmin, 0f);
 			normal[axis] = sign;
 			return true;
