@@ -17,11 +17,13 @@ public static class MenuScene
 		Host.Assets["LevelSelPopUp"] = Host.MakeAsset(Popup("LevelSelPopUp", null, "LevelSelMsg1", "LevelSelOkBttn", "LevelSelBackBttn", 0f, true));
 	}
 
-	/// <summary>Taps an object at its screen point as a phone does: a touch and the mouse it stands for, down one frame, up the next.</summary>
+	/// <summary>Taps an object at its screen point as a phone does: a touch and the mouse it stands for, down one frame, up the next;
+	/// an object off the screen can't be tapped.</summary>
 	public static void Tap(GameObject obj)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(obj.transform.position);
-		Swipe(p, p);
+		if (p.z < 0f || p.x < 0f || p.y < 0f || p.x > Screen.width || p.y > Screen.height) Debug.LogError(obj.name + " is off screen at " + p);
+		else Swipe(p, p);
 	}
 	public static void Swipe(Vector2 from, Vector2 to)
 	{

@@ -27,6 +27,9 @@ public class MenuTests
 		Assert.True(menu.m_Options.activeSelf && menu.m_Back.activeSelf);
 		Assert.False(menu.m_SELLEROMain.activeSelf);
 		Assert.True(menu.m_MainCam.transform.position.z > -9.05f); // zoomed in to m_InPos
+		Scene.Press("MusicOnOff");
+		Assert.True(SingleTon<AudioManager>.Instance.MuteMusic);
+		Assert.Equal(0, PlayerPrefs.GetInt("MUSIC"));
 		Scene.Press("BackBttn");
 		Assert.False(menu.m_Options.activeSelf);
 		Assert.True(menu.m_SELLEROMain.activeSelf);
