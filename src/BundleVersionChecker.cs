@@ -1,6 +1,6 @@
 /// <summary>
-/// The app's version check: once done (the player chose "Later" on the new-version prompt), it is
-/// not asked again this run.
+/// The app's version check: NewVersionInfo marks it done when the player chooses "Later" on the
+/// new-version prompt.
 /// </summary>
 public class BundleVersionChecker
 {

@@ -12,7 +12,7 @@ using NetworkPlayerControl;
 /// character ID when NetworkPlayerSender asks; what the opponent sends is handed to
 /// NetworkPlayerReciever. The first game end sent or received decides the winner.
 /// </summary>
-public partial class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
+public class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayerListener
 {
 	public enum MultiplayerGameState {SettingUp, SetupFailed, Aborted, Playing, Finished}
 
@@ -148,9 +148,33 @@ public partial class MultiplayerGameManager : MonoBehaviour, RealTimeMultiplayer
 		}
 	}
 
-	// Sends the local player's position and animator values (MultiplayerGameManager.Race.cs, built
-	// with NetworkPlayerSender).
-	partial void SendPlayerUpdate();
+	public void SendCharacterID()
+	{
+		BinaryWriter msg = NewMessage(MsgCharacter);
+		msg.Write(NetworkPlayerSender.currInstance.GetCurrentPlayerID());
+		Send(msg, true);
+	}
+
+	// Sends the local player's position and animator values that NetworkPlayerSender reports.
+	void SendPlayerUpdate()
+	{
+		NetworkPlayerSender sender = NetworkPlayerSender.currInstance;
+		if(sender != null)
+		{
+			BinaryWriter msg = NewMessage(MsgUpdate);
+			Vector3 pos = sender.GetCurrentPlayerPos();
+			msg.Write(pos.x);
+			msg.Write(pos.y);
+			msg.Write(pos.z);
+			List<int> anim = sender.GetAnimatorValues();
+			msg.Write(anim.Count);
+			foreach(int value in anim)
+			{
+				msg.Write(value);
+			}
+			Send(msg, false);
+		}
+	}
 
 	static BinaryWriter NewMessage(byte kind)
 	{

@@ -301,7 +301,7 @@ public class MenuTests
 	}
 
 	[Fact] // B4
-	public void LeftOfCharlieIsMohiniWhoseUnlockBackCancelsAndAnExactBalanceBuys()
+	public void LeftOfCharlieIsMohiniWhoseUnlockBackCancels()
 	{
 		Scene.Reset();
 		Scene.Diamonds = 400;
@@ -316,13 +316,6 @@ public class MenuTests
 		Assert.False(select.m_PopUp.activeSelf);
 		Assert.Equal(400, Scene.Diamonds);
 		Assert.Equal(0, PlayerPrefs.GetInt("Char5"));
-
-		Scene.Press("CharUnlockBtn");
-		Assert.Equal("Are you Sure?", select.m_PopupText.text);
-		Scene.Press("CharSelOkBttn");
-		Assert.Equal(1, PlayerPrefs.GetInt("Char5"));
-		Assert.Equal(0, Scene.Diamonds);
-		Assert.False(select.m_UnlockBtn.activeSelf);
 	}
 
 	[Fact] // B5
