@@ -94,14 +94,8 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f;
+		public float radius = 0.5f, height = 2f, stepOffset = 0.3f;
 		public bool detectCollisions = true;
-		internal bool m_IsGrounded;
-		internal Vector3 m_Velocity;
-		internal CollisionFlags m_Flags;
-		public bool isGrounded { get { return m_IsGrounded; } }
-		public Vector3 velocity { get { return m_Velocity; } }
-		public CollisionFlags collisionFlags { get { return m_Flags; } }
 
 		internal override Bounds WorldBounds()
 		{
@@ -109,14 +103,6 @@ namespace UnityEngine
 			float r = radius * Mathf.Max(s.x, s.z);
 			return CapsuleBounds(transform.TransformPoint(center), Vector3.up, r, Mathf.Max(height * s.y, 2f * r));
 		}
-
-		public bool SimpleMove(Vector3 speed)
-		{
-			m_FallSpeed = m_IsGrounded ? 0f : m_FallSpeed + Physics.gravity.y * Time.deltaTime;
-			Move(new Vector3(speed.x, m_FallSpeed, speed.z) * Time.deltaTime);
-			return m_IsGrounded;
-		}
-		internal float m_FallSpeed;
 
 		// Moves sideways (x then z, stopping at walls higher than stepOffset, stepping onto lower ones), then vertically
 		// (landing on the highest solid top under the feet, or stopping under a ceiling).
@@ -165,9 +151,6 @@ namespace UnityEngine
 			}
 			d.y += my;
 			transform.position = start + d;
-			m_Flags = flags;
-			m_IsGrounded = (flags & CollisionFlags.Below) != 0;
-			m_Velocity = Time.deltaTime > 0f ? d / Time.deltaTime : Vector3.zero;
 			return flags;
 		}
 		static Bounds Shift(Bounds b, Vector3 d) { b.center += d; return b; }
@@ -179,14 +162,9 @@ namespace UnityEngine
 		public float mass = 1f, drag = 0f, angularDrag = 0.05f, maxAngularVelocity = 7f;
 		public bool useGravity = true, isKinematic, detectCollisions = true;
 		public RigidbodyConstraints constraints;
-		internal Vector3 m_Force, m_Impulse, m_Torque, m_AngularImpulse, m_HitVelocity;
+		internal Vector3 m_Force, m_Impulse, m_Torque, m_AngularImpulse;
 
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
 			float m = mass > 0f ? mass : 1f;
@@ -200,7 +178,6 @@ namespace UnityEngine
 		}
 		// The inertia tensor is taken as mass * identity.
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
-		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode mode)
 		{
 			float m = mass > 0f ? mass : 1f;
@@ -226,7 +203,6 @@ namespace UnityEngine
 			if ((c & RigidbodyConstraints.FreezeRotationZ) != 0) w.z = 0f;
 			if (w.magnitude > maxAngularVelocity) w = w.normalized * maxAngularVelocity;
 			angularVelocity = w;
-			m_HitVelocity = v;
 			var d = v * dt;
 			if (d.y < 0f) d.y = Land(d.y, ref v);
 			velocity = v;
@@ -253,41 +229,22 @@ namespace UnityEngine
 		}
 	}
 
-	public struct ContactPoint
-	{
-		internal Vector3 m_Point, m_Normal;
-		internal Collider m_This, m_Other;
-		internal float m_Separation;
-		public Vector3 point { get { return m_Point; } }
-		public Vector3 normal { get { return m_Normal; } }
-		public Collider thisCollider { get { return m_This; } }
-		public Collider otherCollider { get { return m_Other; } }
-		public float separation { get { return m_Separation; } }
-	}
-
 	public class Collision
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_RelativeVelocity;
-		internal ContactPoint[] m_Contacts;
 		public Collider collider { get { return m_Collider; } }
 		public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
 		public GameObject gameObject { get { var rb = rigidbody; return rb != null ? rb.gameObject : m_Collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
-		public ContactPoint[] contacts { get { return m_Contacts; } }
-		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
 	}
 
 	public struct RaycastHit
 	{
-		internal Vector3 m_Point, m_Normal;
+		internal Vector3 m_Point;
 		internal float m_Distance;
 		internal Collider m_Collider;
-		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
+		public Vector3 point { get { return m_Point; } }
+		public float distance { get { return m_Distance; } }
 		public Collider collider { get { return m_Collider; } }
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 		public Transform transform
 		{
 			get
@@ -299,26 +256,9 @@ namespace UnityEngine
 		}
 	}
 
-	public struct LayerMask
-	{
-		internal static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
-		int m_Mask;
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-		public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? s_Names[layer] : ""; }
-		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : System.Array.IndexOf(s_Names, layerName); }
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-			return mask;
-		}
-	}
-
 	public static partial class Physics
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
+		public const int DefaultRaycastLayers = -5, AllLayers = -1;
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		public static bool queriesHitTriggers = true;
 		static Dictionary<(Collider, Collider), bool> s_Touching = new Dictionary<(Collider, Collider), bool>();
@@ -389,43 +329,23 @@ namespace UnityEngine
 			{
 				if (!Hits(c, layerMask, q)) continue;
 				if (RayBox(c.WorldBounds(), origin, dir, out float dist, out Vector3 n) && dist <= maxDistance)
-					hits.Add(new RaycastHit { m_Point = origin + dir * dist, m_Normal = n, m_Distance = dist, m_Collider = c });
+					hits.Add(new RaycastHit { m_Point = origin + dir * dist, m_Distance = dist, m_Collider = c });
 			}
 			return hits.OrderBy(h => h.m_Distance).ToList();
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out RaycastHit h, float.PositiveInfinity, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out RaycastHit h, maxDistance, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Raycast(origin, direction, out RaycastHit h, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(origin, direction, out hitInfo, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
 		{
 			var hits = Cast(origin, direction, maxDistance, layerMask, queryTriggerInteraction);
 			hitInfo = hits.Count > 0 ? hits[0] : default(RaycastHit);
 			return hits.Count > 0;
 		}
-		public static bool Raycast(Ray ray) { return Raycast(ray.origin, ray.direction); }
-		public static bool Raycast(Ray ray, float maxDistance) { return Raycast(ray.origin, ray.direction, maxDistance); }
-		public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, maxDistance, layerMask); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction); }
-
-		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray.origin, ray.direction, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray.origin, ray.direction, maxDistance, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return RaycastAll(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return RaycastAll(origin, direction, maxDistance, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-		{
-			return Cast(origin, direction, maxDistance, layerMask, queryTriggerInteraction).ToArray();
-		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers, QueryTriggerInteraction.UseGlobal); }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return OverlapSphere(position, radius, layerMask, QueryTriggerInteraction.UseGlobal); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
 		{
 			return LiveColliders().Where(c => Hits(c, layerMask, queryTriggerInteraction))
@@ -459,7 +379,7 @@ namespace UnityEngine
 			foreach (var (a, b, trigger, phase) in events)
 			{
 				if (trigger) { SendTo(a, "OnTrigger" + phase, b); SendTo(b, "OnTrigger" + phase, a); }
-				else { SendTo(a, "OnCollision" + phase, MakeCollision(a, b)); SendTo(b, "OnCollision" + phase, MakeCollision(b, a)); }
+				else { SendTo(a, "OnCollision" + phase, new Collision { m_Collider = b }); SendTo(b, "OnCollision" + phase, new Collision { m_Collider = a }); }
 			}
 		}
 
@@ -482,23 +402,6 @@ namespace UnityEngine
 			Host.Send(c.gameObject, message, arg);
 			var rb = c.attachedRigidbody;
 			if (rb != null && rb.gameObject != c.gameObject && rb.gameObject.activeInHierarchy) Host.Send(rb.gameObject, message, arg);
-		}
-		static Vector3 VelocityOf(Collider c)
-		{
-			var rb = c.attachedRigidbody;
-			if (rb != null) return rb.isKinematic ? Vector3.zero : rb.m_HitVelocity;
-			return c is CharacterController cc ? cc.m_Velocity : Vector3.zero;
-		}
-		// The collision as `self` sees it: the other collider, one contact at the middle of the overlap, normal from other toward self.
-		static Collision MakeCollision(Collider self, Collider other)
-		{
-			Bounds s = self.WorldBounds(), o = other.WorldBounds();
-			Vector3 mn = Vector3.Max(s.min, o.min), mx = Vector3.Min(s.max, o.max);
-			int axis = 0; float best = float.PositiveInfinity;
-			for (int i = 0; i < 3; i++) { float depth = mx[i] - mn[i]; if (depth < best) { best = depth; axis = i; } }
-			var normal = Vector3.zero; normal[axis] = s.center[axis] >= o.center[axis] ? 1f : -1f;
-			var cp = new ContactPoint { m_Point = (mn + mx) * 0.5f, m_Normal = normal, m_This = self, m_Other = other, m_Separation = -Mathf.Max(best, 0f) };
-			return new Collision { m_Collider = other, m_Contacts = new[] { cp }, m_RelativeVelocity = VelocityOf(other) - VelocityOf(self) };
 		}
 	}
 }
