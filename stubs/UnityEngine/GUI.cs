@@ -8,63 +8,31 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class GUIContent
 	{
-		public static GUIContent none { get { return new GUIContent(""); } }
 		public string text { get; set; }
-		public Texture image { get; set; }
-		public string tooltip { get; set; }
-		public GUIContent() : this("", null, "") { }
-		public GUIContent(string text) : this(text, null, "") { }
-		public GUIContent(Texture image) : this("", image, "") { }
-		public GUIContent(string text, Texture image) : this(text, image, "") { }
-		public GUIContent(string text, string tooltip) : this(text, null, tooltip) { }
-		public GUIContent(string text, Texture image, string tooltip) { this.text = text ?? ""; this.image = image; this.tooltip = tooltip ?? ""; }
-		public GUIContent(GUIContent src) : this(src.text, src.image, src.tooltip) { }
-	}
-
-	public class GUIStyleState
-	{
-		public Color textColor { get; set; } = Color.black;
-		internal GUIStyleState Copy() { return (GUIStyleState)MemberwiseClone(); }
+		public GUIContent(string text) { this.text = text ?? ""; }
 	}
 
 	public class GUIStyle
 	{
 		public string name { get; set; } = "";
-		public GUIStyleState normal { get; set; } = new GUIStyleState();
-		public GUIStyleState hover { get; set; } = new GUIStyleState();
-		public GUIStyleState active { get; set; } = new GUIStyleState();
 		public int fontSize { get; set; }
-		public FontStyle fontStyle { get; set; }
 		public TextAnchor alignment { get; set; }
 		public bool wordWrap { get; set; }
-		public bool richText { get; set; } = true;
-		public float fixedWidth { get; set; }
-		public float fixedHeight { get; set; }
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			name = other.name; normal = other.normal.Copy(); hover = other.hover.Copy(); active = other.active.Copy();
-			fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap;
-			richText = other.richText; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
-		}
 		public override string ToString() { return name; }
 	}
 
 	public sealed class GUISkin : ScriptableObject
 	{
-		public GUIStyle box { get; set; } = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter };
-		public GUIStyle label { get; set; } = new GUIStyle { name = "label", wordWrap = true };
-		public GUIStyle button { get; set; } = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
-		public GUIStyle textField { get; set; } = new GUIStyle { name = "textfield" };
+		public GUIStyle label { get; } = new GUIStyle { name = "label", wordWrap = true };
+		public GUIStyle button { get; } = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
 	}
 
 	public sealed class GUILayoutOption
 	{
-		internal enum Kind { Width, Height, ExpandWidth, ExpandHeight }
+		internal enum Kind { Width, Height }
 		internal readonly Kind m_Kind;
 		internal readonly float m_Value;
 		internal GUILayoutOption(Kind kind, float value) { m_Kind = kind; m_Value = value; }
@@ -77,52 +45,21 @@ namespace UnityEngine
 		{
 			public string Kind, Text;
 			public Rect Rect;
-			public Texture Image;
-			public Color Color;
 			public override string ToString() { return Kind + " '" + Text + "' " + Rect; }
 		}
 		/// <summary>Stand-in only: every control drawn this frame, in drawing order.</summary>
 		public static readonly List<DrawnControl> Drawn = new List<DrawnControl>();
 
-		static GUISkin s_DefaultSkin, s_Skin;
-		public static GUISkin skin
-		{
-			get { return s_Skin ?? (s_Skin = DefaultSkin); }
-			set { s_Skin = value ? value : DefaultSkin; }
-		}
-		static GUISkin DefaultSkin { get { return s_DefaultSkin ?? (s_DefaultSkin = new GUISkin { name = "GameSkin" }); } }
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		static GUISkin s_Skin;
+		public static GUISkin skin { get { return s_Skin ?? (s_Skin = new GUISkin { name = "GameSkin" }); } }
+		public static Color color = Color.white;
 		public static bool enabled = true;
-		public static int depth;
-
-		public static bool Button(Rect position, string text) { return Button(position, new GUIContent(text), skin.button); }
-		public static bool Button(Rect position, Texture image) { return Button(position, new GUIContent(image), skin.button); }
-		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, new GUIContent(text), style); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, new GUIContent(image), style); }
-		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Clicked(Record("Button", position, content, null)); }
-
-		public static void Label(Rect position, string text) { Label(position, new GUIContent(text), skin.label); }
-		public static void Label(Rect position, Texture image) { Label(position, new GUIContent(image), skin.label); }
-		public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
-		public static void Label(Rect position, string text, GUIStyle style) { Label(position, new GUIContent(text), style); }
-		public static void Label(Rect position, Texture image, GUIStyle style) { Label(position, new GUIContent(image), style); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("Label", position, content, null); }
-
-		public static void Box(Rect position, string text) { Box(position, new GUIContent(text), skin.box); }
-		public static void Box(Rect position, Texture image) { Box(position, new GUIContent(image), skin.box); }
-		public static void Box(Rect position, GUIContent content) { Box(position, content, skin.box); }
-		public static void Box(Rect position, string text, GUIStyle style) { Box(position, new GUIContent(text), style); }
-		public static void Box(Rect position, Texture image, GUIStyle style) { Box(position, new GUIContent(image), style); }
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { Record("Box", position, content, null); }
 
 		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image, scaleMode, alphaBlend, 0f); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
 		{
 			if (image == null) { Debug.LogWarning("null texture passed to GUI.DrawTexture"); return; }
-			Record("Texture", position, new GUIContent(image), null);
+			Record("Texture", position, null, null);
 		}
 
 		/// <summary>Stand-in only: the center, in screen coordinates (bottom-left origin), of the last control drawn with this text.</summary>
@@ -143,7 +80,7 @@ namespace UnityEngine
 				r = Rect.MinMaxRect(Mathf.Max(r.xMin, c.xMin), Mathf.Max(r.yMin, c.yMin), Mathf.Min(r.xMax, c.xMax), Mathf.Min(r.yMax, c.yMax));
 				if (r.width <= 0f || r.height <= 0f) return null;
 			}
-			Drawn.Add(new DrawnControl { Kind = kind, Text = content?.text ?? "", Image = content?.image, Rect = r, Color = color });
+			Drawn.Add(new DrawnControl { Kind = kind, Text = content?.text ?? "", Rect = r });
 			return r;
 		}
 		// the pointer (mouse button 0 or a touch, as Unity feeds touches to IMGUI) went up inside r this frame
@@ -161,15 +98,15 @@ namespace UnityEngine
 			return false;
 		}
 
-		/// <summary>Host: before each behaviour's OnGUI (the skin goes back to the default one, the layout starts over).</summary>
-		internal static void BeginOnGUI() { s_Skin = null; GUILayout.Begin(); }
+		/// <summary>Host: before each behaviour's OnGUI (the layout starts over).</summary>
+		internal static void BeginOnGUI() { GUILayout.Begin(); }
 		/// <summary>Host: at the start of each frame.</summary>
 		internal static void BeginFrame() { Drawn.Clear(); }
 		/// <summary>Host: on Reset.</summary>
 		internal static void Reset()
 		{
-			Drawn.Clear(); s_DefaultSkin = null; s_Skin = null;
-			color = backgroundColor = contentColor = Color.white; enabled = true; depth = 0;
+			Drawn.Clear(); s_Skin = null;
+			color = Color.white; enabled = true;
 			GUILayout.Begin();
 		}
 	}
@@ -180,7 +117,6 @@ namespace UnityEngine
 		sealed class Group
 		{
 			internal bool m_Horizontal, m_Scroll;
-			internal float m_X, m_Y;              // where the group sits in its parent
 			internal float m_ContentX, m_ContentY; // origin of its content (differs by the scroll position)
 			internal float m_Cursor, m_W, m_H;     // next offset along the axis, size of the content so far
 			internal float m_FixedW = -1f, m_FixedH = -1f, m_Avail = -1f;
@@ -209,10 +145,7 @@ namespace UnityEngine
 		{
 			var g = Top;
 			float? w = Option(options, GUILayoutOption.Kind.Width), h = Option(options, GUILayoutOption.Kind.Height);
-			bool expand = Option(options, GUILayoutOption.Kind.ExpandWidth) > 0f;
-			if (w == null && style != null && style.fixedWidth > 0f) w = style.fixedWidth;
-			if (w == null && g.m_Avail >= 0f && (expand || !g.m_Horizontal)) w = g.m_Avail;
-			if (h == null && style != null && style.fixedHeight > 0f) h = style.fixedHeight;
+			if (w == null && g.m_Avail >= 0f && !g.m_Horizontal) w = g.m_Avail;
 			var p = Next(g);
 			var r = new Rect(p.x, p.y, w ?? k_DefaultWidth, h ?? k_DefaultHeight);
 			Advance(g, r.width, r.height);
@@ -222,7 +155,7 @@ namespace UnityEngine
 		{
 			var parent = Top;
 			var p = Next(parent);
-			var g = new Group { m_Horizontal = horizontal, m_Scroll = scroll, m_X = p.x, m_Y = p.y, m_ContentX = p.x - scrollPosition.x, m_ContentY = p.y - scrollPosition.y, m_Clip = parent.m_Clip };
+			var g = new Group { m_Horizontal = horizontal, m_Scroll = scroll, m_ContentX = p.x - scrollPosition.x, m_ContentY = p.y - scrollPosition.y, m_Clip = parent.m_Clip };
 			g.m_FixedW = Option(options, GUILayoutOption.Kind.Width) ?? -1f;
 			g.m_FixedH = Option(options, GUILayoutOption.Kind.Height) ?? -1f;
 			g.m_Avail = g.m_FixedW >= 0f ? g.m_FixedW : parent.m_Horizontal ? -1f : parent.m_Avail;
@@ -247,8 +180,6 @@ namespace UnityEngine
 
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(GUILayoutOption.Kind.Width, width); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(GUILayoutOption.Kind.Height, height); }
-		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(GUILayoutOption.Kind.ExpandWidth, expand ? 1f : 0f); }
-		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(GUILayoutOption.Kind.ExpandHeight, expand ? 1f : 0f); }
 
 		public static void Space(float pixels) { Advance(Top, Top.m_Horizontal ? pixels : 0f, Top.m_Horizontal ? 0f : pixels); }
 		public static void BeginVertical(params GUILayoutOption[] options) { BeginGroup(false, false, Vector2.zero, options); }
@@ -259,20 +190,12 @@ namespace UnityEngine
 		public static void EndScrollView() { EndGroup(true); }
 
 		public static bool Button(string text, params GUILayoutOption[] options) { return Button(new GUIContent(text), GUI.skin.button, options); }
-		public static bool Button(Texture image, params GUILayoutOption[] options) { return Button(new GUIContent(image), GUI.skin.button, options); }
-		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return Button(content, GUI.skin.button, options); }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return Button(new GUIContent(text), style, options); }
-		public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return Button(new GUIContent(image), style, options); }
 		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
 			return GUI.Clicked(GUI.Record("Button", Place(style, options), content, Top.m_Clip));
 		}
 
 		public static void Label(string text, params GUILayoutOption[] options) { Label(new GUIContent(text), GUI.skin.label, options); }
-		public static void Label(Texture image, params GUILayoutOption[] options) { Label(new GUIContent(image), GUI.skin.label, options); }
-		public static void Label(GUIContent content, params GUILayoutOption[] options) { Label(content, GUI.skin.label, options); }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Label(new GUIContent(text), style, options); }
-		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { Label(new GUIContent(image), style, options); }
 		public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
 			GUI.Record("Label", Place(style, options), content, Top.m_Clip);
@@ -286,15 +209,11 @@ namespace UnityEngine.UI
 	{
 		string m_Text = "";
 		public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-		public Color color { get; set; } = Color.white;
-		public int fontSize { get; set; } = 14;
 	}
 
 	public class Image : Behaviour
 	{
 		float m_FillAmount = 1f;
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 	}
 }
