@@ -1,5 +1,4 @@
 // Stand-in for Unity's state-keeping components and assets (renderers, materials, textures, audio, lights, particles, TextMesh, GUITexture, NavMeshAgent).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -46,8 +45,8 @@ namespace UnityEngine
 	{
 		internal int m_Width, m_Height;
 		protected Texture() { }
-		public virtual int width { get { return m_Width; } set { m_Width = value; } }
-		public virtual int height { get { return m_Height; } set { m_Height = value; } }
+		public virtual int width { get { return m_Width; } }
+		public virtual int height { get { return m_Height; } }
 	}
 
 	public class Texture2D : Texture
@@ -58,15 +57,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		Texture2D m_Texture;
-		Rect m_Rect;
-		Vector2 m_Pivot;
-		public Texture2D texture { get { return m_Texture; } }
-		public Rect rect { get { return m_Rect; } }
-		public Vector2 pivot { get { return m_Pivot; } }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { m_Texture = texture, m_Rect = rect, m_Pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture != null ? texture.name : "" };
+			return new Sprite { name = texture != null ? texture.name : "" };
 		}
 	}
 
@@ -113,61 +106,37 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		Vector3[] m_Positions = new Vector3[2];
-		public bool useWorldSpace = true;
-		public int positionCount { get { return m_Positions.Length; } set { Array.Resize(ref m_Positions, Math.Max(0, value)); } }
-		public void SetVertexCount(int count) { positionCount = count; }
 		public void SetPosition(int index, Vector3 position)
 		{
 			if (index < 0 || index >= m_Positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
 			m_Positions[index] = position;
 		}
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
-		public void SetPositions(Vector3[] positions) { for (int i = 0; i < positions.Length && i < m_Positions.Length; i++) m_Positions[i] = positions[i]; }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1f;
 		// Unity's TextMesh requires a MeshRenderer, which draws (and hides) the text
 		internal override void OnAdded() { if (GetComponent<MeshRenderer>() == null) gameObject.AddComponent<MeshRenderer>(); }
 	}
 
-	public class Light : Behaviour
-	{
-		public float intensity = 1f, range = 10f;
-		public Color color = Color.white;
-	}
+	public class Light : Behaviour { }
 
-	// GUITexture: screen rect = position (viewport fraction) and scale (screen fraction) plus pixelInset, as Unity's GUIElement.
 	public class GUITexture : Behaviour
 	{
-		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-		public Rect GetScreenRect()
-		{
-			Vector3 p = transform.position, s = transform.lossyScale;
-			float w = Screen.width, h = Screen.height;
-			float xMin = w * (p.x - s.x * 0.5f) + pixelInset.x, yMin = h * (p.y - s.y * 0.5f) + pixelInset.y;
-			return new Rect(xMin, yMin, w * s.x + pixelInset.width, h * s.y + pixelInset.height);
-		}
-		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(new Vector2(screenPosition.x, screenPosition.y)); }
 	}
 
 	public class AudioClip : Object
 	{
-		int m_Samples, m_Channels = 1, m_Frequency = 44100;
+		int m_Samples, m_Frequency = 44100;
 		internal AudioClip() { }
 		public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
-		public int samples { get { return m_Samples; } }
-		public int channels { get { return m_Channels; } }
-		public int frequency { get { return m_Frequency; } }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, m_Samples = lengthSamples, m_Channels = channels, m_Frequency = frequency };
+			return new AudioClip { name = name, m_Samples = lengthSamples, m_Frequency = frequency };
 		}
 	}
 
@@ -177,44 +146,25 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
 		public bool loop, mute, playOnAwake = true;
-		bool m_Playing, m_Paused;
-		float m_StartTime, m_PausePos, m_OneShotUntil = float.NegativeInfinity;
+		bool m_Playing;
+		float m_StartTime;
 
-		float Elapsed { get { return m_Paused ? m_PausePos : (Time.time - m_StartTime) * Mathf.Abs(pitch); } }
+		float Elapsed { get { return (Time.time - m_StartTime) * Mathf.Abs(pitch); } }
 		public bool isPlaying
 		{
 			get
 			{
-				if (Time.time < m_OneShotUntil) return true;
-				if (!m_Playing || m_Paused || clip == null) return false;
+				if (!m_Playing || clip == null) return false;
 				return loop || Time.time <= m_StartTime || Elapsed < clip.length;
 			}
-		}
-		public float time
-		{
-			get
-			{
-				if (!m_Playing || clip == null) return 0f;
-				float e = Elapsed, len = clip.length;
-				return len <= 0f ? 0f : loop ? e % len : Mathf.Min(e, len);
-			}
-			set { if (m_Paused) m_PausePos = value; else m_StartTime = Time.time - value / Mathf.Max(Mathf.Abs(pitch), 1e-6f); }
 		}
 		public void Play()
 		{
 			if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
-			m_Playing = true; m_Paused = false; m_StartTime = Time.time;
+			m_Playing = true; m_StartTime = Time.time;
 		}
-		public void Stop() { m_Playing = false; m_Paused = false; m_OneShotUntil = float.NegativeInfinity; }
-		public void Pause() { if (m_Playing && !m_Paused) { m_PausePos = Elapsed; m_Paused = true; } }
-		public void UnPause() { if (m_Paused) { m_Paused = false; m_StartTime = Time.time - m_PausePos / Mathf.Max(Mathf.Abs(pitch), 1e-6f); } }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			if (clip == null || !isActiveAndEnabled) return;
-			m_OneShotUntil = Mathf.Max(m_OneShotUntil, Time.time + clip.length / Mathf.Max(Mathf.Abs(pitch), 1e-6f));
-		}
-		internal override void OnAdded() { m_Playing = m_Paused = false; m_OneShotUntil = float.NegativeInfinity; }
+		public void Stop() { m_Playing = false; }
+		internal override void OnAdded() { m_Playing = false; }
 		internal override void OnEngineEnable() { if (playOnAwake && clip != null) Play(); }
 		internal override void OnEngineDisable() { Stop(); }
 	}
@@ -223,21 +173,16 @@ namespace UnityEngine
 	{
 		public float duration = 5f, playbackSpeed = 1f;
 		public bool loop = true, playOnAwake = true;
-		bool m_Playing, m_Paused;
-		float m_StartTime, m_PausePos;
-		public int particleCount;
+		bool m_Playing;
+		float m_StartTime;
 
-		float Elapsed { get { return m_Paused ? m_PausePos : (Time.time - m_StartTime) * playbackSpeed; } }
-		public bool isPlaying { get { return m_Playing && !m_Paused && (loop || Elapsed < duration); } }
+		float Elapsed { get { return (Time.time - m_StartTime) * playbackSpeed; } }
+		public bool isPlaying { get { return m_Playing && (loop || Elapsed < duration); } }
 		public void Play()
 		{
-			if (m_Paused) { m_Paused = false; m_StartTime = Time.time - m_PausePos / Mathf.Max(playbackSpeed, 1e-6f); return; }
 			if (!isPlaying) { m_Playing = true; m_StartTime = Time.time; }
 		}
-		public void Stop() { m_Playing = m_Paused = false; }
-		public void Pause() { if (isPlaying) { m_PausePos = Elapsed; m_Paused = true; } }
-		public void Emit(int count) { particleCount += count; }
-		internal override void OnAdded() { m_Playing = m_Paused = false; particleCount = 0; if (playOnAwake) Play(); }
+		internal override void OnAdded() { m_Playing = false; if (playOnAwake) Play(); }
 	}
 
 	// NavMeshAgent: the NavMesh is taken as flat at the agent's height; the agent walks straight to its destination.
@@ -245,13 +190,10 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f, angularSpeed = 120f, stoppingDistance;
 		public bool updateRotation = true;
-		Vector3 m_Destination, m_Velocity;
+		Vector3 m_Destination;
 		bool m_HasPath, m_HasDestination, m_Stopped;
 
-		public bool hasPath { get { return m_HasPath; } }
-		public bool pathPending { get { return false; } }
-		public Vector3 velocity { get { return m_Velocity; } }
-		public Vector3 destination { get { return m_HasDestination ? m_Destination : transform.position; } set { SetDestination(value); } }
+		public Vector3 destination { get { return m_HasDestination ? m_Destination : transform.position; } }
 		public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
 		public Vector3 desiredVelocity
 		{
@@ -275,11 +217,8 @@ namespace UnityEngine
 			m_HasDestination = m_HasPath = true;
 			return true;
 		}
-		// Unity 5: Stop() pauses movement along the path; SetDestination does not resume it, Resume() does.
-		public void Stop() { if (Active("Stop")) { m_Stopped = true; m_Velocity = Vector3.zero; } }
-		public void Resume() { if (Active("Resume")) m_Stopped = false; }
-		public void ResetPath() { m_HasPath = false; m_Velocity = Vector3.zero; }
-		public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_Placed = true; ResetPath(); return true; }
+		// Unity 5: Stop() pauses movement along the path; SetDestination does not resume it.
+		public void Stop() { if (Active("Stop")) m_Stopped = true; }
 
 		// Unity puts an agent on the NavMesh under it when it starts (a spawned enemy dropped from the camera's height);
 		// here the NavMesh is the top of the solid colliders below.
@@ -296,14 +235,12 @@ namespace UnityEngine
 		{
 			if (!m_Placed) PlaceOnNavMesh();
 			float dt = Time.deltaTime;
-			m_Velocity = Vector3.zero;
 			if (!m_HasPath || m_Stopped || dt <= 0f) return;
 			Vector3 pos = transform.position, to = m_Destination - pos;
 			float step = Mathf.Min(speed * dt, to.magnitude - stoppingDistance);
 			if (step <= 0f) return;
 			Vector3 dir = to.normalized;
 			transform.position = pos + dir * step;
-			m_Velocity = dir * (step / dt);
 			if (updateRotation)
 				transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(dir), angularSpeed * dt);
 		}
