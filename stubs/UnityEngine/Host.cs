@@ -188,12 +188,12 @@ namespace UnityEngine
 			try { result = m.Invoke(b, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 			catch (ArgumentException e) { Debug.LogException(e); return null; }
-			if (!returnResult && result is IEnumerator r) StartCoroutine((MonoBehaviour)b, r, name);
+			if (!returnResult && result is IEnumerator r) StartCoroutine((MonoBehaviour)b, r);
 			return result;
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -201,7 +201,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = methodName };
+			var co = new Coroutine { m_Owner = owner };
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
 			Advance(co);
@@ -409,8 +409,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Root;
-		internal string m_MethodName;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal bool m_Done;
