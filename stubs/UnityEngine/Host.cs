@@ -319,7 +319,7 @@ namespace UnityEngine
 			Application.LoadedLevels.Add(name);
 			Time.timeSinceLevelLoad = 0f;
 			if (SceneBuilders.TryGetValue(name, out var build)) build();
-			UnityEngine.SceneManagement.SceneManager.RaiseLoaded(name, index);
+			UnityEngine.SceneManagement.SceneManager.RaiseLoaded();
 			foreach (var go in SceneObjects().Where(g => g.activeInHierarchy).ToList()) Send(go, "OnLevelWasLoaded", index);
 		}
 

@@ -12,25 +12,18 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float realtimeSinceStartup { get { return time; } }
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get; private set; }
-		internal static void Reset() { deltaTime = 0f; time = 0f; frameCount = 0; timeScale = 1f; timeSinceLevelLoad = 0f; }
+		internal static void Reset() { deltaTime = 0f; time = 0f; frameCount = 0; timeSinceLevelLoad = 0f; }
 		internal static void Advance(float dt) { frameCount++; deltaTime = dt; time += dt; timeSinceLevelLoad += dt; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
-		public Touch(Vector2 position, TouchPhase phase, int fingerId = 0) { this.position = position; this.phase = phase; this.fingerId = fingerId; deltaPosition = Vector2.zero; tapCount = 1; }
+		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 	}
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow }
 
@@ -48,13 +41,10 @@ namespace UnityEngine
 		public static int touchCount { get { return s_Touches.Length; } }
 		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
-		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
 		// Unity's key names ("escape", "space", "a") are the KeyCode names in lower case.
 		public static bool GetKeyUp(string name) { KeyCode key; return Enum.TryParse(name, true, out key) && GetKeyUp(key); }
-		public static bool anyKey { get { return s_Keys.Count > 0 || s_Held.Any(h => h); } }
-		public static bool anyKeyDown { get { return s_KeysDown.Count > 0 || s_Down.Any(h => h); } }
 
 		internal static void Press(Vector2 pos, int button, bool down)
 		{
@@ -73,7 +63,7 @@ namespace UnityEngine
 			s_KeysDown.Clear(); s_KeysUp.Clear();
 			// a touch that ended is gone next frame; a touch that began is stationary next frame
 			s_Touches = s_Touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
-				.Select(t => { if (t.phase == TouchPhase.Began || t.phase == TouchPhase.Moved) t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; return t; }).ToArray();
+				.Select(t => { if (t.phase == TouchPhase.Began || t.phase == TouchPhase.Moved) t.phase = TouchPhase.Stationary; return t; }).ToArray();
 		}
 		internal static void Reset()
 		{
@@ -85,7 +75,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild = true;
 		static void Write(string kind, object message)
 		{
 			string line = kind + message;
@@ -94,34 +83,21 @@ namespace UnityEngine
 			if (Host.EchoLog) Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
 		public static void LogWarning(object message) { Write("", "Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Write("Exception: ", e); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void Break() { }
 	}
 
 	public static class Screen
 	{
 		public static int width = 800, height = 480;
 		public static float dpi = 160f;
-		public static bool fullScreen = true;
-		public static int sleepTimeout;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, WSAPlayerX = 18 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -130,12 +106,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int levelCount { get { return Host.BuildOrder.Count; } }
 		public static string persistentDataPath { get; internal set; }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string version = "1.0";
-		public static bool isEditor = false;
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		/// <summary>Stand-in record: every level requested, every URL opened, and whether Quit was called.</summary>
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<string> OpenedURLs = new List<string>();
@@ -143,14 +113,12 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { Host.s_PendingLevel = name; }
 		public static void LoadLevel(int index) { Host.s_PendingLevel = index; }
-		public static AsyncOperation LoadLevelAsync(string name) { Host.s_PendingLevel = name; return new AsyncOperation(); }
-		public static AsyncOperation LoadLevelAsync(int index) { Host.s_PendingLevel = index; return new AsyncOperation(); }
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { QuitRequested = true; Debug.Log("Application.Quit"); }
 		internal static void Reset()
 		{
 			loadedLevel = -1; loadedLevelName = ""; LoadedLevels.Clear(); OpenedURLs.Clear(); QuitRequested = false;
-			platform = RuntimePlatform.Android; internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			platform = RuntimePlatform.Android;
 		}
 	}
 
@@ -170,23 +138,16 @@ namespace UnityEngine
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(s_Values));
 		}
 		public static void SetInt(string key, int value) { s_Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
-		public static void SetFloat(string key, float value) { s_Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
 		public static void SetString(string key, string value) { s_Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return s_Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out var i) ? i : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return s_Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
 		}
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return s_Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
 		}
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (s_Values.Remove(key)) Save(); }
-		public static void DeleteAll() { s_Values.Clear(); Save(); }
 	}
 
 	public class TextAsset : Object
@@ -195,13 +156,11 @@ namespace UnityEngine
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { m_Text = text; }
 		public string text { get { return m_Text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_Text); } }
 	}
 
 	public static class Resources
 	{
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type)
 		{
 			if (Host.Assets.TryGetValue(path, out var asset) && type.IsInstanceOfType(asset)) return asset;
@@ -216,52 +175,31 @@ namespace UnityEngine
 			Host.Assets[path] = placeholder;
 			return placeholder;
 		}
-		public static void UnloadUnusedAssets() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single, Additive }
-	public struct Scene
-	{
-		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
-		public bool isLoaded { get { return true; } }
-	}
+	public struct Scene { }
 	public static class SceneManager
 	{
 		public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel }; }
-		public static void LoadScene(string name) { Application.LoadLevel(name); }
-		public static void LoadScene(int index) { Application.LoadLevel(index); }
 		internal static void Reset() { sceneLoaded = null; }
-		internal static void RaiseLoaded(string name, int index) { sceneLoaded?.Invoke(new Scene { name = name, buildIndex = index }, LoadSceneMode.Single); }
+		internal static void RaiseLoaded() { sceneLoaded?.Invoke(new Scene(), LoadSceneMode.Single); }
 	}
 }
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
-	public class UnityEvent
-	{
-		readonly List<UnityAction> m_Calls = new List<UnityAction>();
-		public void AddListener(UnityAction call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
-		public void RemoveAllListeners() { m_Calls.Clear(); }
-		public void Invoke() { foreach (var c in m_Calls.ToList()) c(); }
-	}
 }
