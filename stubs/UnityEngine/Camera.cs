@@ -1,19 +1,12 @@
 // Stand-in for Unity's Camera: Camera.main, viewport rect, and real perspective/orthographic screen <-> world projection.
-using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f;
 		public bool orthographic;
-		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		internal Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-		internal float m_Aspect = -1f;
 
 		public static Camera main
 		{
@@ -25,10 +18,6 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras
-		{
-			get { return Host.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToArray(); }
-		}
 
 		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 		// The viewport rect clamped to the screen, in pixels.
@@ -39,16 +28,10 @@ namespace UnityEngine
 				float x0 = Mathf.Clamp01(m_Rect.xMin), x1 = Mathf.Clamp01(m_Rect.xMax), y0 = Mathf.Clamp01(m_Rect.yMin), y1 = Mathf.Clamp01(m_Rect.yMax);
 				return new Rect(x0 * Screen.width, y0 * Screen.height, Mathf.Max(0f, x1 - x0) * Screen.width, Mathf.Max(0f, y1 - y0) * Screen.height);
 			}
-			set { m_Rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
 		}
 		public int pixelWidth { get { return Mathf.RoundToInt(pixelRect.width); } }
 		public int pixelHeight { get { return Mathf.RoundToInt(pixelRect.height); } }
-		public float aspect
-		{
-			get { if (m_Aspect > 0f) return m_Aspect; var r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; }
-			set { m_Aspect = value; }
-		}
-		public void ResetAspect() { m_Aspect = -1f; }
+		public float aspect { get { var r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; } }
 
 		// Camera space here: x right, y up, z forward (distance along the view axis); no scale.
 		Vector3 ToCamera(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }

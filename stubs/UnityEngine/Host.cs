@@ -250,7 +250,6 @@ namespace UnityEngine
 				else if (w is WaitForSeconds) ready = Time.time >= co.m_ResumeAt - 1e-5f;
 				else if (w is Coroutine other) ready = other.m_Done;
 				else if (w is CustomYieldInstruction cy) ready = !cy.keepWaiting;
-				else if (w is AsyncOperation op) ready = op.isDone;
 				else ready = true;
 				if (ready) { co.m_Wait = null; Advance(co); }
 			}
@@ -421,18 +420,12 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
 		public void Reset() { }
-	}
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; } = true;
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }

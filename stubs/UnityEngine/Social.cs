@@ -14,10 +14,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		string userName { get; }
-		bool authenticated { get; }
 	}
-	public interface ISocialPlatform
-	{
-		ILocalUser localUser { get; }
-	}
+	public interface ISocialPlatform { }
 }

@@ -89,8 +89,6 @@ namespace UnityEngine
 		void CheckDisposed() { if (m_Disposed) throw new NullReferenceException("WWW class has already been disposed."); }
 
 		public override bool keepWaiting { get { return !m_Disposed && !m_Done; } }
-		public bool isDone { get { CheckDisposed(); return m_Done; } }
-		public string url { get { CheckDisposed(); return m_Url; } }
 		public string error { get { CheckDisposed(); return m_Done ? m_Error : null; } }
 		public float progress
 		{
@@ -118,7 +116,7 @@ namespace UnityEngine
 			{
 				CheckDisposed();
 				if (!m_Done || m_Error != null) return null;
-				if (m_Bundle == null) m_Bundle = new AssetBundle(m_Bytes) { name = Path.GetFileName(new Uri(m_Url).AbsolutePath) };
+				if (m_Bundle == null) m_Bundle = new AssetBundle { name = Path.GetFileName(new Uri(m_Url).AbsolutePath) };
 				return m_Bundle;
 			}
 		}
@@ -130,11 +128,10 @@ namespace UnityEngine
 		}
 	}
 
-	// a stand-in bundle holds the downloaded bytes but no real assets
+	// a stand-in bundle holds no real assets
 	public sealed class AssetBundle : Object
 	{
-		internal readonly byte[] m_Bytes;
-		internal AssetBundle(byte[] bytes) { m_Bytes = bytes; }
+		internal AssetBundle() { }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}
 }
