@@ -17,10 +17,7 @@ namespace Facebook.Unity
 		string RawResult { get; }
 	}
 	public interface ILoginResult : IResult { }
-	public interface IAppRequestResult : IResult
-	{
-		IEnumerable<string> To { get; }
-	}
+	public interface IAppRequestResult : IResult { }
 
 	public static class FB
 	{
@@ -50,7 +47,7 @@ namespace Facebook.Unity
 			FacebookStandIn.Calls.Add("AppRequest " + message + " | " + string.Join(",", (filters ?? new object[0]).Select(f => f.ToString())));
 			var chosen = IsLoggedIn ? FacebookStandIn.RequestRecipients.ToList() : new List<string>();
 			string raw = chosen.Count > 0 ? "{\"request\":\"1\",\"to\":\"" + string.Join(",", chosen) + "\"}" : "{\"cancelled\":true}";
-			var result = new Result(raw, chosen.Count == 0, IsLoggedIn ? null : "The user is not logged in") { To = chosen };
+			var result = new Result(raw, chosen.Count == 0, IsLoggedIn ? null : "The user is not logged in");
 			if (callback != null) callback(result);
 		}
 
@@ -65,7 +62,6 @@ namespace Facebook.Unity
 			public string Error { get; private set; }
 			public bool Cancelled { get; private set; }
 			public string RawResult { get; private set; }
-			public IEnumerable<string> To { get; internal set; }
 		}
 	}
 

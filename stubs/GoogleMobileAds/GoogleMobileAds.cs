@@ -24,28 +24,23 @@ namespace GoogleMobileAds.Api
 	public class AdRequest
 	{
 		public const string TestDeviceSimulator = "SIMULATOR";
-		public List<string> TestDevices { get; private set; }
-		public List<string> Keywords { get; private set; }
-		public Gender? Gender { get; private set; }
-		public DateTime? Birthday { get; private set; }
-		public bool? TagForChildDirectedTreatment { get; private set; }
-		public Dictionary<string, string> Extras { get; private set; }
 
+		// what a request asks for (test devices, keywords, targeting) changes nothing here: no ad server reads it
 		public class Builder
 		{
-			readonly AdRequest m_Request = new AdRequest { TestDevices = new List<string>(), Keywords = new List<string>(), Extras = new Dictionary<string, string>() };
-			public Builder AddTestDevice(string deviceId) { m_Request.TestDevices.Add(deviceId); return this; }
-			public Builder AddKeyword(string keyword) { m_Request.Keywords.Add(keyword); return this; }
-			public Builder SetGender(Gender gender) { m_Request.Gender = gender; return this; }
-			public Builder SetBirthday(DateTime birthday) { m_Request.Birthday = birthday; return this; }
-			public Builder TagForChildDirectedTreatment(bool tag) { m_Request.TagForChildDirectedTreatment = tag; return this; }
-			public Builder AddExtra(string key, string value) { m_Request.Extras[key] = value; return this; }
+			readonly AdRequest m_Request = new AdRequest();
+			public Builder AddTestDevice(string deviceId) { return this; }
+			public Builder AddKeyword(string keyword) { return this; }
+			public Builder SetGender(Gender gender) { return this; }
+			public Builder SetBirthday(DateTime birthday) { return this; }
+			public Builder TagForChildDirectedTreatment(bool tag) { return this; }
+			public Builder AddExtra(string key, string value) { return this; }
 			public AdRequest Build() { return m_Request; }
 		}
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs { public string Message { get; set; } }
-	public class Reward : EventArgs { public string Type { get; set; } public double Amount { get; set; } }
+	public class Reward : EventArgs { }
 
 	/// <summary>Common part of the three ad kinds: one ad unit, its load state and its events.</summary>
 	public abstract class AdBase
@@ -74,7 +69,6 @@ namespace GoogleMobileAds.Api
 			return true;
 		}
 		internal void RaiseClosed() { OnAdClosed?.Invoke(this, EventArgs.Empty); }
-		internal void RaiseLeft() { OnAdLeavingApplication?.Invoke(this, EventArgs.Empty); }
 	}
 
 	public class BannerView : AdBase
@@ -139,16 +133,11 @@ namespace GoogleMobileAds.Api
 		{
 			foreach (var ad in s_Open.ToArray()) { s_Open.Remove(ad); ad.RaiseClosed(); }
 		}
-		/// <summary>The player taps the ad on screen and leaves the app: OnAdLeavingApplication.</summary>
-		public static void LeaveApplication()
-		{
-			foreach (var ad in s_Open.ToArray()) { s_Open.Remove(ad); ad.RaiseLeft(); }
-		}
 		/// <summary>The rewarded video on screen plays to its end: OnAdRewarded, then OnAdClosed.</summary>
-		public static void FinishVideo(string type = "coins", double amount = 1)
+		public static void FinishVideo()
 		{
 			foreach (var ad in s_Open.ToArray())
-				if (ad is RewardBasedVideoAd v) { s_Open.Remove(v); v.RaiseRewarded(new Reward { Type = type, Amount = amount }); v.RaiseClosed(); }
+				if (ad is RewardBasedVideoAd v) { s_Open.Remove(v); v.RaiseRewarded(new Reward()); v.RaiseClosed(); }
 		}
 	}
 }

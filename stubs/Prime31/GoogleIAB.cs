@@ -9,11 +9,7 @@ namespace Prime31
 {
 	public class GooglePurchase
 	{
-		public string orderId;
 		public string productId;
-		public string developerPayload;
-		public long purchaseTime;
-		public string purchaseToken;
 	}
 
 	public static class GoogleIABManager
@@ -30,7 +26,6 @@ namespace Prime31
 		/// <summary>Google Play's billing response code for a purchase the user did not pay (cancelled).</summary>
 		public const int BILLING_RESPONSE_RESULT_USER_CANCELED = 1;
 		static bool s_PayNext;
-		static int s_Orders;
 		/// <summary>Stand-in only: every product asked for.</summary>
 		public static readonly List<string> Purchases = new List<string>();
 		static GoogleIAB() { Host.ResetHooks += () => { s_PayNext = false; Purchases.Clear(); }; }
@@ -44,7 +39,7 @@ namespace Prime31
 			Debug.Log("GoogleIAB purchaseProduct " + sku);
 			if (!s_PayNext) { GoogleIABManager.Failed("User canceled", BILLING_RESPONSE_RESULT_USER_CANCELED); return; }
 			s_PayNext = false;
-			GoogleIABManager.Succeeded(new GooglePurchase { orderId = "GPA." + (++s_Orders), productId = sku, developerPayload = developerPayload, purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), purchaseToken = Guid.NewGuid().ToString("N") });
+			GoogleIABManager.Succeeded(new GooglePurchase { productId = sku });
 		}
 	}
 }

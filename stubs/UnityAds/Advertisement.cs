@@ -11,7 +11,6 @@ namespace UnityEngine.Advertisements
 	public class ShowOptions
 	{
 		public Action<ShowResult> resultCallback { get; set; }
-		public string gamerSid { get; set; }
 	}
 
 	public static class Advertisement
@@ -22,7 +21,6 @@ namespace UnityEngine.Advertisements
 		public static bool IsReady() { return IsReady(DefaultPlacement); }
 		public static bool IsReady(string placementId) { return !isShowing && UnityAdsHost.Ready.Contains(placementId ?? DefaultPlacement); }
 		public static void Show() { Show(DefaultPlacement, null); }
-		public static void Show(string placementId) { Show(placementId, null); }
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			placementId = placementId ?? DefaultPlacement;

@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
 	public class GUIContent
 	{
@@ -19,15 +18,13 @@ namespace UnityEngine
 	{
 		public string name { get; set; } = "";
 		public int fontSize { get; set; }
-		public TextAnchor alignment { get; set; }
-		public bool wordWrap { get; set; }
 		public override string ToString() { return name; }
 	}
 
 	public sealed class GUISkin : ScriptableObject
 	{
-		public GUIStyle label { get; } = new GUIStyle { name = "label", wordWrap = true };
-		public GUIStyle button { get; } = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
+		public GUIStyle label { get; } = new GUIStyle { name = "label" };
+		public GUIStyle button { get; } = new GUIStyle { name = "button" };
 	}
 
 	public sealed class GUILayoutOption

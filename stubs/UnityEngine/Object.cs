@@ -257,8 +257,5 @@ namespace UnityEngine
 		public void CancelInvoke() { Host.s_Invokes.RemoveAll(i => i.m_Owner == this); }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-	}
+	public class ScriptableObject : Object { }
 }
