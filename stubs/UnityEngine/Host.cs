@@ -188,12 +188,12 @@ namespace UnityEngine
 			try { result = m.Invoke(b, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 			catch (ArgumentException e) { Debug.LogException(e); return null; }
-			if (!returnResult && result is IEnumerator r) StartCoroutine((MonoBehaviour)b, r, name);
+			if (!returnResult && result is IEnumerator r) StartCoroutine((MonoBehaviour)b, r);
 			return result;
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -201,7 +201,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = methodName };
+			var co = new Coroutine { m_Owner = owner };
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
 			Advance(co);
@@ -250,7 +250,6 @@ namespace UnityEngine
 				else if (w is WaitForSeconds) ready = Time.time >= co.m_ResumeAt - 1e-5f;
 				else if (w is Coroutine other) ready = other.m_Done;
 				else if (w is CustomYieldInstruction cy) ready = !cy.keepWaiting;
-				else if (w is AsyncOperation op) ready = op.isDone;
 				else ready = true;
 				if (ready) { co.m_Wait = null; Advance(co); }
 			}
@@ -319,7 +318,7 @@ namespace UnityEngine
 			Application.LoadedLevels.Add(name);
 			Time.timeSinceLevelLoad = 0f;
 			if (SceneBuilders.TryGetValue(name, out var build)) build();
-			UnityEngine.SceneManagement.SceneManager.RaiseLoaded(name, index);
+			UnityEngine.SceneManagement.SceneManager.RaiseLoaded();
 			foreach (var go in SceneObjects().Where(g => g.activeInHierarchy).ToList()) Send(go, "OnLevelWasLoaded", index);
 		}
 
@@ -417,8 +416,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Root;
-		internal string m_MethodName;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal bool m_Done;
@@ -431,18 +428,12 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
 		public void Reset() { }
-	}
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; } = true;
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }
