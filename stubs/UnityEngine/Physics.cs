@@ -301,24 +301,23 @@ namespace UnityEngine
 		// Slab test; no hit when the box holds the origin (as Unity ignores colliders the ray starts in), a flat or
 		// point box at the origin too. An origin on the face it enters by (feet resting on a top) hits at distance 0,
 		// as a controller's skin keeps it outside.
-		internal static bool RayBox(Bounds b, Vector3 o, Vector3 d, out float dist, out Vector3 normal)
+		internal static bool RayBox(Bounds b, Vector3 o, Vector3 d, out float dist)
 		{
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			Vector3 mn = b.min, mx = b.max;
-			dist = 0f; normal = Vector3.zero;
-			int axis = -1; float sign = 0f;
+			dist = 0f;
+			int axis = -1;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Mathf.Abs(d[i]) < 1e-12f) { if (o[i] < mn[i] || o[i] > mx[i]) return false; continue; }
 				float t1 = (mn[i] - o[i]) / d[i], t2 = (mx[i] - o[i]) / d[i];
 				float near = Mathf.Min(t1, t2), far = Mathf.Max(t1, t2);
-				if (near > tmin) { tmin = near; axis = i; sign = d[i] > 0f ? -1f : 1f; }
+				if (near > tmin) { tmin = near; axis = i; }
 				if (far < tmax) tmax = far;
 				if (tmin > tmax) return false;
 			}
 			if (axis < 0 || tmin < -1e-4f || tmax <= 1e-4f) return false;
 			dist = Mathf.Max(tmin, 0f);
-			normal[axis] = sign;
 			return true;
 		}
 		static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction q)
@@ -329,7 +328,7 @@ namespace UnityEngine
 			foreach (var c in LiveColliders())
 			{
 				if (!Hits(c, layerMask, q)) continue;
-				if (RayBox(c.WorldBounds(), origin, dir, out float dist, out Vector3 n) && dist <= maxDistance)
+				if (RayBox(c.WorldBounds(), origin, dir, out float dist) && dist <= maxDistance)
 					hits.Add(new RaycastHit { m_Point = origin + dir * dist, m_Distance = dist, m_Collider = c });
 			}
 			return hits.OrderBy(h => h.m_Distance).ToList();
