@@ -56,8 +56,8 @@ public class AssetBundleDataManager : MonoBehaviour
                 string[] data = configData[i].Split('_');
                 if (data != null && data.Length > 1)
                 {
-                    bundlesData[i].link = data[0];
-                    bundlesData[i].version = int.Parse(data[1]);
+                    bundlesData[i].link = configData[i].Substring(0, configData[i].LastIndexOf('_'));
+                    bundlesData[i].version = int.Parse(data[data.Length - 1]);
                 }
             }
 
@@ -83,11 +83,15 @@ public class AssetBundleDataManager : MonoBehaviour
 
         _parsedAssetBundlesData = JSON.Parse(www.text);
 
-        if (_parsedAssetBundlesData.Count > 0)
+        if (_parsedAssetBundlesData != null && _parsedAssetBundlesData.Count > 0)
         {
             _parsedAssetBundlesData = _parsedAssetBundlesData["android"]["assetBundles"];
             InitializeAssetBundles();
         }
+
+        // Text with no bundle list falls back to the cached config, as a failed request does.
+        if (status != AssetBundleManager.Status.COMPLETED)
+            LoadFromLocal();
 
         yield return null;
     }

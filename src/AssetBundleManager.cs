@@ -56,6 +56,7 @@ public class AssetBundleManager
                 Debug.Log("Exception ex:" + ex.ToString());
                 if (mStatus != Status.COMPLETED)
                     mStatus = Status.FAILED;
+                return mStatus == Status.COMPLETED ? 1f : 0f;
             }
 			return www.progress;
 		}

@@ -71,7 +71,7 @@ public class CharacterSelection : MonoBehaviour {
 		_CurrentCharId = 0;
 		MakeVisible(0,"nothing");
 
-		transform.rotation.eulerAngles.Set(0,0,0);
+		transform.rotation = Quaternion.Euler(0,0,0);
 		
 		
 		_NotEnoughDim = Resources.Load("NotEnoughDim") as TextAsset;
@@ -223,9 +223,9 @@ public class CharacterSelection : MonoBehaviour {
 	
 	private int CharCheck()
 	{
-		// The y angle is truncated to an int, so a rotation that lands at 59.99 degrees would give
-		// id 0; snapping 55..65 to 60 keeps the second character from being lost to float drift.
-		_CurrentRot = (int)transform.localRotation.eulerAngles.y;
+		// The y angle is rounded to the nearest degree, so a rotation that drifts to 179.99 degrees
+		// still gives 180 (and 359.99 gives 0); snapping 55..65 to 60 keeps the second character.
+		_CurrentRot = Mathf.RoundToInt(transform.localRotation.eulerAngles.y) % 360;
 		if(_CurrentRot <= 65 && _CurrentRot >=55)
 		{
 			_CurrentRot = 60;

@@ -82,7 +82,12 @@ public class SDKGameDemo : MonoBehaviour
         {
             Debug.Log("Start Pay!");
             if (Application.platform != RuntimePlatform.Android)
+            {
+                // The groups opened above are closed before leaving, so the layout stays matched.
+                GUILayout.EndHorizontal();
+                GUILayout.EndVertical();
                 return;
+            }
 
             string appName = "unity demo";
             Dictionary<string, string> param = new Dictionary<string, string>();

@@ -12,7 +12,11 @@ public class SDKUnityCallbackListener : MonoBehaviour {
         {
             if (_instance == null)
             {
-                _instance = new SDKUnityCallbackListener();
+                _instance = FindObjectOfType<SDKUnityCallbackListener>();
+            }
+            if (_instance == null)
+            {
+                _instance = new GameObject("SDKUnityCallbackListener").AddComponent<SDKUnityCallbackListener>();
             }
             return _instance;
         }

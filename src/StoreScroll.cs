@@ -109,10 +109,9 @@ public class StoreScroll : MonoBehaviour
 
         m_ListHolder.transform.localPosition = listPos;
 
-        foreach(Touch touch in Input.touches)
+        if(Input.touchCount > 0)
         {
-            // Every touch in the loop reads touch 0, so extra fingers only repeat touch 0's
-            // handling within the same frame.
+            // Only the first finger is handled, once a frame, as the drag below follows it too.
             if(Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 _TouchPosition = Input.GetTouch(0).position;
@@ -590,11 +589,10 @@ public class StoreScroll : MonoBehaviour
             {
                 SingleTon<AudioManager>.Instance.Play(m_BackClip, transform);
 
-                // GameObject.Find only returns active objects, and ShowPopUp deactivates this
-                // button, so this usually finds nothing.
-                if(GameObject.Find("StoreOkBttn"))
+                // ShowPopUp deactivated this button, so it is looked up in the pop-up, inactive too.
+                if(GlobalHelper.FindChildGameObject(m_PopUp.transform, "StoreOkBttn", true))
                 {
-                    GameObject.Find("StoreOkBttn").SetActive(true);
+                    GlobalHelper.FindChildGameObject(m_PopUp.transform, "StoreOkBttn", true).SetActive(true);
                 }
 
                 m_ListHolder.SetActive(true);

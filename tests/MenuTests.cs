@@ -124,6 +124,10 @@ public class MenuTests
 
 		Scene.Press("charRight");
 		Assert.Equal("Jag", Scene.TextOf("CharName"));
+		select.transform.localRotation = Quaternion.Euler(0, 119.99f, 0);	// as float drift can leave the carousel
+		Scene.Press("charRight");
+		Assert.Equal("Rohan", Scene.TextOf("CharName"));
+		Scene.Press("charLeft");
 		Scene.Press("CharUnlockBtn");
 		Assert.Equal(File.ReadAllText(Path.Combine(Host.ResourcesFolder, "NotEnoughDim.txt")), select.m_PopupText.text);
 		Scene.Press("CharSelOkBttn");
@@ -214,7 +218,12 @@ public class MenuTests
 		var menu = Scene.Menu();
 		Scene.Press("DiamondsBttn");
 		Scene.Press("UtilitiesTab");
-		Scene.Press("BuyBttn1");
+		// a second finger rests on the screen while the first taps Buy: one pack, one price
+		Vector2 buy = Camera.main.WorldToScreenPoint(GameObject.Find("BuyBttn1").transform.position), rest = new Vector2(700, 50);
+		Host.SetTouches(new Touch(buy, TouchPhase.Began)); Host.MouseDown(buy); Host.Step();
+		Host.SetTouches(new Touch(buy, TouchPhase.Stationary), new Touch(rest, TouchPhase.Began)); Host.Step();
+		Host.SetTouches(new Touch(buy, TouchPhase.Ended), new Touch(rest, TouchPhase.Stationary)); Host.MouseUp(buy); Host.Step();
+		Host.SetTouches(); Host.Run(1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("HealthPack"));
 		Assert.Equal("70", Scene.TextOf("CurrentDiamonds"));
 		Scene.Press("UtilityBG2");
@@ -230,6 +239,7 @@ public class MenuTests
 		Scene.Press("StoreBackBttn");
 		Assert.Null(GameObject.Find("StorePopUp"));
 		Assert.NotNull(GameObject.Find("ListHolder"));
+		Assert.True(menu.m_BuyDiamonds.GetComponent<StoreScreen>().m_PopUp.transform.Find("StoreOkBttn").gameObject.activeSelf);
 	}
 
 	[Fact] // B8
@@ -274,8 +284,18 @@ public class MenuTests
 		Assert.Equal(AdPosition.TopLeft, banner.m_bannerView.Position);
 		banner.ShowBanner();
 		Assert.True(banner.m_bannerView.IsShowing);
+		banner.HideBanner();
+		Assert.False(banner.m_bannerView.IsShowing);
+		banner.ShowBanner();
+		Assert.True(banner.m_bannerView.IsShowing);
 		go.SetActive(false);
 		Assert.False(banner.m_bannerView.IsShowing);
+
+		Application.platform = RuntimePlatform.WindowsEditor;	// no banner off a phone or tablet: show and hide do nothing
+		var editor = new GameObject("EditorBanner").AddComponent<PrivadorBannerAds>();
+		editor.ShowBanner();
+		editor.HideBanner();
+		Assert.Null(editor.m_bannerView);
 	}
 
 	[Fact] // B1, B2
@@ -350,6 +370,9 @@ public class MenuTests
 		AdMobHost.FinishVideo();
 		Assert.Equal(50, Scene.Diamonds);
 		Assert.Null(GameObject.Find("LevelSelPopUp(Clone)"));
+		Scene.Press("FreeCoins");								// the next video pays too
+		AdMobHost.FinishVideo();
+		Assert.Equal(100, Scene.Diamonds);
 	}
 
 	[Fact] // B7

@@ -22,7 +22,7 @@ public class PaymentTests
 
 		Scene.ClickGUI("Init");
 		Assert.True(Helper_9Apps.Instance.IsSDKInitilized);
-		Assert.NotNull(GameObject.Find("SDKUnityCallbackListener").GetComponent<SDKUnityCallbackListener>());
+		Assert.Same(GameObject.Find("SDKUnityCallbackListener").GetComponent<SDKUnityCallbackListener>(), SDKUnityCallbackListener.Instance);
 		Assert.Equal(new[] { "Init", "Diamond Pack 500", "Diamond Pack 1050", "Diamond Pack 3000", "Diamond Pack 4500", "Diamond Pack 7250" },
 			GUI.Drawn.Where(d => d.Kind == "Button").Select(d => d.Text));
 

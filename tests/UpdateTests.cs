@@ -99,6 +99,27 @@ public class UpdateTests
 		}
 	}
 
+	// a bundle the server doesn't have fails: the ring keeps showing the other two as done, and no login
+	[Fact]
+	public void DownloadAllPanelKeepsShowingTheDoneBundlesWhenOneFails()
+	{
+		Scene.Reset();
+		using (var server = new Scene.Server())
+		{
+			server.File(ConfigPath, Scene.Config(5));
+			server.Bundle("dockyard");
+			server.Bundle("dubai");
+			Scene.MapHosts(server.Port, server.Port);
+			var panel = Scene.DownloadAllPanel();
+			var ring = GameObject.Find("Ring").GetComponent<Renderer>().material;
+			Assert.True(Scene.StepUntil(() => GameConsts.ABList[2].GetStatus() == AssetBundleManager.Status.FAILED));
+			Host.Step(3);
+			Assert.Empty(Host.Errors);
+			Assert.Equal(1f / 3f, ring.GetFloat("_Cutoff"), 3);
+			Assert.False(panel.transform.Find("LoginBtn").gameObject.activeSelf);
+		}
+	}
+
 	[Fact]
 	public void NewVersionPromptDownloadOpensTheStoreAndLaterHidesIt()
 	{

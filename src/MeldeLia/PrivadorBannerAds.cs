@@ -26,13 +26,21 @@ namespace MeldeLia
 
         public void ShowBanner()
         {
+            if (m_bannerView == null)
+            {
+                return;
+            }
             m_bannerView.Show();
             Debug.Log("Privador ads ######################");
         }
 
         public void HideBanner()
         {
-            m_bannerView.Destroy();
+            if (m_bannerView == null)
+            {
+                return;
+            }
+            m_bannerView.Hide();
         }
 
         public void DestoryBanner()

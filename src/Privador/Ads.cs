@@ -252,9 +252,10 @@ namespace Privador
                 }
                 else
                 {
-                    // Not loaded: a new request replaces the interstitial object and its
-                    // subscriptions, and nothing is shown on this call.
+                    // Not loaded: the old interstitial is destroyed and a new request replaces
+                    // it, and nothing is shown on this call.
                     Debug.Log("Interstitial is not yet Loaded !!");
+                    DestroyAdMobInterstitialAd();
                     RequestInterstitial();
                     if (interstitial == null)
                     {
@@ -412,7 +413,8 @@ namespace Privador
             /// </summary>
             void OnRewardVideoAdRewarded(object sender, Reward e)
             {
-                onInterstitialRewardVideoFinishedEvent(true);
+                if (onInterstitialRewardVideoFinishedEvent != null)
+                    onInterstitialRewardVideoFinishedEvent(true);
                 onInterstitialRewardVideoFinishedEvent = null;
                 RequestInterstital_RewardVideo();
             }
