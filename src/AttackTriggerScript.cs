@@ -56,9 +56,9 @@ public class AttackTriggerScript : MonoBehaviour {
 		AttackPart atPart = AttackPart.FACE_CENTER;
 		
 		if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack1) {
-			// Attacks 1 and 4 mirror each other. A y angle of exactly 90 picks one side, and any
-			// other angle picks the opposite side.
-			if(_player.transform.rotation.eulerAngles.y == 90f)
+			// Attacks 1 and 4 mirror each other. A y angle of 90 (to the nearest degree) picks one
+			// side, and any other angle picks the opposite side.
+			if(Mathf.RoundToInt(_player.transform.rotation.eulerAngles.y) == 90)
 			{
 				atPart = AttackPart.FACE_LEFT;
 			}
@@ -74,7 +74,7 @@ public class AttackTriggerScript : MonoBehaviour {
 			atPart = AttackPart.STOMACH;
 		}
 		else if ( _player.GetComponent<Player> ().GetCurrentAnimState () == _playerAnimIds.States.m_Attack4) {
-			if(_player.transform.rotation.eulerAngles.y == 90f)
+			if(Mathf.RoundToInt(_player.transform.rotation.eulerAngles.y) == 90)
 			{
 				atPart = AttackPart.FACE_RIGHT;
 			}

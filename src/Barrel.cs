@@ -78,7 +78,7 @@ public class Barrel : MonoBehaviour {
             other.gameObject.GetComponent<GS.Player>().ApplyDamage(m_Damage, AttackPart.STOMACH);
             StartCoroutine(Destroy(true, 0));
         }
-        if (m_TypeOfBarrel == BarrelType.eBT_FALLING)
+        else if (m_TypeOfBarrel == BarrelType.eBT_FALLING)
         {
             StartCoroutine(Destroy(true, 0));
         }

@@ -73,11 +73,11 @@ public class CCTVPlaeyrDetection : MonoBehaviour {
                     GetComponent<Renderer>().material = m_Materials[1];
 
                     SingleTon<AudioManager>.Instance.Play(_ccTVCamera.m_AudioFiles.m_CCTVAlert, transform);
+
+                    //Progress Manager
+                    GameObject.Find("ProgressManager").GetComponent<ProgressManager>()._CameraDetected = true;
                 }
             }
-
-            //Progress Manager
-            GameObject.Find("ProgressManager").GetComponent<ProgressManager>()._CameraDetected = true;
         }
     }
 

@@ -103,10 +103,10 @@ public class EnemyManager : SingleTon<EnemyManager>
         {
             if(ai != null)
             {
-                // A vertical offset under 2 units keeps enemies on another floor from counting;
-                // assumes each enemy's m_Player is set.
+                // A vertical offset under 2 units, up or down, keeps enemies on another floor from
+                // counting; assumes each enemy's m_Player is set.
                 Vector3 dir = ai.transform.position - ai.m_Player.transform.position;
-                if (ai.IsInCameraView() && dir.y < 2.0f && ai.m_Player.GetComponent<GS.Player>().GetHealth() > 0)
+                if (ai.IsInCameraView() && Mathf.Abs(dir.y) < 2.0f && ai.m_Player.GetComponent<GS.Player>().GetHealth() > 0)
                 {
                     return true;
                 }

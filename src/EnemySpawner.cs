@@ -53,7 +53,7 @@ public class EnemySpawner : MonoBehaviour
 			// are cleared over several frames.
 			foreach(EnemyAI ai in m_AIsInWave)
 			{
-				if(ai.Health <= 0 || ai == null)
+				if(ai == null || ai.Health <= 0)
 				{
 					m_AIsInWave.Remove(ai);
 					break;

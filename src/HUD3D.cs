@@ -1209,7 +1209,8 @@ public class HUD3D : MonoBehaviour
 				this._objectClicked[touchID] = string.Empty;
 				break;
 			case "TeaserShots":
-				if(Convert.ToInt32(this._teaserCount.text) == 1)
+				// The shot was already taken off on press, so the badge shows once none are left.
+				if(Convert.ToInt32(this._teaserCount.text) == 0)
 				{
 					m_PlusTaser.SetActive(true);
 				}

@@ -101,6 +101,9 @@ public class HangingObstacle : AbstractObstacle
             // Removing the body stops it falling again after the move back to the start position.
             Destroy(GetComponent<Rigidbody>());
         }
+        // Armed again: the next fall hurts and sounds, over a new ground marker.
+        _onCollisionCalledOnce = false;
+        ShowIndication();
         m_IsActivated = false;
     }
 }

@@ -48,8 +48,9 @@ public class Laser : MonoBehaviour {
     {
         _basePos = transform.position;
         // PivotRotation swings the parent, so a parent is required and all of its children swing
-        // together.
-        _basePivotRotation = transform.parent.rotation.eulerAngles;
+        // together; other lasers may stand at the scene root.
+        if (transform.parent != null)
+            _basePivotRotation = transform.parent.rotation.eulerAngles;
         _laserRenderer = GetComponent<MeshRenderer>();
         _boxTrigger = GetComponent<BoxCollider>();
 

@@ -43,8 +43,8 @@ public class MiniGameAISpawner : MonoBehaviour
 			return;
 		}
 		
-		// A finished spawner hands its turn on each frame so it never blocks the rotation.
-		if(_counter == m_Count && _shootingManager.StartMiniGame)
+		// A finished spawner hands its turn on when it comes, so it never blocks the rotation.
+		if(_counter == m_Count && _shootingManager.StartMiniGame && _shootingManager.Spawners[_shootingManager.CurrentSpawnerIndex] == this)
 		{
 			_shootingManager.CurrentSpawnerIndex ++;
 			return;
@@ -123,8 +123,8 @@ public class MiniGameAISpawner : MonoBehaviour
 		}
 		
 		CoverPoint cover = null;
-		// Compares neighbouring free points to pick a candidate; with only one free point, that
-		// point is returned directly above.
+		// The nearer of each two neighbouring free points is kept if it is nearer than the one kept
+		// so far, so the nearest free point wins; a single free point is returned directly above.
 		for(int i = 0; i < freePoints.Count - 1; i++)
 		{	
 			if(Vector3.Distance(this.transform.position, freePoints[i].transform.position) < Vector3.Distance(this.transform.position, freePoints[i+1].transform.position))
@@ -132,14 +132,14 @@ public class MiniGameAISpawner : MonoBehaviour
 				if(cover == null)
 					cover = freePoints[i];
 				else
-					cover = Vector3.Distance(cover.transform.position, this.transform.position) < Vector3.Distance(cover.transform.position,freePoints[i].transform.position)? cover : freePoints[i];
+					cover = Vector3.Distance(cover.transform.position, this.transform.position) < Vector3.Distance(this.transform.position,freePoints[i].transform.position)? cover : freePoints[i];
 			}
 			else
 			{
 					if(cover == null)
 					cover = freePoints[i + 1];
 				else
-					cover = Vector3.Distance(cover.transform.position, this.transform.position) < Vector3.Distance(cover.transform.position,freePoints[i + 1].transform.position)? cover : freePoints[i + 1];
+					cover = Vector3.Distance(cover.transform.position, this.transform.position) < Vector3.Distance(this.transform.position,freePoints[i + 1].transform.position)? cover : freePoints[i + 1];
 			}
 		}
 		

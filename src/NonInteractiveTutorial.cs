@@ -163,9 +163,9 @@ public class NonInteractiveTutorial : SingleTon<NonInteractiveTutorial>
 	}
 	
 	/// <summary>
-	/// Wraps text on spaces. Each word after the first adds its length plus 1 to a running count.
-	/// Once the count goes past m_MaxNoOfCharsPerLine, that word starts a new line and the count
-	/// restarts at 0.
+	/// Wraps text on spaces. The first word starts a running count at its length; each word after
+	/// it adds its length plus 1. Once the count goes past m_MaxNoOfCharsPerLine, that word starts
+	/// a new line and the count restarts at its length.
 	/// </summary>
 	void FormatString(string str)
 	    {
@@ -178,6 +178,7 @@ public class NonInteractiveTutorial : SingleTon<NonInteractiveTutorial>
 	            if (i == 0)
 	            {
 	                _result = _words[0];
+	                _charCount = wordString.Length;
 	                _tutorialTextMesh.text = _result;
 	            }
 	            if (i > 0)
@@ -189,10 +190,9 @@ public class NonInteractiveTutorial : SingleTon<NonInteractiveTutorial>
 	                }
 	                else
 	                {
-	                    // The count is reset without adding the wrapped word, so the next line can
-	                    // run past the limit. With a limit of 20, a 10-letter word that wraps
-	                    // still lets 20 more characters follow it.
-	                    _charCount = 0;
+	                    // The wrapped word starts the new line's count, so with a limit of 20 a
+	                    // 10-letter word that wraps lets 10 more characters follow it.
+	                    _charCount = wordString.Length;
 	                    _result += "\n" + wordString;
 	                }
 	                _tutorialTextMesh.text = _result;

@@ -12,13 +12,13 @@ public class NonInteractiveTutorialTrigger : MonoBehaviour
 
     void Start()
     {
-        // On "Bank01" and "Bank02" the trigger is disabled from the start if the saved
-        // "Bank1Tutorial" value matches the string given here for that level.
+        // On "Bank01" and "Bank02" the trigger is disabled from the start if the level's saved
+        // "Bank1Tutorial" or "Bank2Tutorial" value matches the string given here for it.
         if (Application.loadedLevelName == "Bank01" && SingleTon<SaveManager>.Instance.GetString("Bank1Tutorial") == "XmYfGh")
         {
             this.GetComponent<BoxCollider>().enabled = false;
         }
-        else if(Application.loadedLevelName == "Bank02" && SingleTon<SaveManager>.Instance.GetString("Bank1Tutorial") == "HmGtYs")
+        else if(Application.loadedLevelName == "Bank02" && SingleTon<SaveManager>.Instance.GetString("Bank2Tutorial") == "HmGtYs")
         {
            this.GetComponent<BoxCollider>().enabled = false;
         }

@@ -37,7 +37,7 @@ public class RollingBarrel : AbstractObstacle
             return;
         if (!_startGame)
             return;
-        // Stops once m_Count barrels have been spawned. Reset doesn't clear this count.
+        // Stops once m_Count barrels have been spawned; a reset clears this count.
         if (_counter >= m_Count)
             return;
         _timer += Time.deltaTime;
@@ -69,6 +69,8 @@ public class RollingBarrel : AbstractObstacle
     public override void ResetObstacle()
     {
         StopAllCoroutines();
+        _startGame = false;
+        _counter = 0;
         m_IsActivated = false;
     }
 }

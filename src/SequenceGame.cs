@@ -248,6 +248,7 @@ public class SequenceGame : MonoBehaviour
 				else
 				{
 					Reset();
+					Invoke("BlinkCursor",0.5f);
 				}
 			}
 		}

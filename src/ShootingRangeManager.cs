@@ -101,7 +101,7 @@ public class ShootingRangeManager : MonoBehaviour
 				_onlyOnce = true;
 				return;
 			}
-			else if(Application.loadedLevelName == "Bank02" && SingleTon<SaveManager>.Instance.GetString("Bank1Tutorial") == "HmGtYs")
+			else if(Application.loadedLevelName == "Bank02" && SingleTon<SaveManager>.Instance.GetString("Bank2Tutorial") == "HmGtYs")
 			{
 				_onlyOnce = true;
 				return;
@@ -119,13 +119,12 @@ public class ShootingRangeManager : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "Bank01")
 			{
-				// Both levels write the same save key with a different value, so finishing one
-				// level overwrites the other's marker.
+				// Each level writes its own save key, so finishing one keeps the other's marker.
 				SingleTon<SaveManager>.Instance.SetString("Bank1Tutorial", "XmYfGh");
 			}
 			else if(Application.loadedLevelName == "Bank02")
 			{
-				SingleTon<SaveManager>.Instance.SetString("Bank1Tutorial", "HmGtYs");
+				SingleTon<SaveManager>.Instance.SetString("Bank2Tutorial", "HmGtYs");
 			}
 			
 			_cameraManager.SetCamState(CameraManager.CameraState.eCS_FOLLOWING);
@@ -184,8 +183,9 @@ public class ShootingRangeManager : MonoBehaviour
 			GUI.DrawTexture(rect, m_CrosshairTex);
 			
 			// The crosshair fades out over about 0.9 s after a click, then resets to full alpha
-			// for the next shot.
-			_guiAlphaVal -= Time.deltaTime;
+			// for the next shot; OnGUI runs for several events a frame, so only the repaint fades it.
+			if(Event.current.type == EventType.Repaint)
+				_guiAlphaVal -= Time.deltaTime;
 			Color color = GUI.color;
 			color.a = _guiAlphaVal;
 			GUI.color = color;

@@ -338,9 +338,11 @@ public class EnemyTests
 		Host.Run(1f);										// on again, the shelf in the way
 		Assert.True(cone.enabled);
 		Assert.False(alarm.AlarmOn);
+		Assert.False(Scene.Progress._CameraDetected);		// not counted as seen either
 		Object.Destroy(shelf);
 		Host.Step(2);
 		Assert.True(alarm.AlarmOn);
+		Assert.True(Scene.Progress._CameraDetected);
 		NoErrors();
 	}
 

@@ -69,7 +69,7 @@ public class MiniGameTests
 		Host.Run(0.3f);				// the player stands in it: the box is sliding up from 30 below
 		Assert.InRange(GameObject.Find("Tutorial_BG").transform.position.y, 971f, 999f);
 		Assert.True(HUD3D._isGamePaused);
-		Assert.Equal("Hold the symbol to pick\nthe lock", Scene.Text("TutorialTextMesh"));
+		Assert.Equal("Hold the symbol to\npick the lock", Scene.Text("TutorialTextMesh"));
 		Assert.NotNull(GameObject.Find("BlackBG"));
 		float x = p.transform.position.x;
 		Host.Run(1f);
@@ -291,7 +291,7 @@ public class MiniGameTests
 		Assert.True(range.StartMiniGame);
 		Assert.Null(GameObject.Find("MoveLeft"));
 		Assert.Equal(Player_SELLERO_States.Idle, Scene.Active.GetCurrentState());
-		Assert.Equal("Tap on the enemies to\nshoot them", Scene.Text("TutorialTextMesh"));
+		Assert.Equal("Tap on the enemies\nto shoot them", Scene.Text("TutorialTextMesh"));
 		Scene.DismissObjectives();
 
 		Vector3 held = cam.position;
@@ -315,6 +315,27 @@ public class MiniGameTests
 		Assert.NotNull(GameObject.Find("LevelComplete"));
 		Assert.NotNull(GameObject.Find("MoveLeft"));
 		Assert.Null(GameObject.Find("FirstPersonCamTrigger"));
+		NoExceptions();
+	}
+
+	// the first spawner has sent its one guard while the second has one more to send: when a cover point frees up,
+	// the second's guard comes after its own delay, its turn no longer handed away every other frame
+	[Fact]
+	public void AFinishedSpawnerLeavesTheOthersTheirTurns()
+	{
+		var range = Scene.LoadShootingRange();
+		GameObject.Find("RangeSpawner1").GetComponent<MiniGameAISpawner>().m_Count = 2;
+		Scene.Touch("MoveLeft", 1f);
+		Scene.DismissObjectives();
+		Host.Run(2f);
+		var guard = range.m_Enemies[0];
+		Host.Tap(Camera.main.WorldToScreenPoint(guard.transform.position + Vector3.up));
+		Host.Tap(Camera.main.WorldToScreenPoint(guard.transform.position + Vector3.up));
+		Assert.True(guard.IsDead());
+		Host.Step();
+		Assert.Single(range.m_Enemies);
+		Host.Run(0.7f);										// the delay is 0.5 s
+		Assert.Equal(2, range.m_Enemies.Count);
 		NoExceptions();
 	}
 

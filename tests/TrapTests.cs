@@ -53,6 +53,12 @@ public class TrapTests
 		Assert.Equal(new Vector3(4, 6, 1), chandelier.transform.position);	// put back by Zone.ResetZone
 		Assert.Null(chandelier.GetComponent<Rigidbody>());
 		Assert.False(chandelier.m_IsActivated);
+		Assert.Equal(1, Count("FallingIndication(Clone)"));		// its mark is back
+
+		p.transform.position = new Vector3(4, p.transform.position.y, 1);	// back under it (the fallen shelf blocks the walk): it falls and hurts again
+		Host.Run(1.5f);
+		Assert.Equal(80f, p.GetHealth());
+		Assert.Equal(0, Count("FallingIndication(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -122,14 +128,20 @@ public class TrapTests
 		Scene.LoadTrapLevel();
 		var laser = Scene.Laser("Laser", new Vector3(-6, 1, 1), new Vector3(0.2f, 2, 2), true, Laser.LaserState.eLT_MALFUNCTION);
 		laser.m_MalFunctionTime = 1;
-		string frames = "";
+		var loose = Scene.Box("Laser", new Vector3(-9, 1, 1), new Vector3(0.2f, 2, 2));	// one with no pivot, at the scene's root
+		loose.AddComponent<MeshRenderer>();
+		loose.AddComponent<Laser>().m_LaserState = Laser.LaserState.eLT_MALFUNCTION;
+		string frames = "", looseFrames = "";
 		for (int i = 0; i < 150; i++)
 		{
 			Host.Step();
 			bool on = laser.GetComponent<BoxCollider>().enabled;
 			Assert.Equal(on, laser.GetComponent<MeshRenderer>().enabled);
 			frames += on ? "1" : "0";
+			looseFrames += loose.GetComponent<MeshRenderer>().enabled ? "1" : "0";
 		}
+		Assert.Contains("10", looseFrames);
+		Assert.Empty(Host.Errors);
 		int off = frames.IndexOf(new string('0', 29));				// a second off after the flicker ...
 		Assert.InRange(off, 5, 40);
 		Assert.Contains("01", frames.Substring(0, off));
@@ -262,6 +274,16 @@ public class TrapTests
 		Assert.InRange(p.transform.position.x, -1f, 1f);
 		Assert.Equal(2, Count("Barrel_Explosion(Clone)"));
 		Assert.Equal(0, Count("Barrel(Clone)"));
+
+		// the zone reset re-arms the roller: nothing rolls until the player comes back, then its count again
+		Scene.Box("ZoneResetter", new Vector3(-5, 1, 1), new Vector3(2, 2, 2)).AddComponent<TestZoneResetterTrigger>();
+		for (int i = 0; i < 100 && p.transform.position.x > -4.5f; i++) Scene.Touch("MoveRight", 0.1f);
+		Host.Run(1.5f);
+		Assert.Equal(2, Count("Barrel_Explosion(Clone)"));
+		Assert.Equal(0, Count("Barrel(Clone)"));
+		for (int i = 0; i < 100 && p.transform.position.x < -0.5f; i++) Scene.Touch("MoveLeft", 0.1f);
+		Host.Run(2f);
+		Assert.Equal(4, Count("Barrel_Explosion(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent) and the uGUI Text and Image
+// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, Event) and the uGUI Text and Image
 // components: controls are laid out simply (stacked) and recorded in GUI.Drawn; a button fires when the pointer goes up in it.
+// OnGUI runs once a frame, as the repaint event.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +8,13 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+
+	public enum EventType { Repaint = 7 }
+	public sealed class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type { get { return EventType.Repaint; } }
+	}
 
 	public class GUIContent
 	{
