@@ -563,12 +563,15 @@ public class ProgressManager : MonoBehaviour
     /// </summary>
     void Reset()
     {
-        for (int i = 0; i <= 2; i++)
+        for (int i = 0; i < m_StarTex.Length; i++)
         {
             m_StarTex[i].GetComponent<Renderer>().material.mainTexture = m_StarN;
 
         }
-        m_Collectible.text = "0";
+        if (m_Collectible != null)
+        {
+            m_Collectible.text = "0";
+        }
 
     }
     /// <summary>

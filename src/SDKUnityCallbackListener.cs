@@ -84,12 +84,14 @@ public class SDKUnityCallbackListener : MonoBehaviour {
     {
         AndroidJavaClass unity3DClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject mContext = unity3DClass.GetStatic<AndroidJavaObject>("currentActivity");
+        unity3DClass.Dispose();
         mContext.Call("runOnUiThread", new AndroidJavaRunnable(()=> {
             using (AndroidJavaClass toast = new AndroidJavaClass("android.widget.Toast"))
+            using (AndroidJavaObject jo = toast.CallStatic<AndroidJavaObject>("makeText", mContext, msg, 1))
             {
-                AndroidJavaObject jo = toast.CallStatic<AndroidJavaObject>("makeText", mContext, msg, 1);
                 jo.Call("show");
             }
+            mContext.Dispose();
         }));
     }
 }
