@@ -22,13 +22,13 @@ public class NineAppsConstants
             {
                 // An instance exists only to read the private instance fields that hold the
                 // display names.
-                var bravotix = new NineAppsConstants();
+                var constants = new NineAppsConstants();
                 _productNames = new Dictionary<ProductName, string>();
-                _productNames.Add(ProductName.DiamondPack_500, bravotix.DiamondPack_500);
-                _productNames.Add(ProductName.DiamondPack_1050, bravotix.DiamondPack_1050);
-                _productNames.Add(ProductName.DiamondPack_3000, bravotix.DiamondPack_3000);
-                _productNames.Add(ProductName.DiamondPack_4500, bravotix.DiamondPack_4500);
-                _productNames.Add(ProductName.DiamondPack_7250, bravotix.DiamondPack_7250);
+                _productNames.Add(ProductName.DiamondPack_500, constants.DiamondPack_500);
+                _productNames.Add(ProductName.DiamondPack_1050, constants.DiamondPack_1050);
+                _productNames.Add(ProductName.DiamondPack_3000, constants.DiamondPack_3000);
+                _productNames.Add(ProductName.DiamondPack_4500, constants.DiamondPack_4500);
+                _productNames.Add(ProductName.DiamondPack_7250, constants.DiamondPack_7250);
             }
             return _productNames;
         }
