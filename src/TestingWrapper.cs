@@ -53,10 +53,10 @@ public class TestingWrapper : MonoBehaviour
         GUILayout.BeginVertical();
         GUILayout.Space(10f);
         // Column width is half the screen less 60 pixels, e.g. 1080 wide gives 480.
-        int ww = Screen.width / 2 - 60;
-        GUILayout.Label("Purchased：", GUILayout.Width(ww));
+        int width = Screen.width / 2 - 60;
+        GUILayout.Label("Purchased：", GUILayout.Width(width));
         GUILayout.Space(10);
-        GUILayout.Label(purchased, GUILayout.Width(ww));
+        GUILayout.Label(purchased, GUILayout.Width(width));
         GUILayout.EndVertical();
         List<Product> productList = SDKUnityCore.getProductList();
         GUILayout.Space(10f);
@@ -69,10 +69,10 @@ public class TestingWrapper : MonoBehaviour
             GUILayout.Space(10);
             // The field keeps the scroll offset between passes; height is two thirds of the
             // screen.
-            scrollPosition = GUILayout.BeginScrollView(scrollPosition, GUILayout.Width(ww),GUILayout.Height(Screen.height*2/3));
+            scrollPosition = GUILayout.BeginScrollView(scrollPosition, GUILayout.Width(width),GUILayout.Height(Screen.height*2/3));
             foreach (Product p in productList)
             {
-                if (GUILayout.Button(p.name, GUILayout.Width(ww-50), GUILayout.Height(50)))
+                if (GUILayout.Button(p.name, GUILayout.Width(width-50), GUILayout.Height(50)))
                 {
                     ButtonClick(p.name);
                 }
