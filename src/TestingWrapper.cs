@@ -89,8 +89,6 @@ public class TestingWrapper : MonoBehaviour
     /// </summary>
     private void ButtonClick(string name)
     {
-        NineAppsConstants n = new NineAppsConstants();
-        string s = NineAppsConstants.ProductNames[ProductName.DiamondPack_500];
         switch (name)
         {
             case "Diamond Pack 500":
