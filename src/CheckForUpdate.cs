@@ -84,7 +84,7 @@ public class CheckForUpdate : MonoBehaviour
 			}
 		} else if (downloadStatus == 1) {
 			float prog = 0f;
-			int notReady = 0;
+			int readyCount = 0;
 			for (int i = 0; i < GameConsts.ABList.Length; i++) {
 				if (GameConsts.ABList [i].GetStatus () == AssetBundleManager.Status.COMPLETED) {
 					// ABList index i maps to AssetBundleID i + 1, because the first enum value is
@@ -92,7 +92,7 @@ public class CheckForUpdate : MonoBehaviour
 					GameConsts.Enums.AssetBundleID abID = (GameConsts.Enums.AssetBundleID)(i + 1);//enum should be +1 w.r.to ABList to accomodate "NONE" enumb
 					SingleTon<SaveManager>.Instance.SetInt (abID.ToString (), 1);
 					Debug.Log ("Asset Bundle loaded ... ");
-					notReady++;
+					readyCount++;
 					prog += 1;
 				} else if (GameConsts.ABList [i].GetStatus () == AssetBundleManager.Status.FAILED) {
 					Debug.Log ("Asset Bundle Failed ");
@@ -105,7 +105,7 @@ public class CheckForUpdate : MonoBehaviour
 			}
 			// The counter holds completed bundles, so every bundle is ready only when it equals
 			// the list length; an empty list counts as done at once.
-			if (notReady == GameConsts.ABList.Length) {
+			if (readyCount == GameConsts.ABList.Length) {
 				downloadStatus = 2;
 				Debug.Log ("staus == 2");
 			
