@@ -71,7 +71,7 @@ public class ScrollList : MonoBehaviour
 		}
 		while(_items.Count < entries.Count)
 		{
-			GameObject item = (GameObject)Instantiate(m_ListItemPrefab);
+			GameObject item = Instantiate(m_ListItemPrefab);
 			item.transform.parent = _content;
 			item.transform.localPosition = new Vector3(0, -_items.Count * m_ItemSpacing, 0);
 			item.transform.localRotation = Quaternion.identity;

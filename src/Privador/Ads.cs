@@ -894,7 +894,7 @@ namespace Privador
                 Vector3 levSelPopupPos = new Vector3(4.16f, -0.02f, -7.744655f);
                 Vector3 levSelPopupScale = new Vector3(1.285462f, 0.653294f, 1.064432f);
 
-                popUp = Object.Instantiate(levSelPopup) as GameObject;
+                popUp = Object.Instantiate(levSelPopup);
                 popUp.transform.position = levSelPopupPos;
                 popUp.transform.rotation = Quaternion.identity;
                 popUp.transform.localScale = levSelPopupScale;
