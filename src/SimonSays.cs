@@ -73,7 +73,7 @@ public class SimonSays : MonoBehaviour {
     public AudioClip m_GreenButton;
     public AudioClip m_PinkButton;
 
-    private Transform _evritraBG;
+    private Transform _bg;
     private bool _playAudioOnce;
 
 	// Use this for initialization
@@ -96,12 +96,12 @@ public class SimonSays : MonoBehaviour {
 
     private void ScaleBGToFitScreen()
     {
-        _evritraBG = transform.FindChild("BG");
+        _bg = transform.FindChild("BG");
 
         float worldHeight = m_Cam.orthographicSize * 2;
         float worldWidth = worldHeight * Screen.width / Screen.height;
 
-        _evritraBG.localScale = new Vector3(worldWidth, worldHeight, 1);
+        _bg.localScale = new Vector3(worldWidth, worldHeight, 1);
     }
 
 	private void ProcessInput()
