@@ -64,13 +64,12 @@ namespace NetworkPlayerControl
         //Compares both players distances from the start point, and sets whether the other player is ahead or behind
         void checkDistance()
         {
-            float currPlayerDist = 0, otherPlayerDist = 0;
             // Squared distances are enough for the comparison and skip the square root.
             // NetworkPlayerReciever.currInstance must already exist once the game is playing.
-            currPlayerDist = (NetworkPlayerReciever.currInstance.transform.position - m_LevelStartPos).sqrMagnitude;
-            otherPlayerDist =(_playerGroup.m_ActivePlayer.transform.position - m_LevelStartPos).sqrMagnitude;
+            float otherPlayerDist = (NetworkPlayerReciever.currInstance.transform.position - m_LevelStartPos).sqrMagnitude;
+            float currPlayerDist =(_playerGroup.m_ActivePlayer.transform.position - m_LevelStartPos).sqrMagnitude;
             // The mover farther from the start point is treated as ahead. A tie counts as losing.
-            if (otherPlayerDist > currPlayerDist)
+            if (currPlayerDist > otherPlayerDist)
             { 
                 currPlayerWinning = true;
             }
