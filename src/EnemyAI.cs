@@ -130,8 +130,8 @@ public class EnemyAI : MonoBehaviour {
         // SET PATROLLING WAYPOINTS
         if (m_PatrollProps.m_WayPoints.Length == 0)
         {
-            GameObject wp1Obj = GameObject.Find(gameObject.name + "_P1") as GameObject;
-            GameObject wp2Obj = GameObject.Find(gameObject.name + "_P2") as GameObject;
+            GameObject wp1Obj = GameObject.Find(gameObject.name + "_P1");
+            GameObject wp2Obj = GameObject.Find(gameObject.name + "_P2");
             if(wp1Obj != null && wp2Obj != null)
             {
                 m_PatrollProps.m_WayPoints = new Transform[2];

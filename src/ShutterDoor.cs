@@ -55,7 +55,7 @@ public class ShutterDoor : AbstractObstacle
         yield return new WaitForSeconds(m_StartDelay);
         // LEFT and TOP open in the positive direction, the others in the negative. DeActivate uses
         // the opposite sign, but closing always returns to the base position anyway.
-        int openTypeMultiplier = ((int)((m_OpenSide == OpenType.eOT_LEFT || m_OpenSide == OpenType.eOT_TOP) ? 1 : -1));
+        int openTypeMultiplier = (m_OpenSide == OpenType.eOT_LEFT || m_OpenSide == OpenType.eOT_TOP) ? 1 : -1;
         // Stops any close that is still running so the two don't move the same door at once.
         StopAllCoroutines();
         SingleTon<AudioManager>.Instance.Play(_audioFiles.m_OpenShutterDoor, transform);
@@ -65,7 +65,7 @@ public class ShutterDoor : AbstractObstacle
 
     public override IEnumerator DeActivate()
     {
-        int openTypeMultiplier = ((int)((m_OpenSide == OpenType.eOT_LEFT || m_OpenSide == OpenType.eOT_TOP) ? -1 : 1));
+        int openTypeMultiplier = (m_OpenSide == OpenType.eOT_LEFT || m_OpenSide == OpenType.eOT_TOP) ? -1 : 1;
         StopAllCoroutines();
         OpenOrCloseDoors(openTypeMultiplier, m_TimeToClose, true);
         SingleTon<AudioManager>.Instance.Play(_audioFiles.m_CloseShutterDoor, transform);
