@@ -72,10 +72,10 @@ namespace Enemy
         public void ShowMozzleFlash()
         {
             GameObject mozzleFlash = GlobalHelper.FindChildGameObject(Enemy.transform, "MozzleFlash", true);
-            GameObject b = Enemy.m_CombatProps.m_BulletPrefab;
+            GameObject bulletPrefab = Enemy.m_CombatProps.m_BulletPrefab;
             // This writes damage onto the prefab asset itself, and each new bullet copies it on
             // instantiation.
-            b.GetComponent<Bullet>().m_Damage = Enemy.GetComponent<AIDamageValues>().GetRespectedDamageValue();
+            bulletPrefab.GetComponent<Bullet>().m_Damage = Enemy.GetComponent<AIDamageValues>().GetRespectedDamageValue();
 
             // Bullet rotation depends on the prefab's orientation; shooting range enemies use a
             // different one.
@@ -85,7 +85,7 @@ namespace Enemy
                 bulletRot = Quaternion.Euler(new Vector3(0, 90, 90));
             }
             // Spawned one unit ahead of the muzzle along the enemy's facing.
-            GameObject newBullet = Instantiate(b, mozzleFlash.transform.position + Enemy.transform.forward.normalized, bulletRot) as GameObject;
+            GameObject newBullet = Instantiate(bulletPrefab, mozzleFlash.transform.position + Enemy.transform.forward.normalized, bulletRot) as GameObject;
             newBullet.GetComponent<Bullet>().m_Direction = Enemy.transform.forward.normalized;
             SingleTon<AudioManager>.Instance.Play(Enemy.m_SFXs.m_PistolFire, Enemy.transform, true);
 
