@@ -51,9 +51,9 @@ public class RollingBarrel : AbstractObstacle
     IEnumerator SpawnObstacle(float delyTime)
     {
         yield return new WaitForSeconds(delyTime);
-        CamBounds.Bounds camera = CamBounds.GetPrespectiveCamBounds(Camera.main, 1.0f);
+        CamBounds.Bounds bounds = CamBounds.GetPrespectiveCamBounds(Camera.main, 1.0f);
         // 20 units inside the right edge of the camera view, at depth 1.
-        Vector3 rightPoint = new Vector3(Camera.main.transform.position.x + camera.m_RightEnd - 20, Camera.main.transform.position.y, 1.0f);
+        Vector3 rightPoint = new Vector3(Camera.main.transform.position.x + bounds.m_RightEnd - 20, Camera.main.transform.position.y, 1.0f);
         GameObject go = Instantiate(m_PrefabToRoll, rightPoint, m_PrefabToRoll.transform.rotation) as GameObject;
         go.GetComponent<Barrel>().m_TypeOfBarrel = Barrel.BarrelType.eBT_ROLLING;
         go.GetComponent<Barrel>().m_LifeTime = m_LifeTime;
