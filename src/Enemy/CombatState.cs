@@ -128,8 +128,8 @@ namespace Enemy
                 {
                     // Only bouncers get a random idle variation between 0 and 0.5, and it is
                     // picked once per attack.
-                    float var = _ai.m_EnemyType == EnemyTypes.eET_BOUNCER ? Random.Range(0f, 0.5f) : 0f;
-                    _ai.m_Animator.SetFloat(_ai.m_AnimParams.m_ForwardFloat, var);
+                    float idleVariation = _ai.m_EnemyType == EnemyTypes.eET_BOUNCER ? Random.Range(0f, 0.5f) : 0f;
+                    _ai.m_Animator.SetFloat(_ai.m_AnimParams.m_ForwardFloat, idleVariation);
                     _attackIdleVariationSet = true;
                 }
 
