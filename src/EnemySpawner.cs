@@ -274,8 +274,7 @@ public class EnemySpawner : MonoBehaviour
 		case SpawnPosition.eSP_BOTHSIDES:
 			
 			// Each side is chosen with even odds.
-			float val = UnityEngine.Random.value;
-			if(val <= 0.5f)
+			if(UnityEngine.Random.value <= 0.5f)
 			{
 				return leftPoint;
 			}

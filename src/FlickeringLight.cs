@@ -28,9 +28,8 @@ public class FlickeringLight : MonoBehaviour
         SingleTon<AudioManager>.Instance.Play(
             LevelDynamicsAudioContainer.Instance.m_FlickeringLights,
             transform, 0.5f);
-        float randomVal = Random.value;
         // About one frame in ten shows the light, so the flicker rate depends on the frame rate.
-        if (randomVal < 0.1f)
+        if (Random.value < 0.1f)
         {
             m_LightToFlash.enabled = true;
         }
