@@ -83,7 +83,7 @@ public class HangingObstacle : AbstractObstacle
                 else
                     r = go.transform.rotation;
                 // Raised 0.1 units so the marker doesn't flicker against the ground.
-                _indication = Instantiate(go, hit.point + new Vector3(0, 0.1f, 0), r) as GameObject; ;
+                _indication = Instantiate(go, hit.point + new Vector3(0, 0.1f, 0), r) as GameObject;
             }
         }
     }
