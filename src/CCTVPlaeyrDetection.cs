@@ -94,10 +94,10 @@ public class CCTVPlaeyrDetection : MonoBehaviour {
             GetComponent<Renderer>().material = m_Materials[0];
             // The alert is looked up by "Audio" plus the clip name, and destroying it silences the
             // alert.
-            GameObject temp = GameObject.Find("Audio" + _ccTVCamera.m_AudioFiles.m_CCTVAlert.name);
-            if (temp != null)
+            GameObject alertAudio = GameObject.Find("Audio" + _ccTVCamera.m_AudioFiles.m_CCTVAlert.name);
+            if (alertAudio != null)
             {
-                Destroy(temp); 
+                Destroy(alertAudio); 
             }
         }
     }
