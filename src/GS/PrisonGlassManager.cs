@@ -38,7 +38,6 @@ namespace GS
 
         void OnDestroy()
         {
-            ;
         }
     }
 }
