@@ -21,9 +21,9 @@ namespace GS
 				_NormalMat.mainTexture = m_PlayerTex[1]; 
 				// Lockpick drops 15%, hack and bomb 25%: a 10 s lockpick becomes 8.5 s, a 10 s
 				// hack 7.5 s.
-				_currLockPickTime -= (_currLockPickTime * ((float)15) / 100);
-				_currHackTime -= (_currHackTime * ((float)25) / 100);
-				_currBombTime -= (_currBombTime * ((float)25) / 100);
+				_currLockPickTime -= (_currLockPickTime * 15 / 100);
+				_currHackTime -= (_currHackTime * 25 / 100);
+				_currBombTime -= (_currBombTime * 25 / 100);
 				m_PlayerUpgraded = true;
 			}
 			else 

@@ -19,9 +19,9 @@ namespace GS
 			{
 				_NormalMat.mainTexture = m_PlayerTex[1]; 
 				// All three times drop 25%: a 12 s bomb time becomes 9 s.
-				_currLockPickTime -= (_currLockPickTime * ((float)25) / 100);
-				_currHackTime -= (_currHackTime * ((float)25) / 100);
-				_currBombTime -= (_currBombTime * ((float)25) / 100);
+				_currLockPickTime -= (_currLockPickTime * 25 / 100);
+				_currHackTime -= (_currHackTime * 25 / 100);
+				_currBombTime -= (_currBombTime * 25 / 100);
 				m_PlayerUpgraded = true;
 			}
 			else 

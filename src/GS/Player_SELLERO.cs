@@ -26,9 +26,9 @@ namespace GS
 			{
 				_NormalMat.mainTexture = m_PlayerTex[1]; 
 				// All three times drop 25%: an 8 s lockpick becomes 6 s.
-				_currLockPickTime -= (_currLockPickTime * ((float)25) / 100);
-				_currHackTime -= (_currHackTime * ((float)25) / 100);
-				_currBombTime -= (_currBombTime * ((float)25) / 100);
+				_currLockPickTime -= (_currLockPickTime * 25 / 100);
+				_currHackTime -= (_currHackTime * 25 / 100);
+				_currBombTime -= (_currBombTime * 25 / 100);
 				m_PlayerUpgraded = true;
 			}
 			else 

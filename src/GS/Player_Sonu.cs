@@ -19,9 +19,9 @@ namespace GS
 			{
 				_NormalMat.mainTexture = m_PlayerTex[1]; 
 				// Lockpick and hack drop 25%, bomb 15%: a 10 s bomb becomes 8.5 s.
-				_currLockPickTime -= (_currLockPickTime * ((float)25) / 100);
-				_currHackTime -= (_currHackTime * ((float)25) / 100);
-				_currBombTime -= (_currBombTime * ((float)15) / 100);
+				_currLockPickTime -= (_currLockPickTime * 25 / 100);
+				_currHackTime -= (_currHackTime * 25 / 100);
+				_currBombTime -= (_currBombTime * 15 / 100);
 				m_PlayerUpgraded = true;
 			}
 			else 

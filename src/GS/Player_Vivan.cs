@@ -21,9 +21,9 @@ namespace GS
 			{
 				_NormalMat.mainTexture = m_PlayerTex[1]; 
 				// Lockpick and bomb drop 25%, hack 15%: a 10 s hack becomes 8.5 s.
-				_currLockPickTime -= (_currLockPickTime * ((float)25) / 100);
-				_currHackTime -= (_currHackTime * ((float)15) / 100);
-				_currBombTime -= (_currBombTime * ((float)25) / 100);
+				_currLockPickTime -= (_currLockPickTime * 25 / 100);
+				_currHackTime -= (_currHackTime * 15 / 100);
+				_currBombTime -= (_currBombTime * 25 / 100);
 				m_PlayerUpgraded = true;
 			}
 			else 
