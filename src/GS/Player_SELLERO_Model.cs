@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 namespace GS
 {
@@ -25,8 +24,6 @@ namespace GS
 		private Vector3 _bombPos = new Vector3(0.07349687f, -0.1714537f, -0.1223857f);
 		private Vector3 _bombRot = new Vector3(330.5298f, 136.5311f, 71.70396f);
 		private Vector3 _bombScale = new Vector3 (-0.7068857f, 0.7609982f, 0.706886f);
-        private static Dictionary<string, int> tx;
-        private static Dictionary<string, int> ty;
 
 		private void Start()
 		{
