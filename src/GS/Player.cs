@@ -671,10 +671,8 @@ public class Player : MonoBehaviour
 			{
 				// 5 selects the death animation; 1 to 4 are the hit directions below.
 				m_Model.gameObject.GetComponent<Animator>().SetInteger("GetHit", 5);
-				PlayerID tempGetPlayerID = _playerGroup.GetCurrentPlayerID();
-				int tempPIdVal = (int)tempGetPlayerID;
 				// Swapping waits one second so the death animation can play.
-				StartCoroutine(ChangeChar(1.0f, tempPIdVal));
+				StartCoroutine(ChangeChar(1.0f, (int)_playerGroup.GetCurrentPlayerID()));
 				GameObject.Find("ProgressManager").GetComponent<ProgressManager>().m_CharacterDead = true;
 			}
 			else
