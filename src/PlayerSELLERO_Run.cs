@@ -40,14 +40,14 @@ public class PlayerSELLERO_Run : FSMState
             if (data == InputData.MoveLeft)
             {
                 _owner.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
-                bool something = true;
+                bool canMove = true;
                 // Near an AI, a door, a wall area or while hacking the character turns but stands
                 // still.
-                if (_owner.GetComponent<Player>().GetIsAICloser() == true) something = false;
-                if (_owner.GetComponent<Player>().GetIsDoorCloser() == true) something = false;
-                if (_owner.GetComponent<Player>().GetIsInWallArea() == true) something = false;
-                if (_owner.GetComponent<Player>().m_Model.gameObject.GetComponent<Animator>().GetBool("Hacking") == true) something = false;
-                if (something == false)
+                if (_owner.GetComponent<Player>().GetIsAICloser() == true) canMove = false;
+                if (_owner.GetComponent<Player>().GetIsDoorCloser() == true) canMove = false;
+                if (_owner.GetComponent<Player>().GetIsInWallArea() == true) canMove = false;
+                if (_owner.GetComponent<Player>().m_Model.gameObject.GetComponent<Animator>().GetBool("Hacking") == true) canMove = false;
+                if (canMove == false)
                 {
                     _owner.GetComponent<Player>().m_MoveSpeed = 0;
                 }
@@ -56,13 +56,13 @@ public class PlayerSELLERO_Run : FSMState
             else if (data == InputData.MoveRight)
             {
                 _owner.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
-                bool something = true;
-                if (_owner.GetComponent<Player>().GetIsAICloser() == true) something = false;
-                if (_owner.GetComponent<Player>().GetIsDoorCloser() == true) something = false;
-                if (_owner.GetComponent<Player>().GetIsInWallArea() == true) something = false;
-                if (_owner.GetComponent<Player>().m_Model.gameObject.GetComponent<Animator>().GetBool("Hacking") == true) something = false;
+                bool canMove = true;
+                if (_owner.GetComponent<Player>().GetIsAICloser() == true) canMove = false;
+                if (_owner.GetComponent<Player>().GetIsDoorCloser() == true) canMove = false;
+                if (_owner.GetComponent<Player>().GetIsInWallArea() == true) canMove = false;
+                if (_owner.GetComponent<Player>().m_Model.gameObject.GetComponent<Animator>().GetBool("Hacking") == true) canMove = false;
 
-                if (something == false)
+                if (canMove == false)
                 {
                     _owner.GetComponent<Player>().m_MoveSpeed = 0;
                 }
