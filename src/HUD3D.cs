@@ -803,15 +803,15 @@ public class HUD3D : MonoBehaviour
 						shoot = true;
 					if(shoot)
 					{
-						int shieldPowerUp = Convert.ToInt32(this._teaserCount.text);
-						if(shieldPowerUp > 0)
+						int taserShots = Convert.ToInt32(this._teaserCount.text);
+						if(taserShots > 0)
 						{	
 							pickObj.GetComponent<Renderer>().material.mainTexture = m_Highlights[0]; 
 							_objectClicked[touchID] = objName;
 							m_SelectedPlayer.SendMessage("ProcessInput", InputData.Shoot);
-							shieldPowerUp--;
-							Debug.Log("num-- " + shieldPowerUp);
-							SingleTon<SaveManager>.Instance.SetInt("TaserGun", shieldPowerUp);
+							taserShots--;
+							Debug.Log("num-- " + taserShots);
+							SingleTon<SaveManager>.Instance.SetInt("TaserGun", taserShots);
 							_teaserCount.text = SingleTon<SaveManager>.Instance.GetInt("TaserGun").ToString();	
 						}
 						else
@@ -822,8 +822,8 @@ public class HUD3D : MonoBehaviour
 							int healthPowerUp = SingleTon<SaveManager>.Instance.GetInt("HealthPack");
 							GameObject.Find("HealthPackText").GetComponent<TextMesh>().text = healthPowerUp.ToString();
 		
-							int shieldPowerUp2 = SingleTon<SaveManager>.Instance.GetInt("Shield");
-							GameObject.Find("ShieldText").GetComponent<TextMesh>().text = shieldPowerUp2.ToString();
+							int shieldPowerUp = SingleTon<SaveManager>.Instance.GetInt("Shield");
+							GameObject.Find("ShieldText").GetComponent<TextMesh>().text = shieldPowerUp.ToString();
 		
 							int tasergunPowerUp = SingleTon<SaveManager>.Instance.GetInt("TaserGun");
 							GameObject.Find("TaserGunText").GetComponent<TextMesh>().text = tasergunPowerUp.ToString();
