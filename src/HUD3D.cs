@@ -1100,7 +1100,6 @@ public class HUD3D : MonoBehaviour
 				break;
 			case "Pause":
 				PauseGame();
-				int level = CheckLevel();
 				this._objectClicked[touchID] = string.Empty;
 				if(touchID == 0)
 				{
@@ -1304,7 +1303,6 @@ public class HUD3D : MonoBehaviour
 						break;
 					case "NextLevelBttn":
 						GameObject.Find("NextLevelBttn").GetComponent<Renderer>().material.mainTexture = m_NormalTex[15]; 
-						int level = Application.loadedLevel;
 						// After Level1, the next step is a comic panel rather than the next scene.
 						// Other levels record the next build index and go through the loading
 						// scene.
