@@ -295,15 +295,15 @@ public class ProgressManager : MonoBehaviour
                     ObjectiveSuccess[0] = true;
                 if (!_HitByFallingObstacle)
                     ObjectiveSuccess[1] = true;
-                int _count2 = 0;
+                int _charactersUsed = 0;
                 // Counts only slots 0 to 4, so slot 5 never counts here. Slot 0 is always set by
                 // Start, so two more characters are needed.
                 for (int i = 0; i < 5; i++)
                 {
                     if (m_CharacterUsed[i])
-                        _count2++;
+                        _charactersUsed++;
                 }
-                if (_count2 >= 3)
+                if (_charactersUsed >= 3)
                     ObjectiveSuccess[2] = true;
 
                 if (ObjectiveSuccess[0])
@@ -341,14 +341,14 @@ public class ProgressManager : MonoBehaviour
                     ObjectiveSuccess[0] = true;
                 if (!_FellInWater)
                     ObjectiveSuccess[1] = true;
-                _count2 = 0;
+                _charactersUsed = 0;
                 for (int i = 0; i < 5; i++)
                 {
                     if (m_CharacterUsed[i])
-                        _count2++;
+                        _charactersUsed++;
                 }
                 // Needs four of slots 0 to 4, which is three beyond the starting character.
-                if (_count2 >= 4)
+                if (_charactersUsed >= 4)
                     ObjectiveSuccess[2] = true;
                 if (ObjectiveSuccess[0])
                     _ObjectiveCompleted++;
@@ -383,14 +383,14 @@ public class ProgressManager : MonoBehaviour
                 _TempDiamonds = int.Parse(m_Collectible.text);
                 if (_TempDiamonds >= m_Level5Diamonds)
                     ObjectiveSuccess[0] = true;
-                _count2 = 0;
+                _charactersUsed = 0;
                 for (int i = 0; i < 5; i++)
                 {
                     if (m_CharacterUsed[i])
-                        _count2++;
+                        _charactersUsed++;
                 }
                 // Every one of slots 0 to 4 must have been used.
-                if (_count2 >= 5)
+                if (_charactersUsed >= 5)
                     ObjectiveSuccess[1] = true;
                 if (_Minutes <= m_Level5TimeLimit)
                     ObjectiveSuccess[2] = true;
@@ -468,14 +468,14 @@ public class ProgressManager : MonoBehaviour
                 _TempDiamonds = int.Parse(m_Collectible.text);
                 if (_TempDiamonds >= m_Level7Diamonds)
                     ObjectiveSuccess[0] = true;
-                _count2 = 0;
+                _charactersUsed = 0;
                 // Counts all six slots, so every character must have been used.
                 for (int i = 0; i < m_CharacterUsed.Length; i++)
                 {
                     if (m_CharacterUsed[i])
-                        _count2++;
+                        _charactersUsed++;
                 }
-                if (_count2 >= 6)
+                if (_charactersUsed >= 6)
                     ObjectiveSuccess[1] = true;
                 // _TotalKills grows by one per IncrementKills call and is reset only in Start.
                 if (_TotalKills >= m_Level7KillLimit)
