@@ -45,21 +45,21 @@ public class LevelManager : MonoBehaviour
 	/// </summary>
 	public bool ObjectiveCheck(int level)
 	{
-		int left = 1;
+		int firstLevel = 1;
 		switch (level) {
 
 		case 1:
 			if(m_player.transform.position.x <= -130.0f)
 			{
-				m_ObjectiveArray[level-left][0] = true;
+				m_ObjectiveArray[level-firstLevel][0] = true;
 			}
 			if(m_player.transform.position.x <= -246.0f)
 			{
-				m_ObjectiveArray[level-left][1] = true;
+				m_ObjectiveArray[level-firstLevel][1] = true;
 			}
 			if(m_player.transform.position.x <= -371.0f)
 			{
-				m_ObjectiveArray[level-left][2] = true;
+				m_ObjectiveArray[level-firstLevel][2] = true;
 				return true;
 			}
 		break;
@@ -67,15 +67,15 @@ public class LevelManager : MonoBehaviour
 		case 2:
 			if(m_player.transform.position.x <= -53.0f)
 			{
-				m_ObjectiveArray[level-left][0] = true;
+				m_ObjectiveArray[level-firstLevel][0] = true;
 			}
 			if(m_player.transform.position.x <= -150.0f)
 			{
-				m_ObjectiveArray[level-left][1] = true;
+				m_ObjectiveArray[level-firstLevel][1] = true;
 			}
 			if(m_player.transform.position.x <= -219.0f)
 			{
-				m_ObjectiveArray[level-left][2] = true;
+				m_ObjectiveArray[level-firstLevel][2] = true;
 				return true;
 			}
 		break;
