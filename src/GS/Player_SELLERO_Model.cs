@@ -88,7 +88,7 @@ namespace GS
         }
 
         /// <summary>
-        /// Clears the hit flag and puts the state machine back to DEFAULT once the hit reaction
+        /// Clears the hit flag and puts the state machine back to Idle once the hit reaction
         /// ends.
         /// </summary>
         private void GetHitOnCompleted()
